@@ -1,0 +1,6 @@
+public enum AchievementState : int
+{
+	NotFinish,
+	CanReward,
+	Complete
+}

@@ -1,0 +1,19 @@
+public enum AnimalSkinMapType : int
+{
+	Null,
+	FoxSkin,
+	DeerSkin,
+	WolfSkin,
+	BearSkin,
+	JaguarSkin,
+	BloodVial,
+	BigBloodVial,
+	PistolAmmo,
+	ShotgunAmmo,
+	RifleAmmo,
+	GunPart1,
+	GunPart2,
+	GunPart3,
+	GunPart4,
+	WHISKY
+}

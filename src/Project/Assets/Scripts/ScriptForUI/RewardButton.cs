@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class RewardButton : MonoInstance<RewardButton>
+{
+    void Start() {
+    }
+}
