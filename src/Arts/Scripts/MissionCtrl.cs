@@ -523,9 +523,7 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
     {
         yield return new WaitForSeconds(waitTime);
 
-        //else mission finish calculate
-        MissionSuccessCalculate();
-        MissionSuccessClear();
+        //else mission finish calculate (the success window grants the rewards and clears the mission)
         UI_Manage.GetInstance().uiPlayingUICreator.ShowMissionFinish();
     }
 
@@ -719,7 +717,7 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
             }
             //when finished all missions min the value
             GameDataSave.MissionMainID = Mathf.Min(GameDataSave.MissionMainID, MissionMainLoader.GetMissionKindIDs().Count - 1);
-            DailyMission dailyMission = DailyMissionLoader.GetDailyMissionRealtimeData(); ;
+            DailyMissionRealtimeData dailyMission = DailyMissionLoader.GetDailyMissionRealtimeData(); ;
             dailyMission.FinishMainMissionNum++;
             UI_Manage.GetInstance().uiPlayingUICreator.CheckButtonMissionScale();
         }
@@ -727,7 +725,7 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
         {
             MissionBranchLoader.GetMissionBranchRealData(GameDataSave.MissionBranchID).hasFinished = true;
             DestroyMissionEffect(MissionUnlockType.Branch, GameDataSave.MissionBranchID);
-            DailyMission dailyMission = DailyMissionLoader.GetDailyMissionRealtimeData(); ;  
+            DailyMissionRealtimeData dailyMission = DailyMissionLoader.GetDailyMissionRealtimeData(); ;  
             dailyMission.FinishSideMissionNum++;
         }
         GameDataSave.MissionTypeCurrentIndex = 0;

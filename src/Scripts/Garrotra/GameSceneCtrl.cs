@@ -14,6 +14,7 @@ public class GameSceneCtrl : MonoBehaviour
 
 	private void Awake()
 	{
+		GameDataSaveBase.LoadAll();
 		switch (currentSceneState) 
 		{
 			case SceneState.ForUI:
@@ -22,6 +23,7 @@ public class GameSceneCtrl : MonoBehaviour
 				StartCoroutine(AssetsManager.getInstance().load());
 				break;
 			case SceneState.ForFighting:
+				if (Application.loadedLevelName == "Empty") { Application.LoadLevelAsync(currentScene.ToString()); break; }
 				Instantiate(Resources.Load ("Prefabs/GameCommonCtrl"));
 				break;
 			default:

@@ -549,6 +549,7 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
     }
 
     #region util
+#if MISSIONCTRL_OTHER_COPY //靠 GameCtrl 没有的 m_pResManger; 留在编译中的是 Assets/Scripts/CtrlClasses/ 里用 CharacterGenerate 的那份
     private IEnumerator GenerateGameObject(ModelBonesType modelBonesType, AnimalType animalType, string config)
     {
         gameCtrl.m_pResManger.LoadResourceByType(modelBonesType, animalType);
@@ -558,5 +559,6 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
 
         yield return null;
     }
+#endif
     #endregion
 }

@@ -2,8 +2,10 @@ using UnityEngine;
 
 public enum TwentyOneWindows
 {
+    Null,
     Playing_Bet = 1,
     Playing_InsuranceBet,
+    Ready2Enter,
 };
 
 public class UI_TwentyOnePlaying : MonoBehaviour

@@ -58,6 +58,9 @@ public class GameCtrl : MonoBehaviour
 	public static int missionPlayerLayer = 0; 
 	
 	public static int CollectBoxLayer = 0; //Collectable
+	public static int NPCLayer = 0;
+	public static Dictionary<int, Color> hairColorDefault = new Dictionary<int, Color>{{0, Color.black}, {1, Color.gray}, {2, Color.white}}; //NPC发色
+	public static Color bodyColorDefault = Color.white;
 	
 	// 寻路
 	public  static int NavMeshAllMask = 0; // 都能走的路
@@ -118,6 +121,7 @@ public class GameCtrl : MonoBehaviour
 		AnimalLayer = LayerMask.NameToLayer("Animal");
 	
 		DefaultLayer = LayerMask.NameToLayer("Default");
+		NPCLayer = LayerMask.NameToLayer("NPC");
 		
 		//处理射线层掩码
 		GunHitLayer = NonPlayerLayerMask;

@@ -42,7 +42,7 @@ public class UI_Shop_EquipmentItem : MonoBehaviour {
 	
 	}
 	
-	public void Show(UI_Shop_EquipmentList uiParent, int _uiIndex, int _ID, ShopWindow _shopType, object param)
+	public void Show(UI_Shop_EquipmentList uiParent, int _uiIndex, int _ID, ShopWindow _shopType, object param = null)
 	{
 		uiEquipmentList = uiParent;
 		uiIndex = _uiIndex;

@@ -58,7 +58,7 @@ public class UI_Pause : MonoInstance<UI_Pause>, UIBase
 			base.transform.localScale = Vector3.one;
 			hasSetScale = true;
 		}
-		base.gameObject.SetActiveRecursively(isActive: true);
+		base.gameObject.SetActiveRecursively(true);
 		if (param != null)
 		{
 			whichCallMe = (UIWindows)(int)param;
@@ -104,7 +104,7 @@ public class UI_Pause : MonoInstance<UI_Pause>, UIBase
 
 	public void AnimationOutFinished()
 	{
-		base.gameObject.SetActiveRecursively(isActive: false);
+		base.gameObject.SetActiveRecursively(false);
 	}
 
 	public void UpdateState()

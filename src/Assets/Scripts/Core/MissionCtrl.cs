@@ -541,6 +541,7 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
 	
 	
 	#region 随机武器和刀具
+#if MISSIONCTRL_OTHER_COPY //BundleMgr/GunCutter 那一代的武器生成; 留在编译中的是 Asset/Script/Scripts/MissionCtrl/ 里用 CharacterGenerate 的那份
 	IEnumerator GenerateGun( int gun_ID , Player player )
 	{
 		yield return null ;
@@ -947,6 +948,7 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
 		player.gameObject.transform.parent = player.m_player.m_dPlayerBaseData.m_dProperty.modelRootTrans;
 		yield return 0;
 	}
+#endif
 	#endregion
 	
 	#region IntEquips

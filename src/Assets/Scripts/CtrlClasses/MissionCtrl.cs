@@ -794,7 +794,7 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
             collectableBottle.transform));
     }
 
-    IEnumerator GenerateEnemyModel(List<ModelBonesType> modelTypes, List<int> modelIDs, ScenePosType posType, bool isMission)
+    IEnumerator GenerateEnemyModel(List<ModelBonesType> modelTypes, List<int> modelIDs, ScenePosType posType, bool isMission = true)
     {
         for (int i = 0; i < modelTypes.Count; i++)
         {
@@ -889,6 +889,7 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
                                                                                    cloth, PlayerType.OtherPlayer);
         enemyGenerateCtrl.m_dEnmeyGameObjec =
             enermyObj.transform.GetChild(0).gameObject.GetComponent<Player>();
+        gameCtrl.m_pEnermyGC.m_dEnmeyGameObjec = enemyGenerateCtrl.m_dEnmeyGameObjec; //callers read it here
     }
 
     IEnumerator AddEnemyComponent(GameObject enermy, ModelBonesType modelBonesType, AnimalType animalType, int ID, ScenePosType posType, bool isMission){

@@ -114,7 +114,7 @@ public class UI_Manage : MonoBehaviour
 		return instance;
 	}
 
-	public void HandleMessage (UI_Manage_Message message,object param)
+	public void HandleMessage (UI_Manage_Message message,object param = null)
 	{
 		Debug.Log ("ui msgL:" + message);
 		switch (message) {

@@ -177,7 +177,7 @@ public class AndroidUnityInteract : MonoBehaviour
 
     #region flurry
 
-    public static void FlurryTouched(FlurryType flurryType, int para)
+    public static void FlurryTouched(FlurryType flurryType, int para = 0)
     {
     }
 
@@ -232,6 +232,8 @@ public class AndroidUnityInteract : MonoBehaviour
         side_quest_retry = 309,                    //支线 重新挑战
         side_quest_giveup = 310,                   //支线 放弃任务
         side_quest_replay = 311,                   //支线 重新开始
+        main_quest_start = 312,         //主任务 完成界面
+        side_quest_start = 313,                    //支线 完成界面
 
         blood_expand = 400,                                 //buy and equip redblood
         bigblood_expand = 401,

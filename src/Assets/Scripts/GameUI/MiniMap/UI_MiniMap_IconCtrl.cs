@@ -119,7 +119,7 @@ public class UI_MiniMap_IconCtrl : MonoBehaviour {
 	}
 
 	#region remove hints
-	public void DestroyHint(MiniMapHintsType type, Transform target, bool isClearAll = false)  //默变是清除第一个符合的
+	public void DestroyHint(MiniMapHintsType type, Transform target = null, bool isClearAll = false)  //默变是清除第一个符合的
 	{
 		for(int i = 0; i < usedHints.Count; i++){
 			if(usedHints[i].hintsType == type && target == usedHints[i].followTarget){
@@ -192,7 +192,7 @@ public class UI_MiniMap_IconCtrl : MonoBehaviour {
 	#endregion remove hints
 	
 	//set the icon of target 's hints.
-	public void SetHintsActive(MiniMapHintsType type, Transform target, bool enable)
+	public void SetHintsActive(MiniMapHintsType type, Transform target = null, bool enable = true)
 	{
 		for(int i = 0; i < usedHints.Count; i++){
 			if(usedHints[i].hintsType == type && target == usedHints[i].followTarget){

@@ -247,6 +247,11 @@ public class UI_PlayingUI_Creator : MonoBehaviour, UIBase
 	}
 	
 
+	public void ShowMissionFinish()
+	{
+		UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_MissionRelate_Show, new UIMissionRelatePara(MissionRelateWindows.MissionSuccess, UIWindows.PlayingUI));
+	}
+
 	public void UpdateMissionDescribeState()
 	{
 		if (MonoInstance<UI_PlayingUI>.instance == null)

@@ -26,7 +26,7 @@ public class UI_ForCameraRotate : MonoBehaviour
         this.gameObject.active = true;
         switch (area)
         {
-            case CameraDragArea.FullScreen:
+            case CameraDragArea.Fullscreen:
                 fullscreen.gameObject.SetActiveRecursively(true);
                 this.fullscreen.DragDelegate = null;
                 break;
@@ -43,7 +43,7 @@ public class UI_ForCameraRotate : MonoBehaviour
     {
         switch (area)
         {
-            case CameraDragArea.FullScreen:
+            case CameraDragArea.Fullscreen:
                 this.fullscreen.DragDelegate = para;
                 break;
         }
@@ -58,7 +58,7 @@ public class UI_ForCameraRotate : MonoBehaviour
     {
         switch (area)
         {
-            case CameraDragArea.FullScreen:
+            case CameraDragArea.Fullscreen:
                 this.fullscreen.PressDelegate = para;
                 break;
         }

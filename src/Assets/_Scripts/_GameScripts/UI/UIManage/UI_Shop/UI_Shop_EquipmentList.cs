@@ -353,12 +353,12 @@ public class UI_Shop_EquipmentList : MonoBehaviour {
 				{
 				case WeaponType.Gun_Short:
 				case WeaponType.Gun_Long:
-					GunOriData gunRealtimeData = GunLoader.GetGunRealtimeData(item.ID);
+					GunRealtimeData gunRealtimeData = GunLoader.GetGunRealtimeData(item.ID);
 					gunRealtimeData.own = true;
 					AndroidUnityInteract.FlurryTouched(AndroidUnityInteract.FlurryType.gun_buy,1);
 					break;
 				case WeaponType.Knife:
-					KnifeOriData knifeRealtimeData = KnifeLoader.GetKnifeRealtimeData(item.ID);
+					KnifeRealtimeData knifeRealtimeData = KnifeLoader.GetKnifeRealtimeData(item.ID);
 					knifeRealtimeData.own = true;
 					AndroidUnityInteract.FlurryTouched(AndroidUnityInteract.FlurryType.knife_buy,1);
 					break;

@@ -1,0 +1,8 @@
+public enum MiniGameType
+{
+    ShootPractice,
+    QuickDraw,
+    HorseRide,
+    Dart,
+    TwentyOne,
+}

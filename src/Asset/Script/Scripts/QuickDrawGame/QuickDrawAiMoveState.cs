@@ -1,0 +1,5 @@
+public enum QuickDrawAiMoveState
+{
+    ContinueStep,
+    MoveFinish,
+}

@@ -1,0 +1,5 @@
+public enum CameraTBOrbitPos
+{
+	RunWithoutHorse,
+	RunWithHorse,
+}

@@ -1,0 +1,4 @@
+public enum LookType
+{
+	head_and_gun_look,
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// 脚下的假阴影 (Prefabs/Shadow)
+public class Shadow : MonoBehaviour
+{
+}

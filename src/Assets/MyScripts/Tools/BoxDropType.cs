@@ -1,0 +1,8 @@
+public enum BoxDropType
+{
+	Null,
+	Clothes,
+	Goods,
+	Guns,
+	Knifes,
+}

@@ -1,0 +1,4 @@
+public class KnifeRealtimeData
+{
+	public bool own;
+}

@@ -1,0 +1,4 @@
+// 掩体的类型
+public enum ShelterType
+{
+}

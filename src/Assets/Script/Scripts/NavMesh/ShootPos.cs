@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// preset gun shoot point of a shelter
+public class ShootPos : MonoBehaviour
+{
+}

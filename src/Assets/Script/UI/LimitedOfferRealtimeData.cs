@@ -1,0 +1,5 @@
+public class LimitedOfferRealtimeData
+{
+    public bool Buyed;
+    public long StartTime;
+}

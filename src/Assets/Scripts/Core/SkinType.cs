@@ -1,0 +1,6 @@
+public enum SkinType
+{
+	ST_Body,
+	ST_Hair,
+	ST_Hat,
+}

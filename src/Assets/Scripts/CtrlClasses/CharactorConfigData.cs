@@ -1,0 +1,9 @@
+public class CharactorConfigData
+{
+	public float legHeight;
+
+	public CharactorConfigData(float _legHeight)
+	{
+		legHeight = _legHeight;
+	}
+}

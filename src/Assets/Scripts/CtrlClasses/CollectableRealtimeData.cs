@@ -1,0 +1,4 @@
+public class CollectableRealtimeData
+{
+	public bool destroy;
+}

@@ -1,0 +1,4 @@
+public class LayerTag
+{
+	public static string Player = "Player";
+}

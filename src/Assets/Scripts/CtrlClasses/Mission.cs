@@ -1,0 +1,4 @@
+//"using Mission;" 引用的命名空间
+namespace Mission
+{
+}

@@ -1,0 +1,6 @@
+//任务动物的活动范围
+public enum MissionAnimalAIDomain 
+{
+    None,
+    MissionArea,
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MonsterAIConfigData
+{
+	public SpawnPoint spawnPointData;
+	public MissionSpawnType missionSpawnType;
+	public int missionSound;
+	public AudioSource ap_source;
+}

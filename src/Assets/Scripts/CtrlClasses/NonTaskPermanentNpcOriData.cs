@@ -1,0 +1,9 @@
+public class NonTaskPermanentNpcOriData
+{
+	public int ID;
+	public AnimalType animalType;
+	public int animal_ID;
+	public GameScenes appearScene;
+	public ScenePosType appearPosType;
+	public bool appearWhenTasking;
+}

@@ -1,0 +1,4 @@
+public enum ShotgunType
+{
+	Jinchai_10,
+}

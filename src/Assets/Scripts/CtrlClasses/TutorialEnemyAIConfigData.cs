@@ -1,0 +1,6 @@
+public class TutorialEnemyAIConfigData
+{
+	public SpawnPoint spawnPointData;
+	public TutorialEnemyHeartlineState heartlineState;
+	public bool lowHP;
+}

@@ -1,0 +1,7 @@
+public enum Effects
+{
+	MissionMainEffect,
+	MissionBranchEffect,
+	DestinationEffect,
+	HorseRideEffect,
+}

@@ -1,0 +1,18 @@
+//小游戏阶段的成绩
+public class MissionData
+{
+    public int CurWinSmallGameNum;
+    public float DartFinishMinRound;
+    public int HorseRideWinSilver;
+    public float QuickDrawCurrentRounds;
+    public float ShootPracticeCurrentRounds;
+
+    public void ClearSmallGame()
+    {
+        CurWinSmallGameNum = 0;
+        DartFinishMinRound = 0;
+        HorseRideWinSilver = 0;
+        QuickDrawCurrentRounds = 0;
+        ShootPracticeCurrentRounds = 0;
+    }
+}

@@ -1,0 +1,7 @@
+public class MissionMainOriData : MissionBaseOriData
+{
+    public MissionMainOriData()
+    {
+        isMissionMain = true;
+    }
+}

@@ -1,0 +1,5 @@
+public enum MissionState
+{
+    NoMission,
+    DoingMission,
+}

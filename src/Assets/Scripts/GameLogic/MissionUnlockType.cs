@@ -1,0 +1,6 @@
+public enum MissionUnlockType
+{
+    Main,
+    Branch,
+    Daily,
+}

@@ -1,0 +1,7 @@
+public enum BoxType
+{
+	Wooden,
+	Bronze,
+	Silver,
+	Gold,
+}

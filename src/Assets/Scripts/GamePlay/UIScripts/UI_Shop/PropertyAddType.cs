@@ -1,0 +1,11 @@
+public enum PropertyAddType
+{
+	Null,
+	HpAdd,
+	KnifeUp,
+	HeadshotUp,
+	GoldUp,
+	MoveUp,
+	HumanUp,
+	NonhumanUp,
+}

@@ -1,0 +1,6 @@
+public enum QuickDrawWindows
+{
+    Ready2Enter,
+    Shooting,
+    GameOver,
+}

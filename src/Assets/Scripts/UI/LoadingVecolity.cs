@@ -1,0 +1,7 @@
+// 加载进度条的速度
+public enum LoadingVecolity
+{
+	slow,
+	normal,
+	quick
+}

@@ -1,0 +1,6 @@
+// 确认框的选择
+public enum SelectedButton
+{
+	Yes,
+	No
+}

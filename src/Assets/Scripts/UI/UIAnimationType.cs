@@ -1,0 +1,6 @@
+public enum UIAnimationType
+{
+	Alpha,
+	Alpha_Scale,
+	Position
+}

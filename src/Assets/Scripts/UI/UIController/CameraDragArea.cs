@@ -1,0 +1,7 @@
+/// <summary>
+/// Areas of UI_ForCameraRotate that catch drags.
+/// </summary>
+public enum CameraDragArea
+{
+    Fullscreen
+}

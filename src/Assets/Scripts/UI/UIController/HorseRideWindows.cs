@@ -1,0 +1,6 @@
+public enum HorseRideWindows
+{
+    Ready2Enter,
+    Riding,
+    GameOver,
+}

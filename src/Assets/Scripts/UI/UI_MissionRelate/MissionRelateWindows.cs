@@ -1,0 +1,8 @@
+public enum MissionRelateWindows
+{
+	MissionAccept,
+	MissionSuccess,
+	MissionFailed_Retry,
+	MissionFailed_RetryContinue,
+	MissionGiveUp,
+}

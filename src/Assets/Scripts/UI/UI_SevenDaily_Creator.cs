@@ -1,0 +1,65 @@
+using UnityEngine;
+
+// 七日签到（每日奖励）界面的创建者
+public class UI_SevenDaily_Creator : MonoBehaviour, UIBase
+{
+	public UICreator creator = new UICreator();
+	private string prefabName = "UI_SevenDaily";
+
+	private static System.Object _lock = new System.Object();
+
+	public void Init()
+	{
+		lock (_lock) {
+			gameObject.active = true;
+			if (MonoInstance<UI_SevenDaily>.instance == null) {
+				int childCount = transform.childCount;
+				bool exist = false;
+				for (int i = 0; i < childCount; i++) {
+					if (transform.GetChild(i).name.Equals(prefabName)) {
+						exist = true;
+						MonoInstance<UI_SevenDaily>.instance = transform.GetChild(i).GetComponent<UI_SevenDaily>();
+						break;
+					}
+				}
+				if (!exist) {
+					creator.createUI(transform, "UIPrefab/" + prefabName);
+				}
+			}
+		}
+	}
+
+	public void Show(object param)
+	{
+		Init();
+		MonoInstance<UI_SevenDaily>.instance.Show(param);
+	}
+
+	public void Hide(object param)
+	{
+		if (MonoInstance<UI_SevenDaily>.instance != null) {
+			MonoInstance<UI_SevenDaily>.instance.Hide(param);
+		}
+		if (creator.willDestroy) {
+			if (MonoInstance<UI_SevenDaily>.instance != null) {
+				MonoInstance<UI_SevenDaily>.instance.AnimationOutFinished();
+			}
+			creator.destroyUI();
+		}
+		gameObject.active = true;
+	}
+
+	public void EnableButtons()
+	{
+		if (MonoInstance<UI_SevenDaily>.instance != null) {
+			MonoInstance<UI_SevenDaily>.instance.EnableButtons();
+		}
+	}
+
+	public void DisableButtons()
+	{
+		if (MonoInstance<UI_SevenDaily>.instance != null) {
+			MonoInstance<UI_SevenDaily>.instance.DisableButtons();
+		}
+	}
+}

@@ -1,0 +1,5 @@
+public enum TeamColor
+{
+	Red,
+	Blue,
+}

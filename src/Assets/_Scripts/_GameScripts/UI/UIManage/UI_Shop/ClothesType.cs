@@ -1,0 +1,6 @@
+public enum ClothesType
+{
+	Head,
+	Body,
+	Pants,
+}

@@ -1,0 +1,9 @@
+public class MyGameConst
+{
+	public enum Bullet
+	{
+		Pistol,
+		Shotgun,
+		Rifle,
+	}
+}

@@ -1,0 +1,10 @@
+// 商店中展示的模型种类
+public enum ShopModelType
+{
+	Null,
+	Player,
+	Horse,
+	Weapon,
+	Box,
+	Supply
+}

@@ -1,0 +1,11 @@
+public enum PlayerBaseType
+{
+	Cowboy,
+	Horse,
+	Animal,
+	EnemyNPC,
+	MissionPerson,
+	NonPermanentNpc,
+	Ogre,
+	Zombies,
+}

@@ -1,0 +1,6 @@
+public enum ShootPracticeWindows
+{
+	Ready2Enter,
+	Shooting,
+	GameOver,
+}

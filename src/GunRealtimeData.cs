@@ -1,0 +1,6 @@
+public class GunRealtimeData
+{
+    public bool own;
+    public int currentLevel;
+    public int bulletsNum;
+}

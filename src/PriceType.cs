@@ -1,0 +1,6 @@
+public enum PriceType
+{
+    Gem,
+    Gold,
+    Null,
+}

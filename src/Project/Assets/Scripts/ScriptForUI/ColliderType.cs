@@ -1,0 +1,22 @@
+public enum ColliderType
+{
+	Null,
+	MissionMainSender,
+	MissionBranchSender,
+	DestinationArrive,
+	NearNpc,
+	NearAnimal,
+	DropItem,
+	HorseRide,
+	QuickDraw,
+	ShootingPractice,
+	Dart,
+	TwentyOne,
+	SceneInOut_NoviceVillage,
+	SceneInOut_Bar,
+	SceneInOut_Canyon,
+	SceneInOut_Cell,
+	SceneInOut_Cemetery,
+	SceneInOut_Forest,
+	SceneInOut_Mine,
+}

@@ -1,0 +1,671 @@
+using UnityEngine;
+
+// 战斗总控的状态: 开始, 教程, 五个小游戏, 重玩任务, 通关
+public class GameCtrlStates
+{
+	public enum ReplayMissionStates { Null, Ready, Accepted }
+	public enum SPstates { Null, Shooting, GameOver }
+	public enum QDstates { Null, WaitEnemy, Ready, Fire, RoundOver, GameOver }
+	public enum HRstates { Null, Ready, Riding, GameOver }
+	public enum Dartstates { Null, Shooting, GameOver }
+	public enum TwentyOnestates { Null, Playing }
+	public enum TutorialStates { Null, HUD, Store, Map, Finished }
+	public enum GameFinishStates { Null, Credits }
+
+	static UI_Manage UI { get { return UI_Manage.GetInstance(); } }
+
+	// 回到正常游戏: 显示战斗界面, 主角恢复控制
+	static void BackToPlaying(GameCtrlEntity owner)
+	{
+		UI.HandleMessage(UI_Manage_Message.UMM_PlayingUI_Show, null);
+		MyCtrlPlayer ctrl = owner.gameCtrl.m_pCtrlPlayer;
+		ctrl.GetFSM().ChangeState(ctrl.IsRiding() ? (State<MyCtrlPlayer>)MyCtrlPlayerStates.RidingState.Instance : MyCtrlPlayerStates.NormalState.Instance);
+		owner.GetFSM().ChangeState(PlayingState.Instance);
+	}
+
+	// 结束小游戏: 关闭小游戏界面再回到正常游戏
+	static void LeaveMiniGame(GameCtrlEntity owner, UI_Manage_Message hideMessage)
+	{
+		UI.HandleMessage(hideMessage, null);
+		BackToPlaying(owner);
+	}
+
+	// 进入小游戏: 隐藏战斗界面, 主角进入小游戏状态
+	static void EnterMiniGame(GameCtrlEntity owner, State<MyCtrlPlayer> playerState)
+	{
+		UI.HandleMessage(UI_Manage_Message.UMM_PlayingUI_Hide, null);
+		owner.gameCtrl.m_pCtrlPlayer.GetFSM().ChangeState(playerState);
+	}
+
+	public class GlobalPlayerState : State<GameCtrlEntity>
+	{
+		public static readonly GlobalPlayerState Instance = new GlobalPlayerState();
+
+		public override void Execute(GameCtrlEntity owner)
+		{
+			MessageDispatcher.Instance.DispatchDelayedMessages();
+		}
+
+		public override bool OnMessage(GameCtrlEntity owner, Telegram msg)
+		{
+			switch (msg.Msg)
+			{
+			case FSMMessageType.GameShootPracticeBegin: owner.GetFSM().ChangeState(SPState.Instance); return true;
+			case FSMMessageType.GameQuickDrawBegin: owner.GetFSM().ChangeState(QDState.Instance); return true;
+			case FSMMessageType.GameHorseRideBegin: owner.GetFSM().ChangeState(HRState.Instance); return true;
+			case FSMMessageType.GameDartBegin: owner.GetFSM().ChangeState(DartState.Instance); return true;
+			case FSMMessageType.GameTwentyOneBegin: owner.GetFSM().ChangeState(TwentyOneState.Instance); return true;
+			case FSMMessageType.GameReady2ReplayMission: owner.GetFSM().ChangeState(ReplayMissionState.Instance); return true;
+			case FSMMessageType.GameFinish: owner.GetFSM().ChangeState(GameFinishState.Instance); return true;
+			case FSMMessageType.GameAcceptedMission:
+				UI.uiPlayingUICreator.UpdateMissionDescribeState();
+				return true;
+			// 在进入界面就离开的小游戏
+			case FSMMessageType.GameShootPracticeLeave:
+			case FSMMessageType.GameQuickDrawLeave:
+			case FSMMessageType.GameHorseRideLeave:
+			case FSMMessageType.GameDartLeave:
+			case FSMMessageType.GameTwentyOneLeave:
+				BackToPlaying(owner);
+				return true;
+			}
+			return false;
+		}
+	}
+
+	// 等待 GameStart: 显示战斗界面, 未玩过教程则进入教程
+	public class InitialState : State<GameCtrlEntity>
+	{
+		public static readonly InitialState Instance = new InitialState();
+
+		public override bool OnMessage(GameCtrlEntity owner, Telegram msg)
+		{
+			if (msg.Msg != FSMMessageType.GameStart)
+				return false;
+			UI.HandleMessage(UI_Manage_Message.UMM_PlayingUI_Show, null);
+			UI.uiPlayingUICreator.UpdateMissionDescribeState();
+			owner.GetFSM().ChangeState(GameDataSave.HasPlayedTutorial ? (State<GameCtrlEntity>)PlayingState.Instance : TutorialState.Instance);
+			return true;
+		}
+	}
+
+	// 正常游戏
+	public class PlayingState : State<GameCtrlEntity>
+	{
+		public static readonly PlayingState Instance = new PlayingState();
+	}
+
+	// 重玩任务: 等待玩家接受任务
+	public class ReplayMissionState : State<GameCtrlEntity>
+	{
+		public static readonly ReplayMissionState Instance = new ReplayMissionState();
+
+		public override void Enter(GameCtrlEntity owner)
+		{
+			owner.m_dGCEdata.m_sCurReplayState = ReplayMissionStates.Ready;
+			UI.uiPlayingUICreator.UpdateMissionDescribeState();
+		}
+
+		public override bool OnMessage(GameCtrlEntity owner, Telegram msg)
+		{
+			if (msg.Msg != FSMMessageType.GameAcceptedMission)
+				return false;
+			owner.m_dGCEdata.m_sCurReplayState = ReplayMissionStates.Accepted;
+			UI.uiPlayingUICreator.UpdateMissionDescribeState();
+			owner.GetFSM().ChangeState(PlayingState.Instance);
+			return true;
+		}
+	}
+
+	// 通关: 播放制作人员, 跳过后回到场景
+	public class GameFinishState : State<GameCtrlEntity>
+	{
+		public static readonly GameFinishState Instance = new GameFinishState();
+
+		public override void Enter(GameCtrlEntity owner)
+		{
+			owner.m_dGCEdata.m_sCurFinishState = GameFinishStates.Credits;
+			UI.HandleMessage(UI_Manage_Message.UMM_PlayingUI_Hide, null);
+			UI.HandleMessage(UI_Manage_Message.UMM_Credits_Show, UIWindows.PlayingUI);
+		}
+
+		public override bool OnMessage(GameCtrlEntity owner, Telegram msg)
+		{
+			if (msg.Msg != FSMMessageType.GameFinish_CreditSkip)
+				return false;
+			owner.m_dGCEdata.m_sCurFinishState = GameFinishStates.Null;
+			owner.gameCtrl.Quit(GameSceneCtrl.GetCurrentScene(), SceneState.ForFighting);
+			return true;
+		}
+	}
+
+	// 射击练习: 每回合在限定时间内打靶达到目标分 (规则在 ShootPracticeCtrl)
+	public class SPState : State<GameCtrlEntity>
+	{
+		public static readonly SPState Instance = new SPState();
+
+		public override void Enter(GameCtrlEntity owner)
+		{
+			owner.m_dGCEdata.m_sCurSpState = SPstates.Shooting;
+			ShootPracticeCtrl.InitSP(UI.uiShootPracticeCreator.GetBetNumber());
+			owner.gameCtrl.GenereSpGun();
+			EnterMiniGame(owner, MyCtrlPlayerStates.ShootPracticeState.Instance);
+			UI.uiShootPracticeCreator.SetCurrentWindow(ShootPracticeWindows.Shooting, UIWindows.PlayingUI);
+			UI.uiShootPracticeCreator.SetRoundEnable(true);
+			StartRound(owner);
+		}
+
+		void StartRound(GameCtrlEntity owner)
+		{
+			owner.gameCtrl.SetRoundTimeOver(false);
+			UI.uiShootPracticeCreator.ShowShootingRound();
+			UI.uiShootPracticeCreator.ResetRoundTimeLeft(ShootPracticeCtrl.GetRoundTime());
+			UI.uiShootPracticeCreator.UpdateScore();
+		}
+
+		void GameOver(GameCtrlEntity owner)
+		{
+			owner.m_dGCEdata.m_sCurSpState = SPstates.GameOver;
+			ShootPracticeCtrl.Calculate();
+			UI.uiShootPracticeCreator.SetRoundEnable(false);
+			UI.uiShootPracticeCreator.SetCurrentWindow(ShootPracticeWindows.GameOver, UIWindows.PlayingUI);
+		}
+
+		public override void Execute(GameCtrlEntity owner)
+		{
+			if (owner.m_dGCEdata.m_sCurSpState != SPstates.Shooting)
+				return;
+			ShootPracticeCtrl.UpdateTarget(Time.deltaTime);
+			if (!owner.gameCtrl.GetRoundTimeOver())
+				return;
+			if (!ShootPracticeCtrl.IsRoundPassed())
+			{
+				GameOver(owner);
+				return;
+			}
+			ShootPracticeCtrl.SetNextRound();
+			if (ShootPracticeCtrl.currentRound > 10)
+				GameOver(owner);
+			else
+				StartRound(owner);
+		}
+
+		public override bool OnMessage(GameCtrlEntity owner, Telegram msg)
+		{
+			switch (msg.Msg)
+			{
+			case FSMMessageType.GameShootPracticeHitSuccess:
+				ShootPracticeCtrl.HitTarget();
+				UI.uiShootPracticeCreator.ShowScoreAdd();
+				if (ShootPracticeCtrl.lastHeadshot)
+					UI.uiShootPracticeCreator.ShowHeadshot();
+				if (ShootPracticeCtrl.comboNum > 1)
+					UI.uiShootPracticeCreator.ShowCombos();
+				UI.uiShootPracticeCreator.UpdateScore();
+				return true;
+			case FSMMessageType.GameShootPracticeGiveUp:
+				GameOver(owner);
+				return true;
+			case FSMMessageType.GameShootPracticeLeave:
+				owner.m_dGCEdata.m_sCurSpState = SPstates.Null;
+				ShootPracticeCtrl.SetTargetDown();
+				LeaveMiniGame(owner, UI_Manage_Message.UMM_ShootPractice_Hide);
+				return true;
+			}
+			return false;
+		}
+	}
+
+	// 快速拔枪: 等待 -> 开火信号 -> 先点屏幕者胜
+	public class QDState : State<GameCtrlEntity>
+	{
+		public static readonly QDState Instance = new QDState();
+		private float timer;
+
+		public override void Enter(GameCtrlEntity owner)
+		{
+			QuickDrawCtrl.InitQD(UI.uiQuickDrawCreator.GetBetNumber());
+			QuickDrawCtrl.winNumber = 0;
+			owner.gameCtrl.GenereQdGun();
+			EnterMiniGame(owner, MyCtrlPlayerStates.QuickDrawState.Instance);
+			UI.uiQuickDrawCreator.SetCurrentWindow(QuickDrawWindows.Shooting, UIWindows.PlayingUI);
+			StartRound(owner);
+		}
+
+		void StartRound(GameCtrlEntity owner)
+		{
+			owner.m_dGCEdata.m_sCurQdState = QDstates.WaitEnemy;
+			owner.gameCtrl.GenerateDrawEnemy(QuickDrawCtrl.currentRound);
+			UI.uiQuickDrawCreator.ShowShootingRound();
+		}
+
+		void GameOver(GameCtrlEntity owner)
+		{
+			owner.m_dGCEdata.m_sCurQdState = QDstates.GameOver;
+			QuickDrawCtrl.Calculate();
+			UI.uiQuickDrawCreator.SetCurrentWindow(QuickDrawWindows.GameOver, UIWindows.PlayingUI);
+		}
+
+		public override void Execute(GameCtrlEntity owner)
+		{
+			GameCtrlEntityData data = owner.m_dGCEdata;
+			timer -= Time.deltaTime;
+			switch (data.m_sCurQdState)
+			{
+			case QDstates.WaitEnemy:
+				if (owner.gameCtrl.GetGenerateEnemySuccess())
+				{
+					data.m_sCurQdState = QDstates.Ready;
+					timer = QuickDrawCtrl.GetWaitingTime();
+					UI.uiQuickDrawCreator.ShowReady();
+				}
+				break;
+			case QDstates.Ready:
+				if (InputPool.TouchedScreen)
+				{
+					// 抢先拔枪算失败
+					UI.uiQuickDrawCreator.ShowMissShoot();
+					EndRound(owner, false);
+				}
+				else if (timer <= 0)
+				{
+					data.m_sCurQdState = QDstates.Fire;
+					timer = QuickDrawCtrl.GetShootWaitingTime();
+					UI.uiQuickDrawCreator.ShowShootingFire();
+				}
+				break;
+			case QDstates.Fire:
+				if (InputPool.TouchedScreen)
+				{
+					UI.uiQuickDrawCreator.ShowShootingSuccess();
+					owner.gameCtrl.GetQdEnemyPlayer().animationCtrl.Play("die", 1, 0.1f, false);
+					EndRound(owner, true);
+				}
+				else if (timer <= 0)
+				{
+					UI.uiQuickDrawCreator.ShowShootingFailed();
+					owner.gameCtrl.myPlayer.animationCtrl.Play("die", 1, 0.1f, false);
+					EndRound(owner, false);
+				}
+				break;
+			case QDstates.RoundOver:
+				if (timer > 0)
+					break;
+				owner.gameCtrl.DestroyQdEnemyPlayer();
+				if (QuickDrawCtrl.IsGameFinished())
+					GameOver(owner);
+				else
+					StartRound(owner);
+				break;
+			}
+		}
+
+		void EndRound(GameCtrlEntity owner, bool win)
+		{
+			QuickDrawCtrl.SetCurRoundMyWin(win);
+			if (win)
+				QuickDrawCtrl.SetNextRound();
+			owner.m_dGCEdata.m_sCurQdState = QDstates.RoundOver;
+			timer = 2f;
+		}
+
+		public override bool OnMessage(GameCtrlEntity owner, Telegram msg)
+		{
+			switch (msg.Msg)
+			{
+			case FSMMessageType.GameQuickDrawGiveUp:
+				QuickDrawCtrl.SetCurRoundMyWin(false);
+				owner.gameCtrl.DestroyQdEnemyPlayer();
+				GameOver(owner);
+				return true;
+			case FSMMessageType.GameQuickDrawRetry:
+				owner.gameCtrl.DestroyQdEnemyPlayer();
+				UI.uiQuickDrawCreator.SetCurrentWindow(QuickDrawWindows.Ready2Enter, UIWindows.QuickDrawUI);
+				owner.GetFSM().ChangeState(PlayingState.Instance);
+				return true;
+			case FSMMessageType.GameQuickDrawLeave:
+				owner.gameCtrl.DestroyQdEnemyPlayer();
+				owner.m_dGCEdata.m_sCurQdState = QDstates.Null;
+				LeaveMiniGame(owner, UI_Manage_Message.UMM_QuickDraw_Hide);
+				return true;
+			}
+			return false;
+		}
+	}
+
+	// 骑马比赛: 骑到终点, 按用时给奖牌
+	public class HRState : State<GameCtrlEntity>
+	{
+		public static readonly HRState Instance = new HRState();
+		private float timer;
+
+		public override void Enter(GameCtrlEntity owner)
+		{
+			owner.m_dGCEdata.m_sCurHrState = HRstates.Ready;
+			timer = 1f;
+			HorseRideCtrl.betNumber = UI.uiHorseRideCreator.GetBetNumber();
+			HorseRideCtrl.winNumber = 0;
+			HorseRideCtrl.GiveUp = false;
+			MyCtrlPlayer ctrl = owner.gameCtrl.m_pCtrlPlayer;
+			if (!ctrl.IsRiding() && ctrl.CanRideHorse())
+				owner.gameCtrl.SetPlayerOnHorse();
+			ctrl.RecoverHorseSprint();
+			EnterMiniGame(owner, MyCtrlPlayerStates.MiniGameState.Instance);
+			MiniGameCtrl.GetInstance().EnableEffect(Effects.HorseRideEffect);
+			UI.uiHorseRideCreator.SetCurrentWindow(HorseRideWindows.Riding, UIWindows.PlayingUI);
+			UI.uiHorseRideCreator.ShowReady();
+		}
+
+		public override void Execute(GameCtrlEntity owner)
+		{
+			GameCtrlEntityData data = owner.m_dGCEdata;
+			switch (data.m_sCurHrState)
+			{
+			case HRstates.Ready:
+				timer -= Time.deltaTime;
+				if (timer > 0)
+					break;
+				data.m_sCurHrState = HRstates.Riding;
+				UI.uiHorseRideCreator.ShowGo();
+				UI.uiHorseRideCreator.StartRideTime();
+				owner.gameCtrl.m_pCtrlPlayer.GetFSM().ChangeState(MyCtrlPlayerStates.RidingState.Instance);
+				break;
+			case HRstates.Riding:
+				GameObject dest = MiniGameCtrl.GetInstance().horseRideEffect;
+				if (dest.active && (dest.transform.position - owner.gameCtrl.m_pCtrlPlayer.GetPosition()).magnitude < 3f)
+					Arrive(owner);
+				break;
+			}
+		}
+
+		// 到达终点: 金/银/铜牌分别得 3/2/1.5 倍下注
+		void Arrive(GameCtrlEntity owner)
+		{
+			owner.m_dGCEdata.m_sCurHrState = HRstates.GameOver;
+			UI.uiHorseRideCreator.ArriveDestination();
+			float cost = UI.uiHorseRideCreator.GetCostTime();
+			RideGameOriData oriData = HorseRideCtrl.GetHorseGameOriData();
+			float radio = cost < oriData.gold_time ? 3f : cost < oriData.silver_time ? 2f : cost < oriData.bronze_time ? 1.5f : 0f;
+			HorseRideCtrl.winNumber = (int)(HorseRideCtrl.betNumber * radio);
+			owner.gameCtrl.m_pCtrlPlayer.GetFSM().ChangeState(MyCtrlPlayerStates.MiniGameState.Instance);
+			MiniGameCtrl.GetInstance().DisableEffect(Effects.HorseRideEffect);
+			UI.uiHorseRideCreator.SetCurrentWindow(HorseRideWindows.GameOver, UIWindows.PlayingUI);
+		}
+
+		public override bool OnMessage(GameCtrlEntity owner, Telegram msg)
+		{
+			switch (msg.Msg)
+			{
+			case FSMMessageType.GameHorseRideGiveUp:
+				HorseRideCtrl.GiveUp = true;
+				HorseRideCtrl.winNumber = 0;
+				owner.m_dGCEdata.m_sCurHrState = HRstates.GameOver;
+				UI.uiHorseRideCreator.ArriveDestination();
+				MiniGameCtrl.GetInstance().DisableEffect(Effects.HorseRideEffect);
+				UI.uiHorseRideCreator.SetCurrentWindow(HorseRideWindows.GameOver, UIWindows.PlayingUI);
+				return true;
+			case FSMMessageType.GameHorseRideLeave:
+				owner.m_dGCEdata.m_sCurHrState = HRstates.Null;
+				LeaveMiniGame(owner, UI_Manage_Message.UMM_HorseRide_Hide);
+				return true;
+			}
+			return false;
+		}
+	}
+
+	// 飞镖 301: 每人每回合三镖, 正好减到 0 获胜, 超出爆镖
+	public class DartState : State<GameCtrlEntity>
+	{
+		public static readonly DartState Instance = new DartState();
+		public const int StartScore = 301;
+		public const int MaxRound = 10;
+
+		public override void Enter(GameCtrlEntity owner)
+		{
+			owner.m_dGCEdata.m_sCurDartState = Dartstates.Shooting;
+			DartCtrl.betNumber = UI.uiDartCreator.GetBetNumber();
+			DartCtrl.winNumber = 0;
+			DartCtrl.GiveUp = false;
+			DartCtrl.currentRound = 1;
+			DartCtrl.redLeftScore = DartCtrl.blueLeftScore = StartScore;
+			DartCtrl.currentPlayerColor = TeamColor.Red;
+			NewTurn();
+			InputPool.IsTouchEnd = false;
+			EnterMiniGame(owner, MyCtrlPlayerStates.MiniGameState.Instance);
+			UI.uiDartCreator.SetCurrentWindow(DartWindows.Shooting, UIWindows.PlayingUI);
+			UI.uiDartCreator.ShowShootingRound();
+		}
+
+		void NewTurn()
+		{
+			DartCtrl.currentScoreIndex = 0;
+			DartCtrl.redScore1 = DartCtrl.redScore2 = DartCtrl.redScore3 = 0;
+			DartCtrl.blueScore1 = DartCtrl.blueScore2 = DartCtrl.blueScore3 = 0;
+		}
+
+		// 离屏幕中心越近分数越高 (0 ~ 60)
+		int GetScore(Vector2 pos)
+		{
+			float dis = (pos - new Vector2(Screen.width * 0.5f, Screen.height * 0.5f)).magnitude / Mathf.Max(1, Screen.height * 0.5f);
+			return dis < 0.05f ? 50 : Mathf.Max(0, (int)(60 * (1 - dis)));
+		}
+
+		public override void Execute(GameCtrlEntity owner)
+		{
+			if (owner.m_dGCEdata.m_sCurDartState != Dartstates.Shooting || !InputPool.IsTouchEnd)
+				return;
+			InputPool.IsTouchEnd = false;
+			bool red = (TeamColor)DartCtrl.currentPlayerColor == TeamColor.Red;
+			int score = GetScore(InputPool.TouchScreenPos);
+			int index = DartCtrl.currentScoreIndex;
+			if (red)
+			{
+				if (index == 0) DartCtrl.redScore1 = score; else if (index == 1) DartCtrl.redScore2 = score; else DartCtrl.redScore3 = score;
+			}
+			else
+			{
+				if (index == 0) DartCtrl.blueScore1 = score; else if (index == 1) DartCtrl.blueScore2 = score; else DartCtrl.blueScore3 = score;
+			}
+			int sum = red ? DartCtrl.redScore1 + DartCtrl.redScore2 + DartCtrl.redScore3 : DartCtrl.blueScore1 + DartCtrl.blueScore2 + DartCtrl.blueScore3;
+			int left = red ? DartCtrl.redLeftScore : DartCtrl.blueLeftScore;
+			DartCtrl.CurrentScore = score;
+			UI.uiDartCreator.UpdateShootingScore();
+			UI.uiDartCreator.ShowCurrentScore();
+			if (sum == left)
+			{
+				DartCtrl.currentScoreState = red ? DartScoreState.red_Game_Finish : DartScoreState.blue_Game_Finish;
+				if (red) DartCtrl.redLeftScore = 0; else DartCtrl.blueLeftScore = 0;
+				GameOver(owner, red || !DartCtrl.IsDoublePlayer());
+				return;
+			}
+			bool bust = sum > left - 1;
+			if (bust)
+				DartCtrl.currentScoreState = red ? DartScoreState.red_Bust_Finish : DartScoreState.blue_Bust_Finish;
+			if (!bust && index < 2)
+			{
+				DartCtrl.currentScoreIndex = index + 1;
+				return;
+			}
+			// 一轮结束: 结算剩余分, 换人或进入下一回合
+			if (!bust)
+			{
+				if (red) DartCtrl.redLeftScore -= sum; else DartCtrl.blueLeftScore -= sum;
+			}
+			UI.uiDartCreator.ShowRoundScore();
+			if (red && DartCtrl.IsDoublePlayer())
+				DartCtrl.currentPlayerColor = TeamColor.Blue;
+			else
+			{
+				DartCtrl.currentPlayerColor = TeamColor.Red;
+				DartCtrl.currentRound++;
+				if (DartCtrl.currentRound > MaxRound)
+				{
+					GameOver(owner, false);
+					return;
+				}
+			}
+			NewTurn();
+			UI.uiDartCreator.ShowShootingRound();
+		}
+
+		void GameOver(GameCtrlEntity owner, bool win)
+		{
+			owner.m_dGCEdata.m_sCurDartState = Dartstates.GameOver;
+			DartCtrl.winNumber = win ? (int)(DartCtrl.betNumber * 2) : 0;
+			UI.uiDartCreator.SetCurrentWindow(DartWindows.GameOver, UIWindows.PlayingUI);
+		}
+
+		public override bool OnMessage(GameCtrlEntity owner, Telegram msg)
+		{
+			switch (msg.Msg)
+			{
+			case FSMMessageType.GameDartGiveUp:
+				DartCtrl.GiveUp = true;
+				GameOver(owner, false);
+				return true;
+			case FSMMessageType.GameDartLeave:
+				owner.m_dGCEdata.m_sCurDartState = Dartstates.Null;
+				LeaveMiniGame(owner, UI_Manage_Message.UMM_Dart_Hide);
+				return true;
+			}
+			return false;
+		}
+	}
+
+	// 21点: 牌局由主角的状态处理, 这里负责进出
+	public class TwentyOneState : State<GameCtrlEntity>
+	{
+		public static readonly TwentyOneState Instance = new TwentyOneState();
+
+		public override void Enter(GameCtrlEntity owner)
+		{
+			owner.m_dGCEdata.m_sCurToState = TwentyOnestates.Playing;
+			TwentyOneCtrl.WinNumber = 0;
+			EnterMiniGame(owner, MyCtrlPlayerStates.TwentyOneBetState.Instance);
+			UI.uiTwentyOneCreator.SetCurrentWindow(TwentyOneWindows.Playing_Bet, UIWindows.PlayingUI);
+		}
+
+		public override bool OnMessage(GameCtrlEntity owner, Telegram msg)
+		{
+			switch (msg.Msg)
+			{
+			case FSMMessageType.GameTwentyOneGiveUp:
+				TwentyOneCtrl.WinNumber = 0;
+				owner.m_dGCEdata.m_sCurToState = TwentyOnestates.Null;
+				LeaveMiniGame(owner, UI_Manage_Message.UMM_TwentyOne_Hide);
+				return true;
+			case FSMMessageType.GameTwentyOneLeave:
+				owner.m_dGCEdata.m_sCurToState = TwentyOnestates.Null;
+				LeaveMiniGame(owner, UI_Manage_Message.UMM_TwentyOne_Hide);
+				return true;
+			}
+			return false;
+		}
+	}
+
+	// 新手教程: 移动 -> 射击 -> 商店买枪 -> 击杀 -> 拾取 -> 地图用血 -> 叫马 -> 骑马 -> 去城镇
+	public class TutorialState : State<GameCtrlEntity>
+	{
+		public static readonly TutorialState Instance = new TutorialState();
+		private UIPlayingTutorialStep step;
+		private float timer;
+		private Vector3 startPos;
+		private bool hadEnemy;
+
+		void SetStep(GameCtrlEntity owner, UIPlayingTutorialStep newStep)
+		{
+			step = newStep;
+			owner.m_dGCEdata.m_sCurTutorialState = TutorialStates.HUD;
+			timer = 2f;
+			UI.uiPlayingUICreator.SetTutorialStep(newStep);
+		}
+
+		public override void Enter(GameCtrlEntity owner)
+		{
+			startPos = owner.gameCtrl.m_pCtrlPlayer.GetPosition();
+			hadEnemy = false;
+			SetStep(owner, UIPlayingTutorialStep.Setp_MoveToDest);
+		}
+
+		public override void Execute(GameCtrlEntity owner)
+		{
+			GameCtrl gameCtrl = owner.gameCtrl;
+			timer -= Time.deltaTime;
+			int enemies = gameCtrl.GetEnermyActiveList().Count;
+			hadEnemy |= enemies > 0;
+			switch (step)
+			{
+			case UIPlayingTutorialStep.Setp_MoveToDest:
+				if ((gameCtrl.m_pCtrlPlayer.GetPosition() - startPos).magnitude > 5f)
+					SetStep(owner, UIPlayingTutorialStep.Setp_ShootEnemy);
+				break;
+			case UIPlayingTutorialStep.Setp_ShootEnemy:
+			case UIPlayingTutorialStep.Step_UseKnifeAttack:
+				if (hadEnemy && enemies == 0)
+					SetStep(owner, UIPlayingTutorialStep.Step_EnemyDied);
+				else if (!GameDataSave.TutorialStoreFinshed && !gameCtrl.myPlayer.CanReloadBullets()
+					&& GunLoader.GetGunRealtimeData(MyPlayerLoader.GetMyPlayerRealtimeData().gun_kind_ID).bulletsNum <= 0)
+					SetStep(owner, UIPlayingTutorialStep.Step_WaitingClickStore);
+				break;
+			case UIPlayingTutorialStep.Step_EnemyDied:
+				if (timer <= 0)
+					SetStep(owner, UIPlayingTutorialStep.Step_GoPickDrops);
+				break;
+			case UIPlayingTutorialStep.Step_GoPickDrops:
+				if (MissionCtrl.GetInstance().dropItems.Count == 0)
+					SetStep(owner, UIPlayingTutorialStep.Step_GetBlood);
+				break;
+			case UIPlayingTutorialStep.Step_RidingHorse:
+				owner.m_dGCEdata.tutorialHasPressHorseSprint |= InputPool.buttonHorseSprint;
+				if (owner.m_dGCEdata.tutorialHasPressHorseSprint && timer <= 0)
+					SetStep(owner, UIPlayingTutorialStep.Step_WalkingToTown);
+				break;
+			}
+		}
+
+		public override bool OnMessage(GameCtrlEntity owner, Telegram msg)
+		{
+			switch (msg.Msg)
+			{
+			case FSMMessageType.ClickedButtonStore:
+				owner.m_dGCEdata.m_sCurTutorialState = TutorialStates.Store;
+				UI.uiShopCreator.SetTutorialStep(UIShopTutorialStep.Step_WaitingClickWeapon);
+				return true;
+			case FSMMessageType.ClickedButtonWeapon:
+				UI.uiShopCreator.SetTutorialStep(UIShopTutorialStep.Step_ScrollWeapon);
+				return true;
+			case FSMMessageType.WeaponlistKnifeReached:
+				return true;
+			case FSMMessageType.ClickedButtonEquiped:
+				UI.uiShopCreator.SetTutorialStep(UIShopTutorialStep.Step_WaitingClickBack);
+				return true;
+			case FSMMessageType.ClickedShopBack:
+				UI.uiShopCreator.SetTutorialStep(UIShopTutorialStep.Step_Recover);
+				GameDataSave.TutorialStoreFinshed = true;
+				SetStep(owner, UIPlayingTutorialStep.Setp_ShootEnemy);
+				return true;
+			case FSMMessageType.ClickedButtonMap:
+				owner.m_dGCEdata.m_sCurTutorialState = TutorialStates.Map;
+				MonoInstance<UI_Map>.instance.SetTutorialStep(UIMapTutorialStep.Step_ClickUseBlood);
+				return true;
+			case FSMMessageType.ClickedMapBack:
+				MonoInstance<UI_Map>.instance.SetTutorialStep(UIMapTutorialStep.Step_Recoiver);
+				GameDataSave.TutorialMapFinshed = true;
+				SetStep(owner, UIPlayingTutorialStep.Step_CallHorse);
+				return true;
+			case FSMMessageType.ClickedRideHorse:
+				GameDataSave.TutorialHasRideHorse = true;
+				SetStep(owner, UIPlayingTutorialStep.Step_RidingHorse);
+				return true;
+			case FSMMessageType.GameAcceptedMission:
+				// 走到城镇接了任务, 教程结束
+				GameCtrl.FinishedTutorial();
+				owner.m_dGCEdata.m_sCurTutorialState = TutorialStates.Finished;
+				UI.uiPlayingUICreator.UpdateMissionDescribeState();
+				owner.GetFSM().ChangeState(PlayingState.Instance);
+				return true;
+			}
+			return false;
+		}
+	}
+}

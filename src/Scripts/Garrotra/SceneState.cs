@@ -1,0 +1,7 @@
+// ForUI first: the game starts in it
+public enum SceneState
+{
+	ForUI,
+	ForFighting,
+	InScene,
+}

@@ -1,0 +1,19 @@
+public enum ModelBonesType
+{
+	Cowboy,
+	Horse,
+	Sheriff,
+	Lady,
+	NPC,
+	NormalPeople,
+	Police,
+	AttackerHand,
+	Deer,
+	Wolf,
+	Fox,
+	Bear,
+	Cheetah,
+	Ogre,
+	OgreBoss,
+	Zombies,
+}

@@ -1,0 +1,6 @@
+public enum DartWindows
+{
+    Ready2Enter,
+    Shooting,
+    GameOver,
+}

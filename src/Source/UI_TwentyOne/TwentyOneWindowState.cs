@@ -1,0 +1,11 @@
+public enum TwentyOneWindowState
+{
+    HideBetShowScore,
+    ShowHSD,
+    ShowHS,
+    ShowS,
+    HideHSD,
+    ShowInsurance,
+    HideInsurance,
+    ShowGameOver,
+}

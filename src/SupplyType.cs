@@ -1,0 +1,5 @@
+public enum SupplyType
+{
+    Bullet,
+    Blood,
+}
