@@ -106,8 +106,13 @@ namespace UnityEngine
 		public static void LogWarning(object message, Object context) { Write("Warning", message); }
 		public static void LogError(object message) { Write("Error", message); }
 		public static void LogError(object message, Object context) { Write("Error", message); }
-		public static void LogException(Exception exception) { Write("Exception", exception); }
-		public static void LogException(Exception exception, Object context) { Write("Exception", exception); }
+		public static void LogException(Exception exception) { Write("Exception", Trim(exception)); }
+		public static void LogException(Exception exception, Object context) { LogException(exception); }
+		// The exception with its stack down to the engine's reflective call.
+		static string Trim(Exception e)
+		{
+			return e.GetType().Name + ": " + e.Message + "\n" + string.Join("\n", (e.StackTrace ?? "").Split('\n').Select(l => l.TrimEnd()).TakeWhile(l => !l.Contains(" System.Reflection.") && !l.Contains("InvokeStub_")));
+		}
 		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }

@@ -75,6 +75,7 @@ namespace UnityEngine
 	internal static class Prefabs
 	{
 		static Dictionary<string, GameObject> cache = new Dictionary<string, GameObject>(StringComparer.OrdinalIgnoreCase);
+		static HashSet<string> building = new HashSet<string>();
 		internal static void Reset() { cache.Clear(); }
 
 		internal static GameObject ForPath(string path)
@@ -89,7 +90,9 @@ namespace UnityEngine
 		{
 			GameObject go;
 			if (cache.TryGetValue(key, out go) && go != null) return go;
+			if (!building.Add(key)) return null;
 			go = Build(name, Resolve(typeNames), null, new List<Type>(), 0);
+			building.Remove(key);
 			go.selfActive = true;
 			cache[key] = go;
 			return go;
@@ -114,6 +117,8 @@ namespace UnityEngine
 			var go = new GameObject(name, parent == null);
 			if (parent != null) { go.transform.par = parent; parent.children.Add(go.transform); }
 			foreach (Type t in types) if (go.GetComponent(t) == null || t == typeof(Transform)) go.AddComponent(t);
+			foreach (string[] l in PrefabTable.Lines.Where(l => l[0][0] == '+' && types.Any(t => t.Name == l[0].Substring(1))))
+				Build(l[1], Resolve(l.Skip(2)), go.transform, path, depth + 1);
 			var inner = new List<Type>(path);
 			inner.AddRange(types);
 			if (depth < 8 && budget > 0) foreach (Component c in go.comps.ToArray()) Fill(c, go, inner, depth);
@@ -125,7 +130,8 @@ namespace UnityEngine
 			if (c.GetType().Assembly == typeof(Object).Assembly) return;
 			foreach (FieldInfo f in World.Fields(c.GetType()))
 			{
-				if (f.IsInitOnly || (f.Attributes & FieldAttributes.NotSerialized) != 0 || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true))) continue;
+				// Fields hidden in the inspector were never set in the editor.
+				if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsDefined(typeof(HideInInspector), true) || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true))) continue;
 				string[] line = PrefabTable.Field(c.GetType(), f.Name);
 				Type ft = f.FieldType;
 				Type et = ft.IsArray ? ft.GetElementType() : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null;
@@ -148,6 +154,12 @@ namespace UnityEngine
 						foreach (object o in items) l.Add(o);
 						f.SetValue(c, l);
 					}
+				}
+				else if (line != null && line.Length > 1 && line[1] == "asset" && (f.GetValue(c) as Object) == null)
+				{
+					// A reference to a prefab asset, outside the scene.
+					GameObject asset = Template("asset:" + line[0], f.Name, line.Length > 2 ? line.Skip(2) : new[] { ft.Name });
+					if (asset != null) f.SetValue(c, ft == typeof(GameObject) ? (object)asset : asset.GetComponent(ft));
 				}
 				else if ((ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft)) && (f.GetValue(c) as Object) == null)
 					f.SetValue(c, Child(go, f.Name, ft, line != null ? line.Skip(1).ToArray() : null, path, depth));

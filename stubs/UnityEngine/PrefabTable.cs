@@ -8,14 +8,35 @@ namespace UnityEngine
 	public static class PrefabTable
 	{
 		// One fact a line:
-		//   { "scene NAME", "ROOT", "Type", ... }   scene NAME holds a root object ROOT carrying those components
+		//   { "scene NAME", "Type", ... }           scene NAME holds a root object per Type, named as it and carrying it
 		//   { "PATH", "Type", ... }                 prefab Resources/PATH: its root object carries those components
 		//   { "Class.field", "Type", ... }          the child built for that GameObject/Component field carries those components
 		//   { "Class.field", "N", "Type", ... }     that array/List field gets N children (named field0..), each carrying those components
+		//   { "Class.field", "asset"[, "Type", ...] } that field refers to a prefab asset outside the scene (an item template)
+		//   { "+Type", "CHILD", "Type", ... }        every built object carrying Type gets a child CHILD carrying those components
 		public static readonly List<string[]> Lines = new List<string[]>
 		{
-			new[] { "scene Empty", "GameSceneCtrl", "GameSceneCtrl" },
+			new[] { "scene Empty", "GameSceneCtrl", "BillingManager" },
 			new[] { "Prefabs/UICtrl", "UI_Manage" },
+			new[] { "+UIButton", "Label", "UILabel" },
+			new[] { "UIPrefab/UI_MainMenu", "UI_MainMenu", "UIPanel" },
+			new[] { "UIPrefab/UI_Map", "UI_Map", "UIPanel" },
+			new[] { "UIPrefab/UI_Shop", "UI_Shop", "UIPanel" },
+			new[] { "UI_Common.uiBackMoneyBlood", "UI_Common_BackMoneyBlood", "UIPanel" },
+			new[] { "UI_Map_BackPackCtrl.uiMapList", "5", "UI_Map_BackPackItem" },
+			new[] { "UI_PlayingUI_BloodFactory.BloodPrefab", "asset" },
+			new[] { "UI_PlayingUI_SubBloodFactory.BloodPrefab", "asset" },
+			new[] { "UI_PlayingUI_DropList.DropItemPrefab", "asset" },
+			new[] { "Prefabs/GameCommonCtrl", "GameCtrl" },
+			new[] { "MiniGameCtrl.shootTargets", "5" },
+			new[] { "scene NoviceVillage", "GameSceneCtrl", "ScenePosCtrl", "SceneInOutPosCtrl", "ModelInitPos", "EnemyPosCtrl", "MiniMapPosCtrl", "MiniMapCtrl", "MiniGameCtrl", "QuickDrawPosCtrl" },
+			new[] { "scene Bar", "GameSceneCtrl", "ScenePosCtrl", "SceneInOutPosCtrl", "ModelInitPos", "EnemyPosCtrl", "MiniMapPosCtrl", "MiniMapCtrl", "MiniGameCtrl", "DartPosCtrl" },
+			new[] { "scene Canyon", "GameSceneCtrl", "ScenePosCtrl", "SceneInOutPosCtrl", "ModelInitPos", "EnemyPosCtrl", "MiniMapPosCtrl", "MiniMapCtrl", "MiniGameCtrl" },
+			new[] { "scene Cell", "GameSceneCtrl", "ScenePosCtrl", "SceneInOutPosCtrl", "ModelInitPos", "EnemyPosCtrl", "MiniMapPosCtrl", "MiniMapCtrl", "MiniGameCtrl" },
+			new[] { "scene Cemetery", "GameSceneCtrl", "ScenePosCtrl", "SceneInOutPosCtrl", "ModelInitPos", "EnemyPosCtrl", "MiniMapPosCtrl", "MiniMapCtrl", "MiniGameCtrl" },
+			new[] { "scene Forest", "GameSceneCtrl", "ScenePosCtrl", "SceneInOutPosCtrl", "ModelInitPos", "EnemyPosCtrl", "MiniMapPosCtrl", "MiniMapCtrl", "MiniGameCtrl" },
+			new[] { "scene Mine", "GameSceneCtrl", "ScenePosCtrl", "SceneInOutPosCtrl", "ModelInitPos", "EnemyPosCtrl", "MiniMapPosCtrl", "MiniMapCtrl", "MiniGameCtrl" },
+			new[] { "scene ForMinYUI", "GameSceneCtrl", "ScenePosCtrl", "SceneInOutPosCtrl", "ModelInitPos", "EnemyPosCtrl", "MiniMapPosCtrl", "MiniMapCtrl", "MiniGameCtrl" },
 		};
 
 		internal static IEnumerable<string[]> SceneRoots(string scene) { return Lines.Where(l => l[0] == "scene " + scene); }
@@ -35,11 +56,11 @@ namespace UnityEngine
 		// Builds the scene's root objects into the running scene (their Awake/OnEnable follow).
 		internal static void BuildScene(string scene)
 		{
-			foreach (string[] line in SceneRoots(scene))
+			foreach (string root in SceneRoots(scene).SelectMany(l => l.Skip(1)))
 			{
-				GameObject t = Prefabs.Template("scene " + scene + "/" + line[1], line[1], line.Skip(2));
+				GameObject t = Prefabs.Template("scene " + scene + "/" + root, root, new[] { root });
 				var g = (GameObject)Object.Instantiate(t);
-				g.name = line[1];
+				g.name = root;
 			}
 		}
 	}

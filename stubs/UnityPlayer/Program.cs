@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 
-static class Program
+public static class Program
 {
 	static int Main(string[] args)
 	{
@@ -60,7 +60,7 @@ static class Program
 	}
 
 	// What NGUI's UICamera does: the touch at the object, then the message to it.
-	static void Touch(string path, string message, object arg)
+	public static void Touch(string path, string message, object arg)
 	{
 		GameObject go = EngineRuntime.FindByPath(path);
 		if (go == null) { Console.WriteLine("No active object at " + path); return; }
