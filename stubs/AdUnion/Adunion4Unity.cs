@@ -79,7 +79,7 @@ public class Adunion4Unity : MonoBehaviour
     // seconds since the app started
     public float getRunTime()
     {
-        return (float)(System.DateTime.Now - System.Diagnostics.Process.GetCurrentProcess().StartTime).TotalSeconds;
+        return Time.realtimeSinceStartup;
     }
 
     public void ShowFullScreen(string id) { }

@@ -171,7 +171,14 @@ namespace UnityEngine
 			Type[] types = typeNames != null && typeNames.Length > 0 ? Resolve(typeNames)
 				: ft == typeof(GameObject) || ft == typeof(Transform) ? new Type[0] : new[] { ft };
 			if (typeNames == null && (ft.IsAbstract || ft.IsInterface)) return null;
-			if (budget <= 0 || types.Any(t => path.Contains(t) && t.Assembly != typeof(Object).Assembly)) return null;
+			if (types.Any(t => path.Contains(t) && t.Assembly != typeof(Object).Assembly))
+			{
+				// A reference back to an enclosing object of that type (set in the editor).
+				for (Transform t = parent.transform; t != null && typeof(Component).IsAssignableFrom(ft); t = t.par)
+					if (t.gameObject.GetComponent(ft) != null) return t.gameObject.GetComponent(ft);
+				return null;
+			}
+			if (budget <= 0) return null;
 			GameObject child = Build(name, types, parent.transform, path, depth + 1);
 			if (ft == typeof(GameObject)) return child;
 			return child.GetComponent(ft);

@@ -22,7 +22,7 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		Material[] shared = new Material[1];
+		Material[] shared = { new Material((Shader)null) };
 		bool instanced;
 		public bool enabled { get; set; } = true;
 		public Material sharedMaterial { get { return shared.Length > 0 ? shared[0] : null; } set { if (shared.Length == 0) shared = new Material[1]; shared[0] = value; instanced = false; } }

@@ -83,11 +83,11 @@ public static class Program
 			foreach (Transform t in root.GetComponentsInChildren<Transform>())
 			{
 				string path = EngineRuntime.PathOf(t.gameObject);
-				if (t.GetComponent<UIPanel>() != null) Console.WriteLine("  window " + path);
+				if (t.GetComponent<UIPanel>() != null || t.GetComponents<MonoBehaviour>().Any(c => c is UIBase && !c.GetType().Name.EndsWith("_Creator"))) Console.WriteLine("  window " + path);
 				UILabel l = t.GetComponent<UILabel>();
-				if (l != null && l.enabled) Console.WriteLine("    label  " + path + " \"" + l.text + "\"");
+				if (l != null && l.enabled && !string.IsNullOrEmpty(l.text)) Console.WriteLine("    label  " + path + " \"" + l.text + "\"");
 				UISprite s = t.GetComponent<UISprite>();
-				if (s != null && s.enabled) Console.WriteLine("    sprite " + path + " " + s.spriteName);
+				if (s != null && s.enabled && !string.IsNullOrEmpty(s.spriteName)) Console.WriteLine("    sprite " + path + " " + s.spriteName);
 				UIButton b = t.GetComponent<UIButton>();
 				if (b != null) Console.WriteLine("    button " + path + (b.isEnabled ? "" : " (disabled)"));
 			}

@@ -137,14 +137,33 @@ public class CharacterGenerate
 		return data;
 	}
 
-	// 在 parent 下生成该模型类型的人物
+	// 在 parent (带 Player) 上生成该模型类型的人物: 模型的骨骼/挂点直接挂到 parent 下, 并初始化 Player
 	public IEnumerator GenerateCharacterModel(GameObject parent, ModelConfigData modelData, ClothesOriData clothes, PlayerType playerType)
 	{
-		string config = CharacterDir + modelData.modelBonesType;
+		ModelBonesType type = modelData.modelBonesType;
+		string config = CharacterDir + type;
 		yield return GenerateCommonCharacter(config);
 		GameObject go = GetCommonCharacter(config, AnimalType.All);
-		go.transform.parent = parent.transform;
-		go.transform.localPosition = Vector3.zero;
+		while (go.transform.childCount > 0)
+			go.transform.GetChild(0).parent = parent.transform;
+		Object.Destroy(go);
+		Player player = parent.GetComponent<Player>();
+		switch (type)
+		{
+		case ModelBonesType.Deer: case ModelBonesType.Wolf: case ModelBonesType.Fox: case ModelBonesType.Bear: case ModelBonesType.Cheetah:
+			player.InitPlayer(PlayerBaseType.Animal);
+			break;
+		case ModelBonesType.Ogre: case ModelBonesType.OgreBoss:
+			player.InitPlayer(PlayerBaseType.Ogre);
+			break;
+		case ModelBonesType.Zombies:
+			player.InitPlayer(PlayerBaseType.Zombies);
+			break;
+		default:
+			player.InitPlayer(PlayerBaseType.EnemyNPC);
+			break;
+		}
+		player.SetPlayerBones(parent.transform, type);
 	}
 
 	// 在 parent 下生成普通人物/动物模型
