@@ -13,7 +13,7 @@ static class Game
 		data = data ?? Path.Combine(Path.GetTempPath(), "cowboy-test-" + Guid.NewGuid().ToString("N"));
 		EngineRuntime.Start(data);
 		GameDataSaveBase.HasLoaded = false;
-		EngineRuntime.LoadScene("Empty");
+		GameSceneCtrl.LoadingScene(GameScenes.Null, SceneState.ForUI);
 		EngineRuntime.Run(6f);
 		return data;
 	}

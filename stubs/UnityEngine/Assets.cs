@@ -179,6 +179,8 @@ namespace UnityEngine
 				return null;
 			}
 			if (budget <= 0) return null;
+			// A reference to the one object of the game's type elsewhere in the prefab (set in the editor).
+			if (typeNames == null && typeof(MonoBehaviour).IsAssignableFrom(ft) && ft.Assembly.GetName().Name == "Assembly-CSharp") { Transform top = parent.transform; while (top.parent != null) top = top.parent; Component same = top.GetComponentsInChildren(ft, true).FirstOrDefault(); if (same != null) return same; }
 			GameObject child = Build(name, types, parent.transform, path, depth + 1);
 			if (ft == typeof(GameObject)) return child;
 			return child.GetComponent(ft);

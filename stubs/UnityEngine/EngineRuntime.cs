@@ -35,11 +35,18 @@ namespace UnityEngine
 		public static void Quit() { World.SendAll("OnApplicationQuit", null, false); PlayerPrefs.Save(); }
 
 		public static IEnumerable<GameObject> RootObjects { get { return World.SceneObjects().Where(g => g.transform.parent == null && g.activeInHierarchy).ToList(); } }
+		// Names that stand twice among siblings get "#2", "#3"... so that each path is one object's.
 		public static string PathOf(GameObject go)
 		{
-			string p = go.name;
-			for (Transform t = go.transform.parent; t != null; t = t.parent) p = t.name + "/" + p;
+			string p = NameOf(go.transform);
+			for (Transform t = go.transform.parent; t != null; t = t.parent) p = NameOf(t) + "/" + p;
 			return p;
+		}
+		static string NameOf(Transform t)
+		{
+			int k = 1;
+			if (t.parent != null) foreach (Transform s in t.parent) { if (s == t) break; if (s.name == t.name) k++; }
+			return k > 1 ? t.name + "#" + k : t.name;
 		}
 		// An object active in the hierarchy, by its '/'-separated path from a root, or by the end of its path (an object's name alone) when only one matches.
 		public static GameObject FindByPath(string path)

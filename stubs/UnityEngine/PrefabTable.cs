@@ -82,6 +82,7 @@ namespace UnityEngine
 			new[] { "UI_PlayingUI_WeaponList.weaponList", "5", "UI_PlayingUI_WeaponItem" },
 			new[] { "UIPrefab/UI_PlayingUI", "UI_PlayingUI", "UIPanel" },
 			new[] { "+CharacterModel", "AnimalDedicatedSound", "AudioSource" },
+			new[] { "UI_Shop_EquipmentList.ShopItemPrefab", "asset", "UI_Shop_EquipmentItem", "UIWidget" },
 			new[] { "Prefabs/GameCommonCtrl", "GameCtrl", "MissionCtrl" },
 			new[] { "MiniGameCtrl.shootTargets", "5" },
 			new[] { "scene NoviceVillage", "GameSceneCtrl", "ScenePosCtrl", "SceneInOutPosCtrl", "ModelInitPos", "EnemyPosCtrl", "MiniMapPosCtrl", "MiniMapCtrl", "MiniGameCtrl", "QuickDrawPosCtrl" },

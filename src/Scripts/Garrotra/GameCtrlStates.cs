@@ -343,9 +343,7 @@ public class GameCtrlStates
 		{
 			owner.m_dGCEdata.m_sCurHrState = HRstates.Ready;
 			timer = 1f;
-			HorseRideCtrl.betNumber = UI.uiHorseRideCreator.GetBetNumber();
-			HorseRideCtrl.winNumber = 0;
-			HorseRideCtrl.GiveUp = false;
+			HorseRideCtrl.InitHR(UI.uiHorseRideCreator.GetBetNumber());
 			MyCtrlPlayer ctrl = owner.gameCtrl.m_pCtrlPlayer;
 			if (!ctrl.IsRiding() && ctrl.CanRideHorse())
 				owner.gameCtrl.SetPlayerOnHorse();
@@ -378,15 +376,12 @@ public class GameCtrlStates
 			}
 		}
 
-		// 到达终点: 金/银/铜牌分别得 3/2/1.5 倍下注
+		// 到达终点: 按用时结算 (HorseRideCtrl)
 		void Arrive(GameCtrlEntity owner)
 		{
 			owner.m_dGCEdata.m_sCurHrState = HRstates.GameOver;
 			UI.uiHorseRideCreator.ArriveDestination();
-			float cost = UI.uiHorseRideCreator.GetCostTime();
-			RideGameOriData oriData = HorseRideCtrl.GetHorseGameOriData();
-			float radio = cost < oriData.gold_time ? 3f : cost < oriData.silver_time ? 2f : cost < oriData.bronze_time ? 1.5f : 0f;
-			HorseRideCtrl.winNumber = (int)(HorseRideCtrl.betNumber * radio);
+			HorseRideCtrl.Calculate(UI.uiHorseRideCreator.GetCostTime());
 			owner.gameCtrl.m_pCtrlPlayer.GetFSM().ChangeState(MyCtrlPlayerStates.MiniGameState.Instance);
 			MiniGameCtrl.GetInstance().DisableEffect(Effects.HorseRideEffect);
 			UI.uiHorseRideCreator.SetCurrentWindow(HorseRideWindows.GameOver, UIWindows.PlayingUI);
@@ -398,9 +393,9 @@ public class GameCtrlStates
 			{
 			case FSMMessageType.GameHorseRideGiveUp:
 				HorseRideCtrl.GiveUp = true;
-				HorseRideCtrl.winNumber = 0;
 				owner.m_dGCEdata.m_sCurHrState = HRstates.GameOver;
 				UI.uiHorseRideCreator.ArriveDestination();
+				HorseRideCtrl.Calculate(UI.uiHorseRideCreator.GetCostTime());
 				MiniGameCtrl.GetInstance().DisableEffect(Effects.HorseRideEffect);
 				UI.uiHorseRideCreator.SetCurrentWindow(HorseRideWindows.GameOver, UIWindows.PlayingUI);
 				return true;
@@ -413,41 +408,19 @@ public class GameCtrlStates
 		}
 	}
 
-	// 飞镖 301: 每人每回合三镖, 正好减到 0 获胜, 超出爆镖
+	// 飞镖 301: 规则在 DartCtrl, 这里负责输入, 界面和进出
 	public class DartState : State<GameCtrlEntity>
 	{
 		public static readonly DartState Instance = new DartState();
-		public const int StartScore = 301;
-		public const int MaxRound = 10;
 
 		public override void Enter(GameCtrlEntity owner)
 		{
 			owner.m_dGCEdata.m_sCurDartState = Dartstates.Shooting;
-			DartCtrl.betNumber = UI.uiDartCreator.GetBetNumber();
-			DartCtrl.winNumber = 0;
-			DartCtrl.GiveUp = false;
-			DartCtrl.currentRound = 1;
-			DartCtrl.redLeftScore = DartCtrl.blueLeftScore = StartScore;
-			DartCtrl.currentPlayerColor = TeamColor.Red;
-			NewTurn();
+			DartCtrl.InitDart(UI.uiDartCreator.GetBetNumber(), UI.uiDartCreator.GetPlayerNumber());
 			InputPool.IsTouchEnd = false;
 			EnterMiniGame(owner, MyCtrlPlayerStates.MiniGameState.Instance);
 			UI.uiDartCreator.SetCurrentWindow(DartWindows.Shooting, UIWindows.PlayingUI);
 			UI.uiDartCreator.ShowShootingRound();
-		}
-
-		void NewTurn()
-		{
-			DartCtrl.currentScoreIndex = 0;
-			DartCtrl.redScore1 = DartCtrl.redScore2 = DartCtrl.redScore3 = 0;
-			DartCtrl.blueScore1 = DartCtrl.blueScore2 = DartCtrl.blueScore3 = 0;
-		}
-
-		// 离屏幕中心越近分数越高 (0 ~ 60)
-		int GetScore(Vector2 pos)
-		{
-			float dis = (pos - new Vector2(Screen.width * 0.5f, Screen.height * 0.5f)).magnitude / Mathf.Max(1, Screen.height * 0.5f);
-			return dis < 0.05f ? 50 : Mathf.Max(0, (int)(60 * (1 - dis)));
 		}
 
 		public override void Execute(GameCtrlEntity owner)
@@ -455,63 +428,23 @@ public class GameCtrlStates
 			if (owner.m_dGCEdata.m_sCurDartState != Dartstates.Shooting || !InputPool.IsTouchEnd)
 				return;
 			InputPool.IsTouchEnd = false;
-			bool red = (TeamColor)DartCtrl.currentPlayerColor == TeamColor.Red;
-			int score = GetScore(InputPool.TouchScreenPos);
-			int index = DartCtrl.currentScoreIndex;
-			if (red)
-			{
-				if (index == 0) DartCtrl.redScore1 = score; else if (index == 1) DartCtrl.redScore2 = score; else DartCtrl.redScore3 = score;
-			}
-			else
-			{
-				if (index == 0) DartCtrl.blueScore1 = score; else if (index == 1) DartCtrl.blueScore2 = score; else DartCtrl.blueScore3 = score;
-			}
-			int sum = red ? DartCtrl.redScore1 + DartCtrl.redScore2 + DartCtrl.redScore3 : DartCtrl.blueScore1 + DartCtrl.blueScore2 + DartCtrl.blueScore3;
-			int left = red ? DartCtrl.redLeftScore : DartCtrl.blueLeftScore;
-			DartCtrl.CurrentScore = score;
+			DartScoreState state = DartCtrl.ShootDart(InputPool.TouchScreenPos);
 			UI.uiDartCreator.UpdateShootingScore();
 			UI.uiDartCreator.ShowCurrentScore();
-			if (sum == left)
+			if (state == DartScoreState.red_Game_Finish || state == DartScoreState.blue_Game_Finish)
+				GameOver(owner);
+			else if (state != DartScoreState.Shooting)
 			{
-				DartCtrl.currentScoreState = red ? DartScoreState.red_Game_Finish : DartScoreState.blue_Game_Finish;
-				if (red) DartCtrl.redLeftScore = 0; else DartCtrl.blueLeftScore = 0;
-				GameOver(owner, red || !DartCtrl.IsDoublePlayer());
-				return;
+				// 三镖投完或爆镖: 换人或下一回合
+				UI.uiDartCreator.ShowRoundScore();
+				DartCtrl.NextTurn();
+				UI.uiDartCreator.ShowShootingRound();
 			}
-			bool bust = sum > left - 1;
-			if (bust)
-				DartCtrl.currentScoreState = red ? DartScoreState.red_Bust_Finish : DartScoreState.blue_Bust_Finish;
-			if (!bust && index < 2)
-			{
-				DartCtrl.currentScoreIndex = index + 1;
-				return;
-			}
-			// 一轮结束: 结算剩余分, 换人或进入下一回合
-			if (!bust)
-			{
-				if (red) DartCtrl.redLeftScore -= sum; else DartCtrl.blueLeftScore -= sum;
-			}
-			UI.uiDartCreator.ShowRoundScore();
-			if (red && DartCtrl.IsDoublePlayer())
-				DartCtrl.currentPlayerColor = TeamColor.Blue;
-			else
-			{
-				DartCtrl.currentPlayerColor = TeamColor.Red;
-				DartCtrl.currentRound++;
-				if (DartCtrl.currentRound > MaxRound)
-				{
-					GameOver(owner, false);
-					return;
-				}
-			}
-			NewTurn();
-			UI.uiDartCreator.ShowShootingRound();
 		}
 
-		void GameOver(GameCtrlEntity owner, bool win)
+		void GameOver(GameCtrlEntity owner)
 		{
 			owner.m_dGCEdata.m_sCurDartState = Dartstates.GameOver;
-			DartCtrl.winNumber = win ? (int)(DartCtrl.betNumber * 2) : 0;
 			UI.uiDartCreator.SetCurrentWindow(DartWindows.GameOver, UIWindows.PlayingUI);
 		}
 
@@ -521,7 +454,8 @@ public class GameCtrlStates
 			{
 			case FSMMessageType.GameDartGiveUp:
 				DartCtrl.GiveUp = true;
-				GameOver(owner, false);
+				DartCtrl.Calculate();
+				GameOver(owner);
 				return true;
 			case FSMMessageType.GameDartLeave:
 				owner.m_dGCEdata.m_sCurDartState = Dartstates.Null;
