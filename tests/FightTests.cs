@@ -12,8 +12,6 @@ public class FightTests
 	public void StartLeadsToTheFightWhereShotsSpendBulletsAndReloadRefills()
 	{
 		Game.Boot();
-		EngineRuntime.KeyDown(KeyCode.Escape);
-		EngineRuntime.Run(1f);
 		Game.Tap("buttonStart");
 		EngineRuntime.Run(10f);
 		Assert.Equal("NoviceVillage", Application.loadedLevelName);

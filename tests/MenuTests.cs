@@ -8,8 +8,6 @@ public class MenuTests
 	public void SettingsSwitchMusicOffAndExitYesSavesIt()
 	{
 		string data = Game.Boot();
-		EngineRuntime.KeyDown(KeyCode.Escape);
-		EngineRuntime.Run(1f);
 		Game.Tap("buttonSetting");
 		Game.Tap("buttonMusic");
 		Assert.False(GameDataSave.IsMusicOn);

@@ -13,8 +13,6 @@ public class ShopTests
 	public void ClothesAreBoughtWithGoldAndRefusedWithoutEnough()
 	{
 		Game.Boot();
-		EngineRuntime.KeyDown(KeyCode.Escape);
-		EngineRuntime.Run(1f);
 		GameDataSave.AddGold(2000 - GameDataSave.Gold);
 		Game.Tap("buttonStore");
 
