@@ -3,33 +3,26 @@ using Xunit;
 
 public class FightTests
 {
-	static string Bullets()
-	{
-		return EngineRuntime.FindByPath("uiBulletCtrl/labelBullets").GetComponent<UILabel>().text;
-	}
-
 	[Fact]
 	public void StartLeadsToTheFightWhereShotsSpendBulletsAndReloadRefills()
 	{
-		Game.Boot();
-		Game.Tap("buttonStart");
-		EngineRuntime.Run(10f);
+		Game.StartFight();
 		Assert.Equal("NoviceVillage", Application.loadedLevelName);
 		Assert.True(Game.Shown<UI_PlayingUI>());
 
-		Program.Touch("uiJoystick", "OnPress", true);
-		Program.Touch("uiJoystick", "OnDrag", new Vector2(0, 80));
+		Game.Press("uiJoystick", true);
+		Game.Drag("uiJoystick", 0, 80);
 		EngineRuntime.Run(4f);
-		Program.Touch("uiJoystick", "OnPress", false);
+		Game.Press("uiJoystick", false);
 		EngineRuntime.Run(1f);
-		Program.Touch("buttonShoot", "OnPress", true);
+		Game.Press("buttonShoot", true);
 		EngineRuntime.Run(1f);
-		Program.Touch("buttonShoot", "OnPress", false);
+		Game.Press("buttonShoot", false);
 		EngineRuntime.Run(1f);
-		Assert.Equal("4/30", Bullets());
+		Assert.Equal("4/30", Game.Text("uiBulletCtrl/labelBullets"));
 
 		Game.Tap("buttonBulletsReload");
 		EngineRuntime.Run(3f);
-		Assert.Equal("6/28", Bullets());
+		Assert.Equal("6/28", Game.Text("uiBulletCtrl/labelBullets"));
 	}
 }

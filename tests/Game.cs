@@ -26,6 +26,31 @@ static class Game
 		EngineRuntime.Run(1f);
 	}
 
+	// A finger held down on the object, moved by (dx, dy), or lifted, as the start's press/drag/release.
+	public static void Press(string path, bool down)
+	{
+		Program.Touch(path, "OnPress", down);
+	}
+
+	public static void Drag(string path, float dx, float dy)
+	{
+		Program.Touch(path, "OnDrag", new Vector2(dx, dy));
+	}
+
+	// Boot, then the main menu's Start: the fighting scene with its HUD.
+	public static string StartFight(string data = null)
+	{
+		data = Boot(data);
+		Tap("buttonStart");
+		EngineRuntime.Run(10f);
+		return data;
+	}
+
+	public static string Text(string path)
+	{
+		return EngineRuntime.FindByPath(path).GetComponent<UILabel>().text;
+	}
+
 	public static bool Shown<T>() where T : MonoInstance<T>
 	{
 		return MonoInstance<T>.instance != null && MonoInstance<T>.instance.gameObject.activeInHierarchy;
