@@ -1,12 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class FightTests
 {
+	static GameCtrl G { get { return GameCtrl.GetInstance(); } }
+
+	// Finger on the camera area turning the view by yaw degrees (0.3 per pixel), then on the joystick pushed forward.
+	static void Walk(float yaw, float seconds)
+	{
+		Game.Press("fullscreen", true);
+		Game.Drag("fullscreen", yaw / 0.3f, 0);
+		Game.Press("uiJoystick", true);
+		Game.Drag("uiJoystick", 0, 100);
+		EngineRuntime.Run(seconds);
+		Game.Press("uiJoystick", false);
+		Game.Press("fullscreen", false);
+		EngineRuntime.Run(0.2f);
+	}
+
+	// Turn toward a point and walk until near it.
+	static void WalkTo(Vector3 dest, float near)
+	{
+		Vector3 d = dest - G.m_pCtrlPlayer.GetPosition();
+		Walk(Mathf.Atan2(d.x, d.z) * Mathf.Rad2Deg - G.cameraCtrl.cameraTBOrbit.yaw, 0.1f);
+		Game.Press("uiJoystick", true);
+		Game.Drag("uiJoystick", 0, 100);
+		for (int i = 0; i < 300 && (dest - G.m_pCtrlPlayer.GetPosition()).magnitude > near; i++)
+			EngineRuntime.Run(0.05f);
+		Game.Press("uiJoystick", false);
+		EngineRuntime.Run(0.2f);
+	}
+
+	static string Step()
+	{
+		FieldInfo f = typeof(GameCtrlStates.TutorialState).GetField("step", BindingFlags.NonPublic | BindingFlags.Instance);
+		return f.GetValue(GameCtrlStates.TutorialState.Instance).ToString();
+	}
+
+	// Start from the menu, the tutorial played or not. Saved flags load with their statics as defaults: set them first.
+	static void Start(bool played)
+	{
+		Game.Boot();
+		GameDataSave.HasPlayedTutorial = played;
+		GameDataSave.HasSavedSpecialMissionData = GameDataSave.PlayerHasBurn = GameDataSave.PlayerIsOnHorse = false;
+		GameDataSave.CurrentSceneID = -1;
+		Game.Tap("buttonStart");
+		EngineRuntime.Run(10f);
+		if (Game.Shown<UI_VipWindow>())
+			Game.Tap("UI_VipWindow/buttonBack"); // the day's first start shows the VIP window
+	}
+
+	static int Blood(Player p) { return p.m_player.m_dPlayerBaseData.m_dProperty.m_dCurrentBlood; }
+
 	[Fact]
 	public void StartLeadsToTheFightWhereShotsSpendBulletsAndReloadRefills()
 	{
-		Game.StartFight();
+		Start(false);
 		Assert.Equal("NoviceVillage", Application.loadedLevelName);
 		Assert.True(Game.Shown<UI_PlayingUI>());
 
@@ -15,6 +68,7 @@ public class FightTests
 		EngineRuntime.Run(4f);
 		Game.Press("uiJoystick", false);
 		EngineRuntime.Run(1f);
+		GameDataSave.PistolBullet = 30;
 		Game.Press("buttonShoot", true);
 		EngineRuntime.Run(1f);
 		Game.Press("buttonShoot", false);
@@ -24,5 +78,149 @@ public class FightTests
 		Game.Tap("buttonBulletsReload");
 		EngineRuntime.Run(3f);
 		Assert.Equal("6/28", Game.Text("uiBulletCtrl/labelBullets"));
+	}
+
+	[Fact]
+	public void AimedEnemyTakesHeadshotsWhenStillBodyShotsOnTheRunDiesAndDropsGoodsPickedUp()
+	{
+		Start(true);
+		Walk(0, 1f);
+		Walk(180, 0.1f); // back toward the deer at the start
+		Player deer = G.m_pCtrlPlayer.aimedTarget;
+		Assert.Equal(PlayerBaseType.Animal, deer.m_player.m_dPlayerBaseData.m_dProperty.baseType);
+		Assert.True(MonoInstance<UI_PlayingUI>.instance.uiAimedTarget.gameObject.activeInHierarchy);
+		int atk = (int)GunLoader.GetGunOriData(MyPlayerLoader.GetMyPlayerRealtimeData().gun_kind_ID).gun_atk;
+
+		Game.Tap("buttonShoot");
+		Assert.Equal(100 - 2 * atk, Blood(deer));
+		Assert.Equal(1, MissionCtrl.GetInstance().m_dMissionSpecialData.HeadShotNum);
+		Game.Press("uiJoystick", true);
+		Game.Drag("uiJoystick", 0, 10); // creeping toward it
+		Game.Tap("buttonShoot");
+		Game.Press("uiJoystick", false);
+		Assert.Equal(100 - 3 * atk, Blood(deer));
+
+		int skins = GameDataSave.AniSkinDeer, gold = GameDataSave.Gold;
+		while (!deer.m_player.IsDead())
+			Game.Tap("buttonShoot");
+		Assert.Single(MissionCtrl.GetInstance().dropItems);
+		WalkTo(deer.GetPosition(), 1f);
+		Assert.Empty(MissionCtrl.GetInstance().dropItems);
+		Assert.True(GameDataSave.AniSkinDeer > skins || GameDataSave.Gold > gold);
+	}
+
+	[Fact]
+	public void TutorialStepsFollowThePlayersOwnActionsToTheEnd()
+	{
+		Start(false);
+		Assert.Equal("Setp_MoveToDest", Step());
+		Player enemy = G.m_MissionEntity.GetTargetPlayer();
+		WalkTo(enemy.GetPosition(), 12f);
+		Assert.Equal("Setp_ShootEnemy", Step());
+		for (int i = 0; i < 20 && !enemy.m_player.IsDead(); i++)
+			Game.Tap("buttonShoot");
+		Assert.Equal("Step_EnemyDied", Step());
+		EngineRuntime.Run(3f);
+		Assert.Equal("Step_GetBlood", Step()); // nothing dropped to pick
+
+		Game.Tap("buttonMiniMapPack");
+		Game.Tap("uiBackMoneyBlood/buttonBack");
+		Assert.Equal("Step_CallHorse", Step());
+		Game.Tap("buttonHorse");
+		Assert.Equal("Step_RidingHorse", Step());
+		Assert.True(G.GetIsOnHorse());
+		Game.Press("buttonHorseSprint", true);
+		EngineRuntime.Run(2f);
+		Assert.Equal("Step_WalkingToTown", Step());
+		EngineRuntime.Run(3f);
+		Assert.True(GameDataSave.HasPlayedTutorial);
+		Assert.IsType<GameCtrlStates.PlayingState>(G.gameCtrlEntity.GetFSM().GetCurrentState());
+		Assert.True(EngineRuntime.FindByPath("buttonPause").activeInHierarchy);
+		Game.Tap("buttonHorse");
+		Assert.False(G.GetIsOnHorse());
+	}
+
+	[Fact]
+	public void WeaponArrowSwitchesTheGunInHand()
+	{
+		Start(true);
+		int before = MyPlayerLoader.GetMyPlayerRealtimeData().gun_kind_ID;
+		Game.Tap("uiWeaponCtrl/buttonRight");
+		EngineRuntime.Run(1f);
+		MyPlayerRealtimeData data = MyPlayerLoader.GetMyPlayerRealtimeData();
+		Assert.True(data.gun_kind_ID != before || !data.isUsingGun);
+	}
+
+	[Fact]
+	public void EnemyShotsTakeThePlayersBloodAndKillHim()
+	{
+		Start(true);
+		PlayerBase enemy = G.GetEnermyActiveList()[0];
+		MyPlayerRealtimeData data = MyPlayerLoader.GetMyPlayerRealtimeData();
+		int blood = data.current_blood;
+		enemy.AttackMyPlayer(10);
+		Assert.Equal(blood - 10, data.current_blood);
+		enemy.AttackMyPlayer(1000);
+		EngineRuntime.Run(1f);
+		Assert.Equal(0, data.current_blood);
+		Assert.True(G.GetIsPlayerDead());
+		Assert.True(Game.Shown<UI_DiedRecover>());
+	}
+
+	[Fact]
+	public void WalkingIntoTheBarDoorTravelsThereAndSavesWhereThePlayerLeft()
+	{
+		Start(true);
+		WalkTo(SceneInOutPosCtrl.GetInstance().transform.Find("Bar").position, 1f);
+		Vector3 left = G.m_pCtrlPlayer.GetPosition();
+		Game.Tap("buttonFollow");
+		EngineRuntime.Run(10f);
+		Assert.Equal("Bar", Application.loadedLevelName);
+		Assert.Equal((int)GameScenes.NoviceVillage, GameDataSave.CurrentSceneID);
+		Assert.True((GameDataSave.CurrentPlayerPosition - left).magnitude < 0.5f);
+		Assert.True(Game.Shown<UI_PlayingUI>());
+	}
+
+	// Goods on the ground at the player's feet, as a killed enemy leaves them.
+	static void Drop(int goodsID, int num)
+	{
+		GameObject drop = new GameObject("DropItem");
+		drop.transform.position = G.m_pCtrlPlayer.GetPosition();
+		DropItemCtrl ctrl = drop.AddComponent<DropItemCtrl>();
+		ctrl.GoodIDs = goodsID;
+		ctrl.GoodNum = num;
+		drop.AddComponent<ColliderParam>().collideType = ColliderType.DropItem;
+		MissionCtrl.GetInstance().AddDropItems(drop);
+	}
+
+	[Fact]
+	public void PickedAmmoFillsThePackUpToItsMaxAndGoldGoesToThePurse()
+	{
+		Start(true);
+		int gold = GameDataSave.Gold;
+		Drop(2, 1000);
+		Drop(15, 70);
+		EngineRuntime.Run(0.5f);
+		Assert.Empty(MissionCtrl.GetInstance().dropItems);
+		Assert.Equal(GameDataSave.PistolBulletMax, GameDataSave.PistolBullet);
+		Assert.Equal("6/" + GameDataSave.PistolBulletMax, Game.Text("uiBulletCtrl/labelBullets"));
+		Assert.Equal(gold + 70, GameDataSave.Gold);
+	}
+
+	[Fact]
+	public void ReloadTakesOnlyWhatThePackHolds()
+	{
+		Start(true);
+		GameDataSave.PistolBullet = 2;
+		for (int i = 0; i < 6; i++)
+			Game.Tap("buttonShoot");
+		Assert.Equal("0/2", Game.Text("uiBulletCtrl/labelBullets"));
+		Game.Tap("buttonBulletsReload");
+		EngineRuntime.Run(2f);
+		Assert.Equal("2/0", Game.Text("uiBulletCtrl/labelBullets"));
+		Game.Tap("buttonShoot");
+		Game.Tap("buttonShoot");
+		Game.Tap("buttonShoot");
+		Assert.Equal("0/0", Game.Text("uiBulletCtrl/labelBullets"));
 	}
 }

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -8,10 +11,15 @@ using Xunit;
 // Starts the game as the start does: a fresh world on a data folder, scene Empty, the loading's frames.
 static class Game
 {
+	static readonly Dictionary<FieldInfo, object> fresh = typeof(GameDataSave).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+		.Where(f => !f.IsLiteral).ToDictionary(f => f, f => f.GetValue(null));
+
 	public static string Boot(string data = null)
 	{
 		data = data ?? Path.Combine(Path.GetTempPath(), "cowboy-test-" + Guid.NewGuid().ToString("N"));
 		EngineRuntime.Start(data);
+		// A new process: the saved data's statics as the game's start finds them, before they are read.
+		foreach (var f in fresh) f.Key.SetValue(null, f.Value);
 		GameDataSaveBase.HasLoaded = false;
 		GameSceneCtrl.LoadingScene(GameScenes.Null, SceneState.ForUI);
 		EngineRuntime.Run(6f);

@@ -161,6 +161,17 @@ namespace UnityEngine
 					GameObject asset = Template("asset:" + line[0], f.Name, line.Length > 2 ? line.Skip(2) : new[] { ft.Name });
 					if (asset != null) f.SetValue(c, ft == typeof(GameObject) ? (object)asset : asset.GetComponent(ft));
 				}
+				else if (line != null && line.Length > 1 && line[1] == "self")
+					f.SetValue(c, ft == typeof(GameObject) ? (object)go : go.GetComponent(ft));
+				else if (line != null && line.Length > 2 && line[1] == "in" && (f.GetValue(c) as Object) == null)
+				{
+					// Built under the object of another field (built first if not yet).
+					FieldInfo hf = World.Fields(c.GetType()).First(h => h.Name == line[2]);
+					Object host = hf.GetValue(c) as Object;
+					if (host == null) hf.SetValue(c, host = (Object)Child(go, hf.Name, hf.FieldType, null, path, depth));
+					GameObject hostGo = host is Component ? ((Component)host).gameObject : (GameObject)host;
+					f.SetValue(c, Child(hostGo, f.Name, ft, line.Length > 3 ? line.Skip(3).ToArray() : null, path, depth));
+				}
 				else if ((ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft)) && (f.GetValue(c) as Object) == null)
 					f.SetValue(c, Child(go, f.Name, ft, line != null ? line.Skip(1).ToArray() : null, path, depth));
 			}

@@ -14,11 +14,15 @@ namespace UnityEngine
 		//   { "Class.field", "N", "Type", ... }     that array/List field gets N children (named field0..), each carrying those components
 		//   { "Class.field", "asset"[, "Type", ...] } that field refers to a prefab asset outside the scene (an item template)
 		//   { "+Type", "CHILD", "Type", ... }        every built object carrying Type gets a child CHILD carrying those components
+		//   { "Class.field", "in", "FIELD"[, "Type", ...] } the child built for that field sits under the object of FIELD
+		//   { "Class.field", "self" }               that field refers to the object itself (or its component of the field's type)
+		//   { "*.field", "Type", ... }              as "Class.field", for that field in any class without its own line
 		public static readonly List<string[]> Lines = new List<string[]>
 		{
 			new[] { "scene Empty", "GameSceneCtrl", "BillingManager" },
 			new[] { "Prefabs/UICtrl", "UI_Manage" },
 			new[] { "+UIButton", "Label", "UILabel" },
+			new[] { "*.uiAnimationCtrl", "UI_AnimationCtrl" },
 			new[] { "UIPrefab/UI_MainMenu", "UI_MainMenu", "UIPanel" },
 			new[] { "UIPrefab/UI_Map", "UI_Map", "UIPanel" },
 			new[] { "UIPrefab/UI_Shop", "UI_Shop", "UIPanel" },
@@ -37,6 +41,15 @@ namespace UnityEngine
 			new[] { "UI_MiniMap_IconCtrl.QuickDrawHintsPrefab", "asset", "UI_MiniMap_Icon" },
 			new[] { "UI_MiniMap_IconCtrl.TwentyOneHintsPrefab", "asset", "UI_MiniMap_Icon" },
 			new[] { "UI_MiniMap_IconCtrl.RideHorseHintsPrefab", "asset", "UI_MiniMap_Icon" },
+			new[] { "UI_Map_IconCtrl.MissionMainPosHintsPrefab", "asset", "UI_Map_Icon" },
+			new[] { "UI_Map_IconCtrl.MissionBranchPosHintsPrefab", "asset", "UI_Map_Icon" },
+			new[] { "UI_Map_IconCtrl.EnemyPosHintsPrefab", "asset", "UI_Map_Icon" },
+			new[] { "UI_Map_IconCtrl.ArrivePosHintsPrefab", "asset", "UI_Map_Icon" },
+			new[] { "UI_Map_IconCtrl.ShootPracticeHintsPrefab", "asset", "UI_Map_Icon" },
+			new[] { "UI_Map_IconCtrl.DartHintsPrefab", "asset", "UI_Map_Icon" },
+			new[] { "UI_Map_IconCtrl.QuickDrawHintsPrefab", "asset", "UI_Map_Icon" },
+			new[] { "UI_Map_IconCtrl.TwentyOneHintsPrefab", "asset", "UI_Map_Icon" },
+			new[] { "UI_Map_IconCtrl.RideHorseHintsPrefab", "asset", "UI_Map_Icon" },
 			new[] { "Prefabs/DJ_shouJi", "ColliderCollectable", "BoxCollider" },
 			new[] { "Characters/Cowboy", "CharacterModel", "Animation" },
 			new[] { "Characters/Horse", "CharacterModel", "Animation" },
@@ -80,10 +93,43 @@ namespace UnityEngine
 			new[] { "Weapons/knife_07", "MeshRenderer" },
 			new[] { "Weapons/knife_08", "MeshRenderer" },
 			new[] { "UI_PlayingUI_WeaponList.weaponList", "5", "UI_PlayingUI_WeaponItem" },
+			new[] { "UI_PlayingUI_WeaponCtrl.uiWeaponList", "UI_PlayingUI_WeaponList", "UIPanel", "UIScrollView", "UIWrapContentMy", "UICenterOnChild" },
+			new[] { "UI_PlayingUI_BulletCtrl.buttonBulletsBuy", "in", "objectBuyBullets" },
+			new[] { "UI_PlayingUI_BulletCtrl.labelBuyCost", "in", "objectBuyBullets" },
+			new[] { "UI_PlayingUI_BulletCtrl.spriteMoneyType", "in", "objectBuyBullets" },
+			new[] { "UI_PlayingUI_BulletCtrl.spriteBuyBullet", "in", "objectBuyBullets" },
+			new[] { "UI_Map_PackSell.labelGetMoneyNum", "in", "MoneyGetObject" },
+			new[] { "UI_Map_PackSell.spriteGetMoneyType", "in", "MoneyGetObject" },
+			new[] { "UI_Map_BackPackItem.objectButtonUse", "UIButton" },
+			new[] { "UI_PlayingUI_BloodAdd.buttonBuyBlood", "in", "objectBuyBullets" },
+			new[] { "UI_PlayingUI_BloodAdd.labelBuyCost", "in", "objectBuyBullets" },
+			new[] { "UI_PlayingUI_BloodAdd.spriteMoneyType", "in", "objectBuyBullets" },
+			new[] { "UI_PlayingUI_BloodAdd.spriteBlood", "in", "objectBuyBullets" },
+			new[] { "UI_PlayingUI_WeaponList.uiWrapConent", "self" },
+			new[] { "UI_PlayingUI_WeaponList.uiCenterOnChild", "self" },
+			new[] { "UI_PlayingUI_WeaponList.uiScrollView", "self" },
+			new[] { "UI_PlayingUI_WeaponList.uiScrollPanel", "self" },
 			new[] { "UIPrefab/UI_PlayingUI", "UI_PlayingUI", "UIPanel" },
+			new[] { "*.rewardNormalItem", "3", "UI_MissionRewardItem" },
+			new[] { "*.rewardExtraItem", "2", "UI_MissionRewardItem" },
+			new[] { "UI_MissionSuccess.stars", "3" },
+			new[] { "UI_ReplayMission.ItemPrefab", "asset", "UI_ReplayMission_Item" },
+			new[] { "UI_ReplayMission_Item.buttonTrack", "in", "objectTrack" },
+			new[] { "UI_ReplayMission_Item.buttonTrackCancel", "in", "objectTracking" },
+			new[] { "UI_ReplayMission_Item.labelProgress", "in", "objectProgress" },
+			new[] { "UI_ReplayMission_Item.spriteProgress", "in", "objectProgress" },
 			new[] { "+CharacterModel", "AnimalDedicatedSound", "AudioSource" },
 			new[] { "UI_Shop_EquipmentList.ShopItemPrefab", "asset", "UI_Shop_EquipmentItem", "UIWidget" },
+			new[] { "UI_Store.storeItems", "6", "UI_Store_Item" },
+			new[] { "UI_Shop_BoxInfo_Get.buttonOk", "in", "objectRewardNow" },
+			new[] { "UI_Shop_BoxInfo_Get.buttonDrop", "in", "objectRewardLater" },
+			new[] { "UI_Shop_BoxInfo_Get.buttonLater", "in", "objectRewardLater" },
+			new[] { "UI_SpecialOffer.specialOfferItemPrefab", "asset", "UI_SpecialOffer_Item", "UIWidget" },
 			new[] { "Prefabs/GameCommonCtrl", "GameCtrl", "MissionCtrl" },
+			new[] { "GameCtrl.myHorse", "Player" },
+			new[] { "UI_PlayingUI.buttonHorseSprint", "in", "objectHorseSprint", "UIButton" },
+			new[] { "UI_PlayingUI.buttonShoot", "in", "ObjectShootAndReload", "UIButton" },
+			new[] { "UI_PlayingUI.buttonBulletsReload", "in", "ObjectShootAndReload", "UIButton" },
 			new[] { "MiniGameCtrl.shootTargets", "5" },
 			new[] { "scene NoviceVillage", "GameSceneCtrl", "ScenePosCtrl", "SceneInOutPosCtrl", "ModelInitPos", "EnemyPosCtrl", "MiniMapPosCtrl", "MiniMapCtrl", "MiniGameCtrl", "QuickDrawPosCtrl" },
 			new[] { "scene Bar", "GameSceneCtrl", "ScenePosCtrl", "SceneInOutPosCtrl", "ModelInitPos", "EnemyPosCtrl", "MiniMapPosCtrl", "MiniMapCtrl", "MiniGameCtrl", "DartPosCtrl" },
@@ -107,7 +153,7 @@ namespace UnityEngine
 				string[] line = Lines.FirstOrDefault(l => l[0] == key);
 				if (line != null) return line;
 			}
-			return null;
+			return Lines.FirstOrDefault(l => l[0] == "*." + field);
 		}
 		// Builds the scene's root objects into the running scene (their Awake/OnEnable follow).
 		internal static void BuildScene(string scene)

@@ -59,6 +59,7 @@ public static class Program
 		return built ? 0 : 2;
 	}
 
+	static Vector3 finger; // where a held finger is
 	// What NGUI's UICamera does: the touch at the object, then the message to it.
 	public static void Touch(string path, string message, object arg)
 	{
@@ -68,6 +69,9 @@ public static class Program
 		if (b != null && !b.isEnabled) { Console.WriteLine(path + ": the button is disabled"); return; }
 		Camera cam = Camera.allCameras.FirstOrDefault(c => c.GetComponent<UICamera>() != null && (c.cullingMask & (1 << go.layer)) != 0);
 		Vector3 pos = cam != null ? cam.WorldToScreenPoint(go.transform.position) : new Vector3(Screen.width / 2, Screen.height / 2, 0);
+		if (message == "OnPress" && (bool)arg) finger = pos; // pressed on the object, moved by drags, lifted there
+		else if (message == "OnDrag") pos = finger += (Vector3)(Vector2)arg;
+		else if (message == "OnPress") pos = finger;
 		UICamera.currentTouch = new UICamera.MouseOrTouch { pos = pos, delta = arg is Vector2 ? (Vector2)arg : Vector2.zero };
 		if (arg == null) go.SendMessage(message, SendMessageOptions.DontRequireReceiver);
 		else go.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);

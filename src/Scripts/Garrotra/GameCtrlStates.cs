@@ -104,6 +104,8 @@ public class GameCtrlStates
 		{
 			owner.m_dGCEdata.m_sCurReplayState = ReplayMissionStates.Ready;
 			UI.uiPlayingUICreator.UpdateMissionDescribeState();
+			// 重玩的任务在它的接任务点重新出现
+			MissionCtrl.GetInstance().GenerateAppointMissionNPC(GameDataSave.IsReplayMissionMain ? MissionUnlockType.Main : MissionUnlockType.Branch, GameDataSave.ReplayMissionID);
 		}
 
 		public override bool OnMessage(GameCtrlEntity owner, Telegram msg)
@@ -111,6 +113,7 @@ public class GameCtrlStates
 			if (msg.Msg != FSMMessageType.GameAcceptedMission)
 				return false;
 			owner.m_dGCEdata.m_sCurReplayState = ReplayMissionStates.Accepted;
+			GameDataSave.ShouldReplayMission = false;
 			UI.uiPlayingUICreator.UpdateMissionDescribeState();
 			owner.GetFSM().ChangeState(PlayingState.Instance);
 			return true;
@@ -146,20 +149,20 @@ public class GameCtrlStates
 
 		public override void Enter(GameCtrlEntity owner)
 		{
-			owner.m_dGCEdata.m_sCurSpState = SPstates.Shooting;
+			owner.m_dGCEdata.m_sCurSpState = SPstates.Null; // 第一回合在射击界面启动后 (下一帧) 开始
 			ShootPracticeCtrl.InitSP(UI.uiShootPracticeCreator.GetBetNumber());
 			owner.gameCtrl.GenereSpGun();
 			EnterMiniGame(owner, MyCtrlPlayerStates.ShootPracticeState.Instance);
 			UI.uiShootPracticeCreator.SetCurrentWindow(ShootPracticeWindows.Shooting, UIWindows.PlayingUI);
-			UI.uiShootPracticeCreator.SetRoundEnable(true);
-			StartRound(owner);
 		}
 
 		void StartRound(GameCtrlEntity owner)
 		{
+			owner.m_dGCEdata.m_sCurSpState = SPstates.Shooting;
 			owner.gameCtrl.SetRoundTimeOver(false);
 			UI.uiShootPracticeCreator.ShowShootingRound();
 			UI.uiShootPracticeCreator.ResetRoundTimeLeft(ShootPracticeCtrl.GetRoundTime());
+			UI.uiShootPracticeCreator.SetRoundEnable(true);
 			UI.uiShootPracticeCreator.UpdateScore();
 		}
 
@@ -173,6 +176,8 @@ public class GameCtrlStates
 
 		public override void Execute(GameCtrlEntity owner)
 		{
+			if (owner.m_dGCEdata.m_sCurSpState == SPstates.Null)
+				StartRound(owner);
 			if (owner.m_dGCEdata.m_sCurSpState != SPstates.Shooting)
 				return;
 			ShootPracticeCtrl.UpdateTarget(Time.deltaTime);
@@ -504,7 +509,6 @@ public class GameCtrlStates
 		private UIPlayingTutorialStep step;
 		private float timer;
 		private Vector3 startPos;
-		private bool hadEnemy;
 
 		void SetStep(GameCtrlEntity owner, UIPlayingTutorialStep newStep)
 		{
@@ -517,7 +521,6 @@ public class GameCtrlStates
 		public override void Enter(GameCtrlEntity owner)
 		{
 			startPos = owner.gameCtrl.m_pCtrlPlayer.GetPosition();
-			hadEnemy = false;
 			SetStep(owner, UIPlayingTutorialStep.Setp_MoveToDest);
 		}
 
@@ -525,8 +528,6 @@ public class GameCtrlStates
 		{
 			GameCtrl gameCtrl = owner.gameCtrl;
 			timer -= Time.deltaTime;
-			int enemies = gameCtrl.GetEnermyActiveList().Count;
-			hadEnemy |= enemies > 0;
 			switch (step)
 			{
 			case UIPlayingTutorialStep.Setp_MoveToDest:
@@ -535,7 +536,7 @@ public class GameCtrlStates
 				break;
 			case UIPlayingTutorialStep.Setp_ShootEnemy:
 			case UIPlayingTutorialStep.Step_UseKnifeAttack:
-				if (hadEnemy && enemies == 0)
+				if (gameCtrl.m_MissionEntity.GetTargetPlayer() != null && gameCtrl.m_MissionEntity.GetTargetPlayer().m_player.IsDead())
 					SetStep(owner, UIPlayingTutorialStep.Step_EnemyDied);
 				else if (!GameDataSave.TutorialStoreFinshed && !gameCtrl.myPlayer.CanReloadBullets()
 					&& GunLoader.GetGunRealtimeData(MyPlayerLoader.GetMyPlayerRealtimeData().gun_kind_ID).bulletsNum <= 0)
@@ -553,6 +554,15 @@ public class GameCtrlStates
 				owner.m_dGCEdata.tutorialHasPressHorseSprint |= InputPool.buttonHorseSprint;
 				if (owner.m_dGCEdata.tutorialHasPressHorseSprint && timer <= 0)
 					SetStep(owner, UIPlayingTutorialStep.Step_WalkingToTown);
+				break;
+			case UIPlayingTutorialStep.Step_WalkingToTown:
+				// 走进城镇: 教程结束, 回到正常游戏
+				if (timer <= 0)
+				{
+					GameCtrl.FinishedTutorial();
+					owner.m_dGCEdata.m_sCurTutorialState = TutorialStates.Finished;
+					BackToPlaying(owner);
+				}
 				break;
 			}
 		}

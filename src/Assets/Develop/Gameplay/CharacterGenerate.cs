@@ -53,7 +53,7 @@ public class CharacterGenerate
 
 	void Load(string path)
 	{
-		if (!prefabs.ContainsKey(path))
+		if (!prefabs.ContainsKey(path) || prefabs[path] == null)
 			prefabs[path] = Resources.Load(path) as GameObject;
 	}
 
@@ -65,6 +65,7 @@ public class CharacterGenerate
 
 	GameObject Create(string path, string name)
 	{
+		Load(path);
 		GameObject go = Object.Instantiate(prefabs[path]) as GameObject;
 		go.name = name;
 		return go;

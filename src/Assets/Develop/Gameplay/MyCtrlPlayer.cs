@@ -45,6 +45,7 @@ public class MyCtrlPlayer : BaseEntity
 
 	public Player ctrlPlayer;
 	public Player myHorse;
+	public Player aimedTarget;
 	public MyCtrlPlayerData m_dMyCtrlPlayerData = new MyCtrlPlayerData();
 	private StateMachine<MyCtrlPlayer> m_pStateMachine;
 	private Transform playerParent;
@@ -190,9 +191,43 @@ public class MyCtrlPlayer : BaseEntity
 		gameCtrl.SetIsHoldingGun(true);
 		MissionCtrl.GetInstance().PlayerAttackedNpc(GetPosition());
 
-		Player aimed = gameCtrl.GetHeadLookTarget(ctrlPlayer);
-		if (aimed != null && (aimed.GetPosition() - ctrlPlayer.GetPosition()).magnitude <= (float)gunData.gun_range)
-			HitTarget(aimed, (float)gunData.gun_atk * (1 + data.m_dPropertyAdd.AllDamageUp));
+		// 站定瞄准打头, 跑动中打身体; 射线先碰到谁的头/身体就打中谁
+		Player aimed = aimedTarget;
+		if (aimed == null)
+			return;
+		Vector3 from = ctrlPlayer.Neck.position;
+		Vector3 to = (InputPool.GetRockDirection().sqrMagnitude < 0.0001f ? aimed.headBoxCollider : aimed.bodyBoxCollider).bounds.center;
+		RaycastHit hit;
+		if (!Physics.Raycast(from, to - from, out hit, (float)gunData.gun_range, GameCtrl.GunHitLayer & ~GameCtrl.MyHorseLayerMask))
+			return;
+		Player hitPlayer = (Player)hit.collider.GetComponentInParent(typeof(Player));
+		if (hitPlayer == null || hitPlayer.m_player == null || hitPlayer == ctrlPlayer || hitPlayer == myHorse)
+			return;
+		float damage = (float)gunData.gun_atk * (1 + data.m_dPropertyAdd.AllDamageUp);
+		if (hit.collider == hitPlayer.headBoxCollider)
+		{
+			damage *= ParamData.GunHitHeadHurtRadio;
+			MissionCtrl.GetInstance().m_dMissionSpecialData.HeadShotNum++;
+			UI_Manage.GetInstance().uiPlayingUICreator.ShowHeadshoot();
+		}
+		HitTarget(hitPlayer, damage);
+	}
+
+	// 锁定前方最近的敌人, 界面上的瞄准框跟着它
+	public void UpdateAimedTarget()
+	{
+		Player target = GameCtrl.GetInstance().GetHeadLookTarget(ctrlPlayer);
+		if (target == aimedTarget)
+			return;
+		aimedTarget = target;
+		UI_PlayingUI_Creator ui = UI_Manage.GetInstance().uiPlayingUICreator;
+		if (target == null)
+			ui.HideAimFollowTagetUI();
+		else
+		{
+			ui.ShowAimFollowTagetUI();
+			ui.SetAimFollowTarget(target.Neck);
+		}
 	}
 
 	void HitTarget(Player target, float damage)
@@ -212,6 +247,7 @@ public class MyCtrlPlayer : BaseEntity
 			MessageDispatcher.Instance.DispatchMsg(-1, ID(), FSMMessageType.MyCtrl_Die);
 		}
 		UI_Manage.GetInstance().uiCommon.uiBackMoneyBlood.UpdateBlood();
+		UI_Manage.GetInstance().uiPlayingUICreator.CheckBloodHints();
 	}
 
 	// 靠近触发区: 显示跟随按钮; 靠近掉落物: 直接拾取

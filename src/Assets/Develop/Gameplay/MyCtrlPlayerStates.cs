@@ -61,6 +61,7 @@ public static class MyCtrlPlayerStates
 
 		public override void Execute(MyCtrlPlayer owner)
 		{
+			owner.UpdateAimedTarget();
 			owner.MoveByRock(false);
 			if (InputPool.Shoot)
 				owner.Shoot();
@@ -78,6 +79,7 @@ public static class MyCtrlPlayerStates
 
 		public override void Execute(MyCtrlPlayer owner)
 		{
+			owner.UpdateAimedTarget();
 			bool sprint = owner.m_dMyCtrlPlayerData.m_tHorseTimeCtrl.UpdateSprint(InputPool.buttonHorseSprint);
 			owner.MoveByRock(sprint);
 			if (InputPool.Shoot)
@@ -127,7 +129,10 @@ public static class MyCtrlPlayerStates
 			owner.SetPlayerOffHorse();
 			GameCtrl.GetInstance().SetIsPlayerDead(true);
 			owner.ctrlPlayer.animationCtrl.Play("die", 1, 0.2f, false);
-			UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_DiedRecover_Show, UIWindows.PlayingUI);
+			if (MissionCtrl.IsInMission()) // 任务中死亡: 任务失败 (重试/复活)
+				UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_MissionRelate_Show, new UIMissionRelatePara(MissionRelateWindows.MissionFailed_RetryContinue, UIWindows.PlayingUI));
+			else
+				UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_DiedRecover_Show, UIWindows.PlayingUI);
 		}
 
 		public override bool OnMessage(MyCtrlPlayer owner, Telegram msg)
@@ -231,7 +236,7 @@ public static class MyCtrlPlayerStates
 				return false;
 			TwentyOneCtrl.buyInsurance = msg.Msg == FSMMessageType.MyCtrl_TwentyOneInsuranceYes;
 			TwentyOneUI.SetWindowState(TwentyOneWindowState.HideInsurance);
-			if (IsBlackJack(false))
+			if (TwentyOneCtrl.DealerHasBlackJack())
 				FinishHand(owner);
 			else
 				owner.GetFSM().ChangeState(TwentyOneHandState.Instance);

@@ -154,8 +154,15 @@ public class Player : MonoBehaviour
 		LeftObject = FindOrCreate(root, "LeftHand");
 		HumanHangParent = FindOrCreate(root, "HumanHangParent");
 		NPC = root;
-		headBoxCollider = MyTools.CheckAndAddCom<BoxCollider>(Neck.gameObject);
-		bodyBoxCollider = MyTools.CheckAndAddCom<BoxCollider>(root.gameObject);
+		if (Neck.localPosition == Vector3.zero)
+			Neck.localPosition = Vector3.up * 1.6f;
+		BoxCollider head = MyTools.CheckAndAddCom<BoxCollider>(Neck.gameObject), body = MyTools.CheckAndAddCom<BoxCollider>(root.gameObject);
+		head.size = Vector3.one * 0.5f;
+		head.enabled = body.enabled = true;
+		body.center = Vector3.up * 0.6f;
+		body.size = new Vector3(0.8f, 1.2f, 0.8f);
+		headBoxCollider = head;
+		bodyBoxCollider = body;
 		headBoxCollider.isTrigger = true;
 		bodyBoxCollider.isTrigger = true;
 		if (MoveCollider == null)
@@ -319,6 +326,8 @@ public class Player : MonoBehaviour
 		int id = MyPlayerLoader.GetMyPlayerRealtimeData().gun_kind_ID;
 		GunOriData gunData = GunLoader.GetGunOriData(id);
 		UI_Manage.GetInstance().uiPlayingUICreator.UpdateGunBullets(GunLoader.GetGunRealtimeData(id).bulletsNum, GetPackBullets(gunData));
+		UI_Manage.GetInstance().uiPlayingUICreator.CheckShootAndReloadButton(); // 能换弹时才显示换弹按钮
+		UI_Manage.GetInstance().uiPlayingUICreator.CheckBuyBulletHints(id);
 	}
 
 	void OnDestroy()

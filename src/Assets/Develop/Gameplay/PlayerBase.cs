@@ -213,6 +213,7 @@ public class PlayerBase : BaseEntity
 	public virtual void Die()
 	{
 		aiMode = AIMode.Dead;
+		m_dPlayer.headBoxCollider.enabled = m_dPlayer.bodyBoxCollider.enabled = false;
 		m_dPlayer.animationCtrl.Play("die", 1, 0.2f, false);
 		GameCtrl gameCtrl = GameCtrl.GetInstance();
 		gameCtrl.m_pEnemyFactory.DeletePlayerBase(this);
@@ -230,7 +231,9 @@ public class PlayerBase : BaseEntity
 	{
 		AIData ai = m_dPlayerBaseData.m_dAIdata;
 		int goodsID = -1, goodsNum = 0;
-		if (!ai.hasDropItem || !MissionCtrl.GetInstance().GetDropGoods(ai.dropItemID, ref goodsID, ref goodsNum))
+		// 任务敌人用自己的掉落, 野生动物用表里的
+		int dropID = ai.hasDropItem ? ai.dropItemID : m_dPlayer.m_dAIConfigData != null ? m_dPlayer.m_dAIConfigData.dropItemID : -1;
+		if (!MissionCtrl.GetInstance().GetDropGoods(dropID, ref goodsID, ref goodsNum))
 			return;
 		GameObject drop = new GameObject("DropItem");
 		drop.transform.position = m_dPlayer.GetPosition();

@@ -5,6 +5,9 @@ public class EnemyAIConfigLoader
 	{
 		ModelBonesType type = ModelTypeConvert.ConvertAnimal2ModelBoneType(animalType);
 		if (type >= ModelBonesType.Deer && type <= ModelBonesType.Cheetah)
+		{
 			config.spawnPointData.radiusRange = AnimalLoader.GetAnimalOriData(ID).radius_range;
+			config.dropItemID = AnimalLoader.GetAnimalOriData(ID).item_drop;
+		}
 	}
 }

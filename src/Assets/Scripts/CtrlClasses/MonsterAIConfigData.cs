@@ -6,4 +6,5 @@ public class MonsterAIConfigData
 	public MissionSpawnType missionSpawnType;
 	public int missionSound;
 	public AudioSource ap_source;
+	public int dropItemID = -1;
 }

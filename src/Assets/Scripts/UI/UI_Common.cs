@@ -40,6 +40,8 @@ public class UI_Common : MonoBehaviour
 			break;
 		case UICommonType.UICamerRotate:
 			uiForCameraRotate.Show(CameraDragArea.Fullscreen);
+			if (GameCtrl.GetInstance() != null) // Show 清掉了拖动, 战斗中还给相机
+				uiForCameraRotate.SetDragDelegegate(GameCtrl.GetInstance().cameraCtrl.cameraTBOrbit.OnDrag);
 			break;
 		}
 	}

@@ -96,6 +96,12 @@ public class TwentyOneCtrl
         return CardPoint(dealerCards[1]) == 1;
     }
 
+    // 庄家 (含暗牌) 是黑杰克: 保险后直接结算
+    public static bool DealerHasBlackJack()
+    {
+        return IsBlackJack(dealerCards);
+    }
+
     public static void PlayerHit()
     {
         playerCards.Add(Draw());

@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The fighting HUD and the windows it opens (J21–J30), for a returning player (tutorial done).
+public class HudTests
+{
+	static void Returning(string extra = "")
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "cowboy-test-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dir);
+		File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"ints\":{\"FirstInstallGame_Name\":0,\"HasPlayedTutorial_Name\":1,\"TutorialHasRideHorse_Name\":1,"
+			+ "\"TutorialMapFinshed_Name\":1,\"TutorialStoreFinshed_Name\":1,\"PlayerHasBurn_Name\":1" + extra + "},\"floats\":{},\"strings\":{}}");
+		Game.StartFight(dir);
+		foreach (string daily in new[] { "UI_VipWindow/buttonBack", "UI_SevenDaily/buttonBack" })
+			if (EngineRuntime.FindByPath(daily) != null) Game.Tap(daily);
+	}
+
+	static MyPlayerRealtimeData Me { get { return MyPlayerLoader.GetMyPlayerRealtimeData(); } }
+	static void Hurt(float attack) { GameCtrl.GetInstance().m_pCtrlPlayer.BeHurt(attack); EngineRuntime.Run(1f); }
+	static string Hint() { return UI_Manage.GetInstance().uiCommon.uiWordHints.GetComponentInChildren<UILabel>().text; }
+	static void Escape() { EngineRuntime.KeyDown(KeyCode.Escape); EngineRuntime.Frame(); EngineRuntime.Run(1f); }
+
+	[Fact]
+	public void PauseStopsTimeEscapeResumesAndMainMenuLeavesTheFight()
+	{
+		Returning();
+		Game.Tap("buttonPause");
+		Assert.True(Game.Shown<UI_Pause>());
+		Assert.Equal(0f, Time.timeScale);
+		bool music = GameDataSave.IsMusicOn;
+		Game.Tap("UI_Pause/buttonMusic");
+		Assert.Equal(!music, GameDataSave.IsMusicOn);
+		Escape();
+		Assert.False(Game.Shown<UI_Pause>());
+		Assert.Equal(1f, Time.timeScale);
+
+		Escape();
+		Assert.True(Game.Shown<UI_Pause>());
+		Game.Tap("UI_Pause/buttonMainMenu");
+		EngineRuntime.Run(8f);
+		Assert.True(Game.Shown<UI_MainMenu>());
+		Assert.Null(GameCtrl.GetInstance());
+	}
+
+	[Fact]
+	public void DeadPlayerRevivesByVideoAtHalfBloodOrRestsInTheBar()
+	{
+		Returning();
+		Hurt(1000);
+		Assert.Equal(0, Me.current_blood);
+		Assert.True(GameCtrl.GetInstance().GetIsPlayerDead());
+		Assert.True(Game.Shown<UI_DiedRecover>());
+
+		Game.Tap("UI_DiedRecover/buttonContinue");
+		Assert.Equal(Me.max_blood / 2, Me.current_blood);
+		Assert.False(GameCtrl.GetInstance().GetIsPlayerDead());
+		Assert.False(Game.Shown<UI_DiedRecover>());
+
+		Hurt(1000);
+		Game.Tap("UI_DiedRecover/buttonRest");
+		EngineRuntime.Run(10f);
+		Assert.Equal("Bar", Application.loadedLevelName);
+		Assert.Equal(10, Me.current_blood);
+	}
+
+	[Fact]
+	public void BackpackUsesAVialSellsSkinsAndExpandsWithMaterial()
+	{
+		Returning(",\"MinBloodCurNum_Name\":2,\"AniSkinFox_Name\":3,\"AniSkinBeer_Name\":4");
+		Hurt(50);
+		Game.Tap("buttonMiniMapPack");
+		Assert.True(Game.Shown<UI_Map>());
+
+		Game.Tap("uiMapList0/objectButtonUse");
+		Assert.Equal(1, GameDataSave.MinBloodCurNum);
+		Assert.True(Me.current_blood > 50);
+
+		Game.Tap("uiMapList0/buttonExpand");
+		Game.Tap("uiPackExpand/buttonExpand");
+		Assert.Equal(6, GameDataSave.MinBloodMaxNum);
+		Assert.Equal(1, GoodsLoader.GetDropGoodNumber(DropGoodsType.BearSkin));
+		Game.Tap("uiPackExpand/buttonExpand");
+		Assert.Equal("你的材料不足！", Hint());
+		Assert.Equal(6, GameDataSave.MinBloodMaxNum);
+		Game.Tap("uiPackExpand/buttonBack");
+
+		int gold = GameDataSave.Gold;
+		Game.Tap("buttonAniSkin");
+		Game.Tap("uiMapList0/buttonSell");
+		Game.Tap("uiPackSell/buttonAdd");
+		Game.Tap("uiPackSell/buttonSell");
+		Assert.Equal(1, GoodsLoader.GetDropGoodNumber(DropGoodsType.FoxSkin));
+		Assert.Equal(gold + 2 * GoodsLoader.GetGoodsOriData(DropGoodsType.FoxSkin).sell_gold, GameDataSave.Gold);
+
+		Game.Tap("uiBackMoneyBlood/buttonBack");
+		EngineRuntime.Run(2f);
+		Assert.False(Game.Shown<UI_Map>());
+		Assert.True(Game.Shown<UI_PlayingUI>());
+	}
+
+	[Fact]
+	public void HudStoreAndBloodPlusOpenTheShopOnTheirTabs()
+	{
+		Returning();
+		Game.Tap("UI_PlayingUI/buttonStore");
+		Assert.True(Game.Shown<UI_Shop>());
+		Assert.Equal("衣服", Game.Text("uiEquipmentList/lTypeName"));
+		Game.Tap("uiBackMoneyBlood/buttonBack");
+		EngineRuntime.Run(2f);
+		Assert.False(Game.Shown<UI_Shop>());
+		Game.Tap("uiBackMoneyBlood/buttonBloodAdd");
+		Assert.True(Game.Shown<UI_Shop>());
+		Assert.NotEqual("衣服", Game.Text("uiEquipmentList/lTypeName"));
+	}
+
+	[Fact]
+	public void WeaponArrowsSwitchBetweenPistolAndKnifeSkippingTheEmptyLongGun()
+	{
+		Returning();
+		Assert.True(Me.isUsingGun);
+		Assert.Equal(-1, Me.long_gun_ID);
+		Game.Tap("uiWeaponCtrl/buttonRight");
+		EngineRuntime.Run(1f);
+		Assert.False(Me.isUsingGun);
+		Game.Tap("uiWeaponCtrl/buttonRight");
+		EngineRuntime.Run(1f);
+		Assert.True(Me.isUsingGun);
+		Assert.Equal(Me.pistol_ID, Me.gun_kind_ID);
+	}
+
+	[Fact]
+	public void LowReserveOffersQuickBuyPaidWithGold()
+	{
+		Returning(",\"PistolBullet_Name\":10,\"PistolBulletMax_Name\":100,\"Gold_Name\":500");
+		Assert.Equal("6/10", Game.Text("uiBulletCtrl/labelBullets"));
+		Game.Tap("objectBuyBullets/buttonBulletsBuy");
+		Assert.Equal(40, GameDataSave.PistolBullet);
+		Assert.Equal(200, GameDataSave.Gold);
+		Assert.Equal("6/40", Game.Text("uiBulletCtrl/labelBullets"));
+		Assert.Null(EngineRuntime.FindByPath("objectBuyBullets/buttonBulletsBuy"));
+	}
+
+	[Fact]
+	public void QuickBuyWithoutGoldGoesToTheStoreGateAndAFullPackIsRefused()
+	{
+		Returning(",\"PistolBullet_Name\":10,\"PistolBulletMax_Name\":100,\"Gold_Name\":0");
+		Game.Tap("objectBuyBullets/buttonBulletsBuy");
+		Assert.Equal(10, GameDataSave.PistolBullet);
+		Assert.Equal("金币不足!", Hint());
+
+		GameDataSave.PistolBulletMax = 10;
+		GameDataSave.AddGold(1000);
+		int gold = GameDataSave.Gold;
+		Game.Tap("objectBuyBullets/buttonBulletsBuy");
+		Assert.Equal(gold, GameDataSave.Gold);
+		Assert.Equal(MyString.PackageIsFull, Hint());
+	}
+
+	[Fact]
+	public void HurtPlayerDrinksTheBigVialFirstThenIsOfferedToBuy()
+	{
+		Returning(",\"MaxBloodCurNum_Name\":1,\"MinBloodCurNum_Name\":1");
+		Hurt(30);
+		Assert.Null(EngineRuntime.FindByPath("uiBloodAddCtrl/buttonMaxBlood"));
+		Hurt(40);
+		int blood = Me.current_blood;
+		Game.Tap("uiBloodAddCtrl/buttonMaxBlood");
+		Assert.Equal(0, GameDataSave.MaxBloodCurNum);
+		Assert.Equal(Mathf.Min(Me.max_blood, blood + BloodLoader.GetBloodOriData(true).recover_blood), Me.current_blood);
+
+		Hurt(Me.current_blood - Me.max_blood + 50);
+		Game.Tap("uiBloodAddCtrl/buttonMinBlood");
+		Assert.Equal(0, GameDataSave.MinBloodCurNum);
+		Hurt(Me.current_blood - Me.max_blood + 70);
+		Assert.NotNull(EngineRuntime.FindByPath("uiBloodAddCtrl/objectBuyBullets/buttonBuyBlood"));
+	}
+
+	[Fact]
+	public void MiniMapShowsTheSpotsAndItsPackButtonOpensTheMap()
+	{
+		Returning();
+		Assert.NotEmpty(UI_Manage.GetInstance().uiCommon.uiMiniMapCtrl.uiIconCtrl.GetIconList());
+		Game.Tap("uiMiniMapCtrl/buttonMiniMapPack");
+		Assert.True(Game.Shown<UI_Map>());
+		Assert.NotEmpty(UI_Map.instance.GetComponentsInChildren<UI_Map_Icon>());
+	}
+}

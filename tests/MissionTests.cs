@@ -1,0 +1,182 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MissionTests : System.IDisposable
+{
+	// MissionCtrl's statics outlive the test: the next one starts with no mission tracked.
+	public void Dispose()
+	{
+		MissionCtrl.ShouldNavMission = false;
+	}
+
+	// The fight after the tutorial, the day's VIP window (once a day) closed.
+	static GameCtrl Fight()
+	{
+		Game.Boot();
+		GameCtrl.FinishedTutorial();
+		Game.Tap("buttonStart");
+		EngineRuntime.Run(10f);
+		if (Game.Shown<UI_VipWindow>())
+			Game.Tap("UI_VipWindow/buttonBack");
+		return GameCtrl.GetInstance();
+	}
+
+	// At main mission 0's giver (walking is the fight's own test): Follow, Accept.
+	static MissionEntity AcceptAtMainGiver()
+	{
+		GameCtrl.GetInstance().m_pCtrlPlayer.ctrlPlayer.SetPosition(MainGiverPos());
+		EngineRuntime.Run(1f);
+		Game.Tap("buttonFollow");
+		Assert.Equal("主线任务", Game.Text("uiMAccept/lMissionTitle"));
+		Game.Tap("uiMAccept/buttonAccept");
+		return GameCtrl.GetInstance().m_MissionEntity;
+	}
+
+	// Arrive (not about walking: the player stands at the destination): the kill stage follows.
+	static void Arrive(MissionEntity mission)
+	{
+		GameCtrl.GetInstance().m_pCtrlPlayer.ctrlPlayer.SetPosition(mission.m_dMissiondata.m_dTargetPos);
+		EngineRuntime.Run(2f);
+	}
+
+	static void KillAll(MissionEntity mission)
+	{
+		foreach (PlayerBase e in mission.m_dMissiondata.enemyList.ToArray())
+			MessageDispatcher.Instance.DispatchMsg(-1, e.ID(), FSMMessageType.BeHurt, 1000f);
+		EngineRuntime.Run(3f);
+	}
+
+	static ColliderMissionParam MainGiver()
+	{
+		return Object.FindObjectsOfType(typeof(ColliderParam)).Cast<ColliderParam>()
+			.Where(p => p.gameObject.active && p.collideType == ColliderType.MissionMainSender).Select(p => (ColliderMissionParam)p.extraCollider).SingleOrDefault();
+	}
+
+	static Vector3 MainGiverPos()
+	{
+		return Object.FindObjectsOfType(typeof(ColliderParam)).Cast<ColliderParam>()
+			.Single(p => p.gameObject.active && p.collideType == ColliderType.MissionMainSender).transform.position;
+	}
+
+	[Fact]
+	public void MainMissionAcceptedAtItsGiverRunsArriveThenKillThenPaysOnceAndOffersTheNext()
+	{
+		Fight();
+		int gold = GameDataSave.Gold;
+		Assert.False(MissionBranchLoader.IfMissionUnlock(1)); // side mission 1 waits for main mission 0
+		MissionEntity mission = AcceptAtMainGiver();
+		Assert.True(GameDataSave.ReceivedCurMissionMain);
+		Assert.Equal(0, GameDataSave.MissionTypeCurrentIndex);
+		Assert.True(mission.GetFSM().IsInState(MissionStates.RunToDestinationState.Instance));
+
+		Arrive(mission);
+		Assert.Equal(1, GameDataSave.MissionTypeCurrentIndex);
+		Assert.True(mission.GetFSM().IsInState(MissionStates.KillEnemyState.Instance));
+		Assert.Equal(2, mission.GetEnemyLeft()); // the table's Wolf|Wolf, not the scene's other people
+		KillAll(mission);
+
+		// 300 gold + 200 for the hit-rate goal, once; OK offers main mission 1 at its giver.
+		Assert.False(GameDataSave.ReceivedCurMissionMain);
+		Assert.True(MissionMainLoader.GetMissionMainRealData(0).hasFinished);
+		Assert.True(MissionBranchLoader.IfMissionUnlock(1));
+		Assert.Equal(gold + 500, GameDataSave.Gold);
+		Assert.True(UI_MissionRelate.instance.uiMSuccess.gameObject.activeInHierarchy);
+		Game.Tap("uiMSuccess/buttonOK");
+		Assert.Equal(gold + 500, GameDataSave.Gold);
+		Assert.Equal(1, MainGiver().missionID);
+	}
+
+	[Fact]
+	public void DyingInAMissionOffersRetryAndReviveBothKeepTheStage()
+	{
+		GameCtrl gc = Fight();
+		MissionEntity mission = AcceptAtMainGiver();
+		Arrive(mission);
+		MyPlayerRealtimeData player = MyPlayerLoader.GetMyPlayerRealtimeData();
+
+		gc.m_pCtrlPlayer.BeHurt(100000);
+		EngineRuntime.Run(2f);
+		Assert.True(UI_MissionRelate.instance.uiMFailed.gameObject.activeInHierarchy);
+		Assert.False(Game.Shown<UI_DiedRecover>());
+		Game.Tap("uiMFailed/buttonRetry2");
+		EngineRuntime.Run(2f);
+		Assert.False(gc.GetIsPlayerDead());
+		Assert.Equal(player.max_blood, player.current_blood); // the state saved at the stage start
+		Assert.Equal(1, GameDataSave.MissionTypeCurrentIndex);
+
+		gc.m_pCtrlPlayer.BeHurt(100000);
+		EngineRuntime.Run(2f);
+		Game.Tap("uiMFailed/buttonContinue"); // revive after the video: half the health, the fight goes on
+		EngineRuntime.Run(2f);
+		Assert.False(gc.GetIsPlayerDead());
+		Assert.Equal(player.max_blood / 2, player.current_blood);
+		Assert.True(GameDataSave.ReceivedCurMissionMain);
+		Assert.True(mission.GetFSM().IsInState(MissionStates.KillEnemyState.Instance));
+	}
+
+	[Fact]
+	public void GivingUpFromTheQuestLogEndsTheMissionAndPutsItsGiverBack()
+	{
+		Fight();
+		AcceptAtMainGiver();
+		Game.Tap("buttonMission");
+		Assert.Equal("开始者的幸运", Game.Text("ItemPrefab(Clone)/lMissionNameLong"));
+		Game.Tap("ItemPrefab(Clone)/buttonGiveUp");
+		Game.Tap("uiMGiveUp/buttonGiveUp");
+		Assert.False(GameDataSave.ReceivedCurMissionMain);
+		Assert.Equal(0, GameDataSave.MissionTypeCurrentIndex);
+		Assert.False(MissionMainLoader.GetMissionMainRealData(0).hasFinished);
+		Assert.Equal(0, MainGiver().missionID);
+	}
+
+	[Fact]
+	public void QuestLogClaimsAFinishedDailyMissionOnceAndTracksTheMainOne()
+	{
+		Fight();
+		DailyMissionRealtimeData daily = DailyMissionLoader.GetDailyMissionRealtimeData();
+		DailyMissionOriData first = DailyMissionLoader.GetDailyMissionOriData(daily.curMissionID[0]);
+		typeof(DailyMissionRealtimeData).GetField(first.counter).SetValue(daily, first.num); // its task done today
+		int gold = GameDataSave.Gold, gem = GameDataSave.Gem;
+		Game.Tap("buttonMission"); // no mission running: the Daily tab
+		Game.Tap("ItemPrefab(Clone)/buttonClaim");
+		Assert.Equal(gold + first.reward_gold, GameDataSave.Gold);
+		Assert.Equal(gem + first.reward_gem, GameDataSave.Gem);
+		Assert.True(daily.hasReward[0]);
+		Assert.Null(EngineRuntime.FindByPath("ItemPrefab(Clone)/buttonClaim"));
+
+		Game.Tap("buttonMainMission");
+		Game.Tap("ItemPrefab(Clone)/objectTrack/buttonTrack");
+		Assert.True(MissionCtrl.ShouldNavMission);
+		Assert.Equal(MissionString.MissionAcceptPos, Game.Text("uiWordHints/labelWords"));
+		Game.Tap("ItemPrefab(Clone)/objectTracking/buttonTrackCancel");
+		Assert.False(MissionCtrl.ShouldNavMission);
+	}
+
+	[Fact]
+	public void ReplayingAFinishedMainMissionBringsItsGiverBackAndPaysTheReplayRewardOnly()
+	{
+		Fight();
+		MissionEntity mission = AcceptAtMainGiver();
+		Arrive(mission);
+		KillAll(mission);
+		Game.Tap("uiMSuccess/buttonOK");
+
+		Game.Tap("buttonMission");
+		Game.Tap("buttonMainMission");
+		Game.Tap("ItemPrefab(Clone)#2/buttonReplay");
+		ColliderParam giver = Object.FindObjectsOfType(typeof(ColliderParam)).Cast<ColliderParam>()
+			.Single(p => p.gameObject.active && p.extraCollider is ColliderMissionParam && ((ColliderMissionParam)p.extraCollider).missionID == 0);
+		GameCtrl.GetInstance().m_pCtrlPlayer.ctrlPlayer.SetPosition(giver.transform.position);
+		EngineRuntime.Run(1f);
+		Game.Tap("buttonFollow");
+		Assert.Equal("x100", Game.Text("uiMAccept/rewardNormalItem0/labelRewardNum"));
+		Game.Tap("uiMAccept/buttonAccept");
+		Assert.False(GameDataSave.ShouldReplayMission);
+		int gold = GameDataSave.Gold;
+		Arrive(mission);
+		KillAll(mission);
+		Assert.Equal(gold + 100, GameDataSave.Gold); // bonus goals already won pay nothing again
+		Assert.Equal(1, GameDataSave.MissionMainID);
+	}
+}
