@@ -50,8 +50,7 @@ public class FightTests
 		GameDataSave.CurrentSceneID = -1;
 		Game.Tap("buttonStart");
 		EngineRuntime.Run(10f);
-		if (Game.Shown<UI_VipWindow>())
-			Game.Tap("UI_VipWindow/buttonBack"); // the day's first start shows the VIP window
+		Game.CloseDailyWindows();
 	}
 
 	static int Blood(Player p) { return p.m_player.m_dPlayerBaseData.m_dProperty.m_dCurrentBlood; }

@@ -51,7 +51,25 @@ static class Game
 		data = Boot(data);
 		Tap("buttonStart");
 		EngineRuntime.Run(10f);
+		CloseDailyWindows();
 		return data;
+	}
+
+	// A returning player's save (the tutorial played, plus EXTRA ints such as ",\"Gold_Name\":500"), then the fight.
+	public static void Returning(string extra = "")
+	{
+		string data = Path.Combine(Path.GetTempPath(), "cowboy-test-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(data);
+		File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"ints\":{\"HasPlayedTutorial_Name\":1,\"TutorialHasRideHorse_Name\":1,"
+			+ "\"TutorialMapFinshed_Name\":1,\"TutorialStoreFinshed_Name\":1,\"PlayerHasBurn_Name\":1" + extra + "}}");
+		StartFight(data);
+	}
+
+	// The day's VIP and seven-day windows that a fight's start may show, closed as a player does.
+	public static void CloseDailyWindows()
+	{
+		foreach (string daily in new[] { "UI_SevenDaily/buttonBack", "UI_VipWindow/buttonBack" })
+			if (EngineRuntime.FindByPath(daily) != null) Tap(daily);
 	}
 
 	public static string Text(string path)

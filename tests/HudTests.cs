@@ -9,17 +9,6 @@ using Xunit;
 // The fighting HUD and the windows it opens (J21–J30), for a returning player (tutorial done).
 public class HudTests
 {
-	static void Returning(string extra = "")
-	{
-		string dir = Path.Combine(Path.GetTempPath(), "cowboy-test-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(dir);
-		File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"ints\":{\"FirstInstallGame_Name\":0,\"HasPlayedTutorial_Name\":1,\"TutorialHasRideHorse_Name\":1,"
-			+ "\"TutorialMapFinshed_Name\":1,\"TutorialStoreFinshed_Name\":1,\"PlayerHasBurn_Name\":1" + extra + "},\"floats\":{},\"strings\":{}}");
-		Game.StartFight(dir);
-		foreach (string daily in new[] { "UI_VipWindow/buttonBack", "UI_SevenDaily/buttonBack" })
-			if (EngineRuntime.FindByPath(daily) != null) Game.Tap(daily);
-	}
-
 	static MyPlayerRealtimeData Me { get { return MyPlayerLoader.GetMyPlayerRealtimeData(); } }
 	static void Hurt(float attack) { GameCtrl.GetInstance().m_pCtrlPlayer.BeHurt(attack); EngineRuntime.Run(1f); }
 	static string Hint() { return UI_Manage.GetInstance().uiCommon.uiWordHints.GetComponentInChildren<UILabel>().text; }
@@ -28,7 +17,7 @@ public class HudTests
 	[Fact]
 	public void PauseStopsTimeEscapeResumesAndMainMenuLeavesTheFight()
 	{
-		Returning();
+		Game.Returning(",\"FirstInstallGame_Name\":0");
 		Game.Tap("buttonPause");
 		Assert.True(Game.Shown<UI_Pause>());
 		Assert.Equal(0f, Time.timeScale);
@@ -50,7 +39,7 @@ public class HudTests
 	[Fact]
 	public void DeadPlayerRevivesByVideoAtHalfBloodOrRestsInTheBar()
 	{
-		Returning();
+		Game.Returning(",\"FirstInstallGame_Name\":0");
 		Hurt(1000);
 		Assert.Equal(0, Me.current_blood);
 		Assert.True(GameCtrl.GetInstance().GetIsPlayerDead());
@@ -71,7 +60,7 @@ public class HudTests
 	[Fact]
 	public void BackpackUsesAVialSellsSkinsAndExpandsWithMaterial()
 	{
-		Returning(",\"MinBloodCurNum_Name\":2,\"AniSkinFox_Name\":3,\"AniSkinBeer_Name\":4");
+		Game.Returning(",\"FirstInstallGame_Name\":0,\"MinBloodCurNum_Name\":2,\"AniSkinFox_Name\":3,\"AniSkinBeer_Name\":4");
 		Hurt(50);
 		Game.Tap("buttonMiniMapPack");
 		Assert.True(Game.Shown<UI_Map>());
@@ -106,7 +95,7 @@ public class HudTests
 	[Fact]
 	public void HudStoreAndBloodPlusOpenTheShopOnTheirTabs()
 	{
-		Returning();
+		Game.Returning(",\"FirstInstallGame_Name\":0");
 		Game.Tap("UI_PlayingUI/buttonStore");
 		Assert.True(Game.Shown<UI_Shop>());
 		Assert.Equal("衣服", Game.Text("uiEquipmentList/lTypeName"));
@@ -121,7 +110,7 @@ public class HudTests
 	[Fact]
 	public void WeaponArrowsSwitchBetweenPistolAndKnifeSkippingTheEmptyLongGun()
 	{
-		Returning();
+		Game.Returning(",\"FirstInstallGame_Name\":0");
 		Assert.True(Me.isUsingGun);
 		Assert.Equal(-1, Me.long_gun_ID);
 		Game.Tap("uiWeaponCtrl/buttonRight");
@@ -136,7 +125,7 @@ public class HudTests
 	[Fact]
 	public void LowReserveOffersQuickBuyPaidWithGold()
 	{
-		Returning(",\"PistolBullet_Name\":10,\"PistolBulletMax_Name\":100,\"Gold_Name\":500");
+		Game.Returning(",\"FirstInstallGame_Name\":0,\"PistolBullet_Name\":10,\"PistolBulletMax_Name\":100,\"Gold_Name\":500");
 		Assert.Equal("6/10", Game.Text("uiBulletCtrl/labelBullets"));
 		Game.Tap("objectBuyBullets/buttonBulletsBuy");
 		Assert.Equal(40, GameDataSave.PistolBullet);
@@ -148,7 +137,7 @@ public class HudTests
 	[Fact]
 	public void QuickBuyWithoutGoldGoesToTheStoreGateAndAFullPackIsRefused()
 	{
-		Returning(",\"PistolBullet_Name\":10,\"PistolBulletMax_Name\":100,\"Gold_Name\":0");
+		Game.Returning(",\"FirstInstallGame_Name\":0,\"PistolBullet_Name\":10,\"PistolBulletMax_Name\":100,\"Gold_Name\":0");
 		Game.Tap("objectBuyBullets/buttonBulletsBuy");
 		Assert.Equal(10, GameDataSave.PistolBullet);
 		Assert.Equal("金币不足!", Hint());
@@ -164,7 +153,7 @@ public class HudTests
 	[Fact]
 	public void HurtPlayerDrinksTheBigVialFirstThenIsOfferedToBuy()
 	{
-		Returning(",\"MaxBloodCurNum_Name\":1,\"MinBloodCurNum_Name\":1");
+		Game.Returning(",\"FirstInstallGame_Name\":0,\"MaxBloodCurNum_Name\":1,\"MinBloodCurNum_Name\":1");
 		Hurt(30);
 		Assert.Null(EngineRuntime.FindByPath("uiBloodAddCtrl/buttonMaxBlood"));
 		Hurt(40);
@@ -183,7 +172,7 @@ public class HudTests
 	[Fact]
 	public void MiniMapShowsTheSpotsAndItsPackButtonOpensTheMap()
 	{
-		Returning();
+		Game.Returning(",\"FirstInstallGame_Name\":0");
 		Assert.NotEmpty(UI_Manage.GetInstance().uiCommon.uiMiniMapCtrl.uiIconCtrl.GetIconList());
 		Game.Tap("uiMiniMapCtrl/buttonMiniMapPack");
 		Assert.True(Game.Shown<UI_Map>());

@@ -9,15 +9,7 @@ public class MiniGameTests
 	// Boots on a save with the tutorial done and this gold, enters the fight, shuts the VIP window.
 	static void StartFight(int gold)
 	{
-		string data = Path.Combine(Path.GetTempPath(), "cowboy-test-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(data);
-		File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"ints\":{\"HasPlayedTutorial_Name\":1,\"PlayerHasBurn_Name\":1,\"TutorialHasRideHorse_Name\":1,"
-			+ "\"TutorialMapFinshed_Name\":1,\"TutorialStoreFinshed_Name\":1,\"CurrentSceneID_Name\":0,\"Gold_Name\":" + gold + "}}");
-		Game.StartFight(data);
-		if (Game.Shown<UI_SevenDaily>())
-			Game.Tap("UI_SevenDaily/buttonBack");
-		if (Game.Shown<UI_VipWindow>())
-			Game.Tap("UI_VipWindow/buttonBack");
+		Game.Returning(",\"CurrentSceneID_Name\":0,\"Gold_Name\":" + gold);
 	}
 
 	// Steers the joystick toward the spot, as a player would by the mini-map, until its Follow button comes; taps it.

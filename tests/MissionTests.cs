@@ -17,8 +17,7 @@ public class MissionTests : System.IDisposable
 		GameCtrl.FinishedTutorial();
 		Game.Tap("buttonStart");
 		EngineRuntime.Run(10f);
-		if (Game.Shown<UI_VipWindow>())
-			Game.Tap("UI_VipWindow/buttonBack");
+		Game.CloseDailyWindows();
 		return GameCtrl.GetInstance();
 	}
 
