@@ -93,11 +93,13 @@ public class FightTests
 		Game.Tap("buttonShoot");
 		Assert.Equal(100 - 2 * atk, Blood(deer));
 		Assert.Equal(1, MissionCtrl.GetInstance().m_dMissionSpecialData.HeadShotNum);
+		Assert.True(MonoInstance<UI_PlayingUI>.instance.uiHeadshoot.gameObject.activeInHierarchy); // the 1 s banner
 		Game.Press("uiJoystick", true);
 		Game.Drag("uiJoystick", 0, 10); // creeping toward it
 		Game.Tap("buttonShoot");
 		Game.Press("uiJoystick", false);
 		Assert.Equal(100 - 3 * atk, Blood(deer));
+		Assert.False(MonoInstance<UI_PlayingUI>.instance.uiHeadshoot.gameObject.activeInHierarchy);
 
 		int skins = GameDataSave.AniSkinDeer, gold = GameDataSave.Gold;
 		while (!deer.m_player.IsDead())
@@ -106,6 +108,7 @@ public class FightTests
 		WalkTo(deer.GetPosition(), 1f);
 		Assert.Empty(MissionCtrl.GetInstance().dropItems);
 		Assert.True(GameDataSave.AniSkinDeer > skins || GameDataSave.Gold > gold);
+		Assert.Equal("x" + Math.Max(GameDataSave.AniSkinDeer - skins, GameDataSave.Gold - gold), Game.Text("DropItemPrefab(Clone)/labelNum"));
 	}
 
 	[Fact]

@@ -20,6 +20,7 @@ static class Game
 		EngineRuntime.Start(data);
 		// A new process: the saved data's statics as the game's start finds them, before they are read.
 		foreach (var f in fresh) f.Key.SetValue(null, f.Value);
+		((List<float>)typeof(GameCtrl).GetField("listTimeScale", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
 		GameDataSaveBase.HasLoaded = false;
 		GameSceneCtrl.LoadingScene(GameScenes.Null, SceneState.ForUI);
 		EngineRuntime.Run(6f);

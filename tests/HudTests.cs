@@ -178,4 +178,25 @@ public class HudTests
 		Assert.True(Game.Shown<UI_Map>());
 		Assert.NotEmpty(UI_Map.instance.GetComponentsInChildren<UI_Map_Icon>());
 	}
+
+	[Fact]
+	public void AcceptedMissionShowsItsStageAndGoalsOnTheHudAndTheNextStageReplacesIt()
+	{
+		Game.Returning(",\"FirstInstallGame_Name\":0");
+		Assert.Null(EngineRuntime.FindByPath("uiMissionDescribe/lMissionDescribe")); // no mission yet
+		MyCtrlPlayer me = GameCtrl.GetInstance().m_pCtrlPlayer;
+		me.ctrlPlayer.SetPosition(UnityEngine.Object.FindObjectsOfType(typeof(ColliderParam)).Cast<ColliderParam>()
+			.Single(p => p.gameObject.active && p.collideType == ColliderType.MissionMainSender).transform.position);
+		EngineRuntime.Run(1f);
+		Game.Tap("buttonFollow");
+		Game.Tap("uiMAccept/buttonAccept");
+		Assert.Equal("主线任务", Game.Text("uiMissionDescribe/lMissionName"));
+		Assert.Equal("去看看[17B5FF]破房子[-]", Game.Text("uiMissionDescribe/lMissionDescribe"));
+		Assert.Equal("2次爆头", Game.Text("uiMissionDescribe/lMissionSpecial1"));
+		Assert.Equal("超过50%的命中率", Game.Text("uiMissionDescribe/lMissionSpecial2"));
+
+		me.ctrlPlayer.SetPosition(GameCtrl.GetInstance().m_MissionEntity.m_dMissiondata.m_dTargetPos);
+		EngineRuntime.Run(2f);
+		Assert.Equal("杀死所有[E71E1D]敌人[-]", Game.Text("uiMissionDescribe/lMissionDescribe"));
+	}
 }

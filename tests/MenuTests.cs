@@ -33,4 +33,55 @@ public class MenuTests
 		Assert.Equal(MathfVec.GetServeDayTime(), GameDataSave.DailuBonusRewardDay);
 		Assert.False(MonoInstance<UI_SevenDaily>.instance.buttonGet.gameObject.activeInHierarchy);
 	}
+
+	[Fact]
+	public void CreditsRateAndWarningAreShownByMessageAndClosedByBackOrEscape()
+	{
+		Game.Boot();
+		var ui = UI_Manage.GetInstance();
+		// Settings' hidden Credit button: credits end with the scroll or Back, back to the main menu.
+		foreach (bool back in new[] { false, true })
+		{
+			ui.HandleMessage(UI_Manage_Message.UMM_Setting_Hide, null);
+			ui.HandleMessage(UI_Manage_Message.UMM_MainMenu_Hide, null);
+			ui.HandleMessage(UI_Manage_Message.UMM_Credits_Show, UIWindows.UISetting);
+			EngineRuntime.Run(0.5f);
+			Assert.StartsWith("结束了吗？", Game.Text("UI_Credits/L_MissionDescribe"));
+			if (back) Game.Tap("UI_Credits/buttonBack"); else EngineRuntime.Run(1f);
+			Assert.False(Game.Shown<UI_Credits>());
+			Assert.True(Game.Shown<UI_MainMenu>());
+		}
+		// The rate window's creator shows nothing (its Show is empty in the game).
+		ui.HandleMessage(UI_Manage_Message.UMM_Rate_Show, null);
+		EngineRuntime.Run(1f);
+		Assert.False(Game.Shown<UI_Rate>() || GameDataSave.ShowedRate);
+		ui.HandleMessage(UI_Manage_Message.UMM_Warnning_Show, null);
+		EngineRuntime.Run(1f);
+		Assert.Equal(0f, Time.timeScale);
+		EngineRuntime.KeyDown(KeyCode.Escape);
+		EngineRuntime.Run(1f);
+		Assert.False(Game.Shown<UI_Warnning>());
+		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
+	public void StartInTheMineDownloadsItsScenesFirst()
+	{
+		string data = Path.Combine(Path.GetTempPath(), "cowboy-test-" + System.Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(data);
+		File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"ints\":{\"HasPlayedTutorial_Name\":1,\"CurrentSceneID_Name\":6}}");
+		Game.Boot(data);
+		Game.CloseDailyWindows();
+		Game.Tap("buttonStart");
+		Assert.Equal("0MB", Game.Text("UI_Downloading/lCurSize"));
+		Game.Tap("UI_Downloading/buttonDownload");
+		Assert.Equal("2.3MB", Game.Text("UI_Downloading/lCurSize"));
+		Game.Tap("UI_Downloading/buttonEnter");
+		Assert.False(Game.Shown<UI_Downloading>());
+		Assert.Equal(1, PlayerPrefs.GetInt("AssetBundleSceneVersion_Name"));
+		Game.Tap("buttonStart");
+		EngineRuntime.Run(10f);
+		Assert.Equal("Mine", Application.loadedLevelName);
+		Game.CloseDailyWindows();
+	}
 }
