@@ -24,7 +24,7 @@ public class MissionTests : System.IDisposable
 	// At main mission 0's giver (walking is the fight's own test): Follow, Accept.
 	static MissionEntity AcceptAtMainGiver()
 	{
-		GameCtrl.GetInstance().m_pCtrlPlayer.ctrlPlayer.SetPosition(MainGiverPos());
+		GameCtrl.GetInstance().m_pCtrlPlayer.ctrlPlayer.SetPosition(MainGiverRegion().transform.position);
 		EngineRuntime.Run(1f);
 		Game.Tap("buttonFollow");
 		Assert.Equal("主线任务", Game.Text("uiMAccept/lMissionTitle"));
@@ -46,16 +46,16 @@ public class MissionTests : System.IDisposable
 		EngineRuntime.Run(3f);
 	}
 
-	static ColliderMissionParam MainGiver()
+	// The active main-mission giver's region.
+	static ColliderParam MainGiverRegion()
 	{
 		return Object.FindObjectsOfType(typeof(ColliderParam)).Cast<ColliderParam>()
-			.Where(p => p.gameObject.active && p.collideType == ColliderType.MissionMainSender).Select(p => (ColliderMissionParam)p.extraCollider).SingleOrDefault();
+			.Single(p => p.gameObject.active && p.collideType == ColliderType.MissionMainSender);
 	}
 
-	static Vector3 MainGiverPos()
+	static ColliderMissionParam MainGiver()
 	{
-		return Object.FindObjectsOfType(typeof(ColliderParam)).Cast<ColliderParam>()
-			.Single(p => p.gameObject.active && p.collideType == ColliderType.MissionMainSender).transform.position;
+		return (ColliderMissionParam)MainGiverRegion().extraCollider;
 	}
 
 	[Fact]
