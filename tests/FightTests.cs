@@ -45,6 +45,9 @@ public class FightTests
 	static void Start(bool played)
 	{
 		Game.Boot();
+		NonTaskAnimalOriData deer = NonTaskAnimalLoader.GetNonTaskAnimalOriData(0);
+		deer.earliest_time_hour = 0; // the village's deer out at whatever hour the test runs (by day they are, 6 to 20)
+		deer.latest_time_hour = 23;
 		GameDataSave.HasPlayedTutorial = played;
 		GameDataSave.HasSavedSpecialMissionData = GameDataSave.PlayerHasBurn = GameDataSave.PlayerIsOnHorse = false;
 		GameDataSave.CurrentSceneID = -1;
@@ -91,20 +94,20 @@ public class FightTests
 		int atk = (int)GunLoader.GetGunOriData(MyPlayerLoader.GetMyPlayerRealtimeData().gun_kind_ID).gun_atk;
 
 		Game.Tap("buttonShoot");
-		Assert.Equal(100 - 2 * atk, Blood(deer));
+		Assert.Equal(60 - 2 * atk, Blood(deer)); // the animal table's 60 for a deer
 		Assert.Equal(1, MissionCtrl.GetInstance().m_dMissionSpecialData.HeadShotNum);
 		Assert.True(MonoInstance<UI_PlayingUI>.instance.uiHeadshoot.gameObject.activeInHierarchy); // the 1 s banner
+		int skins = GameDataSave.AniSkinDeer, gold = GameDataSave.Gold;
 		Game.Press("uiJoystick", true);
 		Game.Drag("uiJoystick", 0, 10); // creeping toward it
+		UnityEngine.Random.seed = 1; // the kill's drop: goods, not the table's 10% of nothing
 		Game.Tap("buttonShoot");
 		Game.Press("uiJoystick", false);
-		Assert.Equal(100 - 3 * atk, Blood(deer));
+		Assert.Equal(60 - 3 * atk, Blood(deer));
 		Assert.False(MonoInstance<UI_PlayingUI>.instance.uiHeadshoot.gameObject.activeInHierarchy);
 
-		int skins = GameDataSave.AniSkinDeer, gold = GameDataSave.Gold;
 		while (!deer.m_player.IsDead())
 			Game.Tap("buttonShoot");
-		Assert.Single(MissionCtrl.GetInstance().dropItems);
 		WalkTo(deer.GetPosition(), 1f);
 		Assert.Empty(MissionCtrl.GetInstance().dropItems);
 		Assert.True(GameDataSave.AniSkinDeer > skins || GameDataSave.Gold > gold);

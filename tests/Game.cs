@@ -20,7 +20,11 @@ static class Game
 		EngineRuntime.Start(data);
 		// A new process: the saved data's statics as the game's start finds them, before they are read.
 		foreach (var f in fresh) f.Key.SetValue(null, f.Value);
-		((List<float>)typeof(GameCtrl).GetField("listTimeScale", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+		foreach (object c in new[] { typeof(GameCtrl).GetField("listTimeScale", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null),
+			typeof(BaseEntity).GetField("s_dEntities", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null),
+			typeof(MessageDispatcher).GetField("m_lDelayed", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(MessageDispatcher.Instance),
+			typeof(GameSceneDownload).GetField("wwwCEs", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null) })
+			c.GetType().GetMethod("Clear").Invoke(c, null);
 		GameDataSaveBase.HasLoaded = false;
 		GameSceneCtrl.LoadingScene(GameScenes.Null, SceneState.ForUI);
 		EngineRuntime.Run(6f);

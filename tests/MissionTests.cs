@@ -94,7 +94,10 @@ public class MissionTests : System.IDisposable
 		Arrive(mission);
 		MyPlayerRealtimeData player = MyPlayerLoader.GetMyPlayerRealtimeData();
 
-		gc.m_pCtrlPlayer.BeHurt(100000);
+		// The table's wolves come at the player and bite (8 each 1.5 s) until he dies.
+		for (int i = 0; i < 60 && !gc.GetIsPlayerDead(); i++)
+			EngineRuntime.Run(1f);
+		Assert.True(gc.GetIsPlayerDead());
 		EngineRuntime.Run(2f);
 		Assert.True(UI_MissionRelate.instance.uiMFailed.gameObject.activeInHierarchy);
 		Assert.False(Game.Shown<UI_DiedRecover>());
@@ -102,6 +105,7 @@ public class MissionTests : System.IDisposable
 		EngineRuntime.Run(2f);
 		Assert.False(gc.GetIsPlayerDead());
 		Assert.Equal(player.max_blood, player.current_blood); // the state saved at the stage start
+		Arrive(mission); // a kill stage is retried from the arrival before it
 		Assert.Equal(1, GameDataSave.MissionTypeCurrentIndex);
 
 		gc.m_pCtrlPlayer.BeHurt(100000);
@@ -177,5 +181,78 @@ public class MissionTests : System.IDisposable
 		KillAll(mission);
 		Assert.Equal(gold + 100, GameDataSave.Gold); // bonus goals already won pay nothing again
 		Assert.Equal(1, GameDataSave.MissionMainID);
+	}
+
+	// Through the door to the next scene on the way, as the HUD's Follow button there does (a download first where one is needed).
+	static void Travel(GameScenes next)
+	{
+		GameCtrl.GetInstance().m_pCtrlPlayer.ctrlPlayer.SetPosition(SceneInOutPosCtrl.GetInstance().transform.Find(next.ToString()).position);
+		EngineRuntime.Run(1f);
+		Game.Tap("buttonFollow");
+		if (Game.Shown<UI_Downloading>())
+		{
+			Game.Tap("UI_Downloading/buttonDownload");
+			Game.Tap("UI_Downloading/buttonEnter");
+		}
+		EngineRuntime.Run(10f);
+		Assert.Equal(next.ToString(), Application.loadedLevelName);
+		Game.CloseDailyWindows();
+	}
+
+	[Fact]
+	public void ASmallGameStageIsPlayedAtItsSpotAndItsWinFinishesTheMission()
+	{
+		Game.Returning(",\"MissionMainID_Name\":1,\"Gold_Name\":1000");
+		MissionEntity mission = AcceptAtMainGiver();
+		Arrive(mission);
+		Assert.True(mission.GetFSM().IsInState(MissionStates.SmallGameState.Instance));
+		Assert.Equal("射击游戏中至少过[E71E1D]2回合[-]", Game.Text("lMissionDescribe"));
+
+		GameCtrl.GetInstance().m_pCtrlPlayer.ctrlPlayer.SetPosition(MiniGameCtrl.GetInstance().shootPractice.position);
+		EngineRuntime.Run(1f);
+		Game.Tap("buttonFollow");
+		Game.Tap("uiSpReady/buttonAccept");
+		while (ShootPracticeCtrl.currentRound < 3)
+			Game.Tap("uiSpShooting/buttonShoot");
+		while (EngineRuntime.FindByPath("uiSpGameOver") == null)
+			EngineRuntime.Run(1f);
+		int win = int.Parse(Game.Text("uiSpGameOver/lWinNum"));
+		Game.Tap("uiSpGameOver/buttonLeave");
+		EngineRuntime.Run(5f);
+
+		// Two rounds passed: the mission's 400 gold besides the game's own winnings, then main mission 2, with time running again.
+		Assert.True(UI_MissionRelate.instance.uiMSuccess.gameObject.activeInHierarchy);
+		Assert.Equal(1000 - 50 + win + 400, GameDataSave.Gold);
+		Game.Tap("uiMSuccess/buttonOK");
+		Assert.Equal(2, GameDataSave.MissionMainID);
+		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
+	public void FindAndBringBackStagesRunAcrossScenes()
+	{
+		Game.Returning(",\"MissionMainID_Name\":6");
+		AcceptAtMainGiver();
+		Travel(GameScenes.Canyon);
+		Travel(GameScenes.Forest); // ArriveScene: the forest
+		Assert.Equal(1, GameDataSave.MissionTypeCurrentIndex);
+
+		// FindGoods: the deer the stage puts there, shot; its skin picked up.
+		Player deer = GameCtrl.GetInstance().m_MissionEntity.GetTargetPlayer();
+		Assert.Equal(PlayerBaseType.Animal, deer.m_player.m_dPlayerBaseData.m_dProperty.baseType);
+		Random.seed = 1; // a skin, not gold, of the deer's drops
+		MessageDispatcher.Instance.DispatchMsg(-1, deer.m_player.ID(), FSMMessageType.BeHurt, 1000f);
+		GameCtrl.GetInstance().m_pCtrlPlayer.ctrlPlayer.SetPosition(MissionCtrl.GetInstance().dropItems.Single().transform.position);
+		EngineRuntime.Run(1f);
+		Assert.Equal(2, GameDataSave.MissionTypeCurrentIndex);
+
+		// BringBackArrive: back to the giver in the village.
+		Travel(GameScenes.Canyon);
+		Travel(GameScenes.NoviceVillage);
+		Assert.Equal(2, GameDataSave.MissionTypeCurrentIndex);
+		GameCtrl.GetInstance().m_pCtrlPlayer.ctrlPlayer.SetPosition(MainGiverRegion().transform.position);
+		EngineRuntime.Run(2f);
+		Assert.True(UI_MissionRelate.instance.uiMSuccess.gameObject.activeInHierarchy);
+		Assert.Equal(7, GameDataSave.MissionMainID);
 	}
 }

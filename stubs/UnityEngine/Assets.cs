@@ -161,6 +161,12 @@ namespace UnityEngine
 					GameObject asset = Template("asset:" + line[0], f.Name, line.Length > 2 ? line.Skip(2) : new[] { ft.Name });
 					if (asset != null) f.SetValue(c, ft == typeof(GameObject) ? (object)asset : asset.GetComponent(ft));
 				}
+				else if (line != null && line.Length > 2 && line[1] == "with" && (f.GetValue(c) as Object) == null)
+				{
+					// On the object of another field (built before it), as its component of this field's type.
+					Component other = World.Fields(c.GetType()).First(h => h.Name == line[2]).GetValue(c) as Component;
+					if (other != null) f.SetValue(c, ft == typeof(GameObject) ? (object)other.gameObject : other.GetComponent(ft) ?? other.gameObject.AddComponent(ft));
+				}
 				else if (line != null && line.Length > 1 && line[1] == "self")
 					f.SetValue(c, ft == typeof(GameObject) ? (object)go : go.GetComponent(ft));
 				else if (line != null && line.Length > 2 && line[1] == "in" && (f.GetValue(c) as Object) == null)

@@ -28,6 +28,8 @@ namespace UnityEngine
 		}
 		public static void LoadScene(string name) { World.pendingLevel = null; World.LoadLevel(name); }
 		public static void Frame() { World.Frame(); }
+		// Input reaches scripts after the Start() of those enabled since the last frame, as in a frame's Update.
+		public static void StartPending() { World.RunStarts(); }
 		public static void Run(float seconds) { int n = Mathf.CeilToInt(seconds * FramesPerSecond - 0.001f); for (int i = 0; i < n; i++) World.Frame(); }
 		// The key is down during the next frame.
 		public static void KeyDown(KeyCode key) { Input.Press(key); }

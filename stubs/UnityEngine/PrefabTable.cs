@@ -16,6 +16,7 @@ namespace UnityEngine
 		//   { "+Type", "CHILD", "Type", ... }        every built object carrying Type gets a child CHILD carrying those components
 		//   { "Class.field", "in", "FIELD"[, "Type", ...] } the child built for that field sits under the object of FIELD
 		//   { "Class.field", "self" }               that field refers to the object itself (or its component of the field's type)
+		//   { "Class.field", "with", "FIELD" }       that field refers to the object of FIELD (built before it), or its component of the field's type
 		//   { "*.field", "Type", ... }              as "Class.field", for that field in any class without its own line
 		public static readonly List<string[]> Lines = new List<string[]>
 		{
@@ -128,6 +129,8 @@ namespace UnityEngine
 			new[] { "UI_Shop_BoxInfo_Get.buttonDrop", "in", "objectRewardLater" },
 			new[] { "UI_Shop_BoxInfo_Get.buttonLater", "in", "objectRewardLater" },
 			new[] { "UI_SpecialOffer.specialOfferItemPrefab", "asset", "UI_SpecialOffer_Item", "UIWidget" },
+			new[] { "UI_SpecialOffer.uiCenterOnChild", "in", "uiScrollView", "UICenterOnChild", "UIGrid" },
+			new[] { "UI_SpecialOffer.uiGrid", "with", "uiCenterOnChild" },
 			new[] { "Prefabs/GameCommonCtrl", "GameCtrl", "MissionCtrl" },
 			new[] { "GameCtrl.myHorse", "Player" },
 			new[] { "UI_PlayingUI.buttonHorseSprint", "in", "objectHorseSprint", "UIButton" },

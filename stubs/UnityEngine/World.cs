@@ -236,14 +236,18 @@ namespace UnityEngine
 		}
 
 		// Points references into the cloned hierarchy at the clones; arrays and lists get their own copies.
+		// What Unity doesn't serialize (dictionaries, delegates, plain classes) a script's clone gets new, as its constructor makes it.
 		static void Remap(object obj, Dictionary<Object, Object> map)
 		{
+			object fresh = null;
 			foreach (FieldInfo f in Fields(obj.GetType()))
 			{
 				object v = f.GetValue(obj);
 				if (v == null) continue;
 				Object mapped;
 				if (v is Object) { if (map.TryGetValue((Object)v, out mapped)) f.SetValue(obj, mapped); }
+				else if (obj is MonoBehaviour && !v.GetType().IsValueType && !(v is string) && (v is IDictionary || v is Delegate || !v.GetType().IsSerializable))
+					f.SetValue(obj, f.GetValue(fresh = fresh ?? Activator.CreateInstance(obj.GetType(), true)));
 				else if (v is Array)
 				{
 					var a = (Array)((Array)v).Clone();
@@ -393,6 +397,13 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 				if (!mb.destroyed && mb.onEnabled && mb.started && mb.go.activeInHierarchy) Message(mb, message);
 		}
+		// Start() of scripts enabled since the last frame, before any Update (or input) of this one.
+		internal static void RunStarts()
+		{
+			foreach (MonoBehaviour mb in behaviours.ToArray())
+				if (!mb.destroyed && mb.onEnabled && !mb.started && mb.go.activeInHierarchy) { mb.started = true; Message(mb, "Start"); }
+		}
+
 		internal static void Frame()
 		{
 			Time.Advance();
@@ -401,8 +412,7 @@ namespace UnityEngine
 			nextFrame.Clear();
 			foreach (Action a in acts) a();
 			Physics.StepTriggers();
-			foreach (MonoBehaviour mb in behaviours.ToArray())
-				if (!mb.destroyed && mb.onEnabled && !mb.started && mb.go.activeInHierarchy) { mb.started = true; Message(mb, "Start"); }
+			RunStarts();
 			EachLive("FixedUpdate");
 			EachLive("Update");
 			foreach (GameObject g in SceneObjects().ToList())

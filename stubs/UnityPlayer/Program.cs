@@ -63,6 +63,7 @@ public static class Program
 	// What NGUI's UICamera does: the touch at the object, then the message to it.
 	public static void Touch(string path, string message, object arg)
 	{
+		EngineRuntime.StartPending();
 		GameObject go = EngineRuntime.FindByPath(path);
 		if (go == null) { Console.WriteLine("No active object at " + path); return; }
 		UIButton b = go.GetComponent<UIButton>();

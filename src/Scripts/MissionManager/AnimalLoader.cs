@@ -20,4 +20,13 @@ public class AnimalLoader
 	{
 		return datas[ID];
 	}
+
+	// 同一种动物只有一行
+	public static AnimalOriData GetAnimalOriData(AnimalType type)
+	{
+		foreach (AnimalOriData ori in datas.Values)
+			if (ori.animalType == type)
+				return ori;
+		return null;
+	}
 }

@@ -52,7 +52,8 @@ public class PlayerBase : BaseEntity
 	public PlayerBaseData m_dPlayerBaseData = new PlayerBaseData();
 	public Player m_dPlayer;
 	public Player m_dMyHorseOrPlayer;
-	public TutorialEnemyAIConfigData m_dAIConfigData;
+	// AI配置存在模型(Player)上
+	public MonsterAIConfigData m_dAIConfigData { get { return m_dPlayer.m_dAIConfigData; } set { m_dPlayer.m_dAIConfigData = value; } }
 	public GunCarryData m_dGunCarryData;
 
 	public AIMode aiMode = AIMode.Idle;
@@ -96,7 +97,7 @@ public class PlayerBase : BaseEntity
 			m_dPlayer.MoveTowards(GameCtrl.GetInstance().m_pCtrlPlayer.GetPosition(), 2f, true);
 			break;
 		case AIMode.Attack:
-			UpdateAttack(15f);
+			UpdateAttack(m_dPlayerBaseData.m_dAIdata.gunID >= 0 ? 15f : 2f); // 有枪的远处开枪, 动物扑上来咬
 			break;
 		}
 	}

@@ -9,6 +9,22 @@ public class ComAICtrl : MonoBehaviour
 		if (player == null || player.m_player == null)
 			return;
 		GameCtrl.GetInstance().m_pEnemyFactory.RegisterPlayerBase(player.m_player);
+		AnimalOriData animal = player.m_dAIConfigData != null ? player.m_dAIConfigData.animalOriData : null;
+		if (animal != null)
+		{
+			PlayerBase.PlayerBaseData data = player.m_player.m_dPlayerBaseData;
+			data.m_dProperty.m_dMaxBlood = data.m_dProperty.m_dCurrentBlood = animal.max_blood;
+			data.m_dAIdata.canAttack = animal.canAttack;
+			data.m_dAIdata.attack = animal.attack;
+			data.m_dAIdata.attackWaitTime = animal.attack_wait_time;
+			Player.MaxSpeedData speed = player.m_dPlayerData.m_dMoveParam.m_dMaxSpeed;
+			speed.MaxWalkSpeed = animal.walk_speed;
+			speed.MaxRunSpeed = speed.MaxSprintSpeed = animal.run_speed;
+			player.m_dPlayerData.steering.m_dSteerData.SetMaxSpeed(speed);
+			// 任务要杀的动物冲向主角, 其他的等被打了再动
+			if (player.m_dAIConfigData.missionSpawnType == MissionSpawnType.RequiredMission)
+				MessageDispatcher.Instance.DispatchMsg(-1, player.m_player.ID(), FSMMessageType.ModelGenerate);
+		}
 		// 杀敌阶段刷出的任务敌人算进任务
 		MissionEntity mission = GameCtrl.GetInstance().m_MissionEntity;
 		if (mission.GetFSM().IsInState(MissionStates.KillEnemyState.Instance) && player.m_dAIConfigData != null && player.m_dAIConfigData.missionSpawnType == MissionSpawnType.RequiredMission && !mission.ContainEnemy(player.m_player))

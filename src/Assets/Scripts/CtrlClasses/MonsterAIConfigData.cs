@@ -7,4 +7,5 @@ public class MonsterAIConfigData
 	public int missionSound;
 	public AudioSource ap_source;
 	public int dropItemID = -1;
+	public AnimalOriData animalOriData;
 }

@@ -1,6 +1,6 @@
-public class TutorialEnemyAIConfigData
+// 新手教程敌人的AI配置: 怪物配置之外, 还有心跳线状态和低血量
+public class TutorialEnemyAIConfigData : MonsterAIConfigData
 {
-	public SpawnPoint spawnPointData;
 	public TutorialEnemyHeartlineState heartlineState;
 	public bool lowHP;
 }
