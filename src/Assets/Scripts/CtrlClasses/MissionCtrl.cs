@@ -384,7 +384,7 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
                     {
                         modelTypes.Add(ModelTypeConvert.ConvertAnimal2ModelBoneType(
                             AnimalLoader.GetAnimalOriData(animalOriData.animal_IDs[j]).animalType));
-                        animalIDS.Add(animalOriData.animal_IDs[j]);
+                        animalIDS.Add(IDs[i]); // GenerateEnemyModel reads the non-tasking row
                     }
 
                     StartCoroutine(GenerateEnemyModel(modelTypes, animalIDS, animalOriData.appearPosType, false));
