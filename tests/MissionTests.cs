@@ -21,12 +21,24 @@ public class MissionTests : System.IDisposable
 		return GameCtrl.GetInstance();
 	}
 
-	// At main mission 0's giver (walking is the fight's own test): Follow, Accept.
+	// The player put at a spot (walking is the fight's own test), the frames of a second or more run there.
+	static void StandAt(Vector3 spot, float seconds = 1f)
+	{
+		GameCtrl.GetInstance().m_pCtrlPlayer.ctrlPlayer.SetPosition(spot);
+		EngineRuntime.Run(seconds);
+	}
+
+	// At a spot, the HUD's Follow button for what stands there.
+	static void FollowAt(Vector3 spot)
+	{
+		StandAt(spot);
+		Game.Tap("buttonFollow");
+	}
+
+	// At main mission 0's giver: Follow, Accept.
 	static MissionEntity AcceptAtMainGiver()
 	{
-		GameCtrl.GetInstance().m_pCtrlPlayer.ctrlPlayer.SetPosition(MainGiverRegion().transform.position);
-		EngineRuntime.Run(1f);
-		Game.Tap("buttonFollow");
+		FollowAt(MainGiverRegion().transform.position);
 		Assert.Equal("主线任务", Game.Text("uiMAccept/lMissionTitle"));
 		Game.Tap("uiMAccept/buttonAccept");
 		return GameCtrl.GetInstance().m_MissionEntity;
@@ -35,8 +47,7 @@ public class MissionTests : System.IDisposable
 	// Arrive (not about walking: the player stands at the destination): the kill stage follows.
 	static void Arrive(MissionEntity mission)
 	{
-		GameCtrl.GetInstance().m_pCtrlPlayer.ctrlPlayer.SetPosition(mission.m_dMissiondata.m_dTargetPos);
-		EngineRuntime.Run(2f);
+		StandAt(mission.m_dMissiondata.m_dTargetPos, 2f);
 	}
 
 	static void KillAll(MissionEntity mission)
@@ -170,9 +181,7 @@ public class MissionTests : System.IDisposable
 		Game.Tap("ItemPrefab(Clone)#2/buttonReplay");
 		ColliderParam giver = Object.FindObjectsOfType(typeof(ColliderParam)).Cast<ColliderParam>()
 			.Single(p => p.gameObject.active && p.extraCollider is ColliderMissionParam && ((ColliderMissionParam)p.extraCollider).missionID == 0);
-		GameCtrl.GetInstance().m_pCtrlPlayer.ctrlPlayer.SetPosition(giver.transform.position);
-		EngineRuntime.Run(1f);
-		Game.Tap("buttonFollow");
+		FollowAt(giver.transform.position);
 		Assert.Equal("x100", Game.Text("uiMAccept/rewardNormalItem0/labelRewardNum"));
 		Game.Tap("uiMAccept/buttonAccept");
 		Assert.False(GameDataSave.ShouldReplayMission);
@@ -186,9 +195,7 @@ public class MissionTests : System.IDisposable
 	// Through the door to the next scene on the way, as the HUD's Follow button there does (a download first where one is needed).
 	static void Travel(GameScenes next)
 	{
-		GameCtrl.GetInstance().m_pCtrlPlayer.ctrlPlayer.SetPosition(SceneInOutPosCtrl.GetInstance().transform.Find(next.ToString()).position);
-		EngineRuntime.Run(1f);
-		Game.Tap("buttonFollow");
+		FollowAt(SceneInOutPosCtrl.GetInstance().transform.Find(next.ToString()).position);
 		if (Game.Shown<UI_Downloading>())
 		{
 			Game.Tap("UI_Downloading/buttonDownload");
@@ -208,9 +215,7 @@ public class MissionTests : System.IDisposable
 		Assert.True(mission.GetFSM().IsInState(MissionStates.SmallGameState.Instance));
 		Assert.Equal("射击游戏中至少过[E71E1D]2回合[-]", Game.Text("lMissionDescribe"));
 
-		GameCtrl.GetInstance().m_pCtrlPlayer.ctrlPlayer.SetPosition(MiniGameCtrl.GetInstance().shootPractice.position);
-		EngineRuntime.Run(1f);
-		Game.Tap("buttonFollow");
+		FollowAt(MiniGameCtrl.GetInstance().shootPractice.position);
 		Game.Tap("uiSpReady/buttonAccept");
 		while (ShootPracticeCtrl.currentRound < 3)
 			Game.Tap("uiSpShooting/buttonShoot");
@@ -242,16 +247,14 @@ public class MissionTests : System.IDisposable
 		Assert.Equal(PlayerBaseType.Animal, deer.m_player.m_dPlayerBaseData.m_dProperty.baseType);
 		Random.seed = 1; // a skin, not gold, of the deer's drops
 		MessageDispatcher.Instance.DispatchMsg(-1, deer.m_player.ID(), FSMMessageType.BeHurt, 1000f);
-		GameCtrl.GetInstance().m_pCtrlPlayer.ctrlPlayer.SetPosition(MissionCtrl.GetInstance().dropItems.Single().transform.position);
-		EngineRuntime.Run(1f);
+		StandAt(MissionCtrl.GetInstance().dropItems.Single().transform.position);
 		Assert.Equal(2, GameDataSave.MissionTypeCurrentIndex);
 
 		// BringBackArrive: back to the giver in the village.
 		Travel(GameScenes.Canyon);
 		Travel(GameScenes.NoviceVillage);
 		Assert.Equal(2, GameDataSave.MissionTypeCurrentIndex);
-		GameCtrl.GetInstance().m_pCtrlPlayer.ctrlPlayer.SetPosition(MainGiverRegion().transform.position);
-		EngineRuntime.Run(2f);
+		StandAt(MainGiverRegion().transform.position, 2f);
 		Assert.True(UI_MissionRelate.instance.uiMSuccess.gameObject.activeInHierarchy);
 		Assert.Equal(7, GameDataSave.MissionMainID);
 	}

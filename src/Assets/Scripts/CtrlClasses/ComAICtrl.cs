@@ -9,7 +9,9 @@ public class ComAICtrl : MonoBehaviour
 		if (player == null || player.m_player == null)
 			return;
 		GameCtrl.GetInstance().m_pEnemyFactory.RegisterPlayerBase(player.m_player);
-		AnimalOriData animal = player.m_dAIConfigData != null ? player.m_dAIConfigData.animalOriData : null;
+		MonsterAIConfigData config = player.m_dAIConfigData;
+		bool required = config != null && config.missionSpawnType == MissionSpawnType.RequiredMission;
+		AnimalOriData animal = config != null ? config.animalOriData : null;
 		if (animal != null)
 		{
 			PlayerBase.PlayerBaseData data = player.m_player.m_dPlayerBaseData;
@@ -22,12 +24,12 @@ public class ComAICtrl : MonoBehaviour
 			speed.MaxRunSpeed = speed.MaxSprintSpeed = animal.run_speed;
 			player.m_dPlayerData.steering.m_dSteerData.SetMaxSpeed(speed);
 			// 任务要杀的动物冲向主角, 其他的等被打了再动
-			if (player.m_dAIConfigData.missionSpawnType == MissionSpawnType.RequiredMission)
+			if (required)
 				MessageDispatcher.Instance.DispatchMsg(-1, player.m_player.ID(), FSMMessageType.ModelGenerate);
 		}
 		// 杀敌阶段刷出的任务敌人算进任务
 		MissionEntity mission = GameCtrl.GetInstance().m_MissionEntity;
-		if (mission.GetFSM().IsInState(MissionStates.KillEnemyState.Instance) && player.m_dAIConfigData != null && player.m_dAIConfigData.missionSpawnType == MissionSpawnType.RequiredMission && !mission.ContainEnemy(player.m_player))
+		if (required && mission.GetFSM().IsInState(MissionStates.KillEnemyState.Instance) && !mission.ContainEnemy(player.m_player))
 			mission.AddEnemy(player.m_player);
 	}
 }
