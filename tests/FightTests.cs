@@ -45,9 +45,6 @@ public class FightTests
 	static void Start(bool played)
 	{
 		Game.Boot();
-		NonTaskAnimalOriData deer = NonTaskAnimalLoader.GetNonTaskAnimalOriData(0);
-		deer.earliest_time_hour = 0; // the village's deer out at whatever hour the test runs (by day they are, 6 to 20)
-		deer.latest_time_hour = 23;
 		GameDataSave.HasPlayedTutorial = played;
 		GameDataSave.HasSavedSpecialMissionData = GameDataSave.PlayerHasBurn = GameDataSave.PlayerIsOnHorse = false;
 		GameDataSave.CurrentSceneID = -1;

@@ -11,14 +11,16 @@ using Xunit;
 // Starts the game as the start does: a fresh world on a data folder, scene Empty, the loading's frames.
 static class Game
 {
-	static readonly Dictionary<FieldInfo, object> fresh = typeof(GameDataSave).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+	// The saved data's statics and the HUD's held input (a button or the stick still down), as a new process has them.
+	static readonly Dictionary<FieldInfo, object> fresh = new[] { typeof(GameDataSave), typeof(InputPool) }
+		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 		.Where(f => !f.IsLiteral).ToDictionary(f => f, f => f.GetValue(null));
 
 	public static string Boot(string data = null)
 	{
 		data = data ?? Path.Combine(Path.GetTempPath(), "cowboy-test-" + Guid.NewGuid().ToString("N"));
 		EngineRuntime.Start(data);
-		// A new process: the saved data's statics as the game's start finds them, before they are read.
+		// A new process: the statics as the game's start finds them, before they are read.
 		foreach (var f in fresh) f.Key.SetValue(null, f.Value);
 		foreach (object c in new[] { typeof(GameCtrl).GetField("listTimeScale", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null),
 			typeof(BaseEntity).GetField("s_dEntities", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null),
@@ -28,6 +30,9 @@ static class Game
 		GameDataSaveBase.HasLoaded = false;
 		GameSceneCtrl.LoadingScene(GameScenes.Null, SceneState.ForUI);
 		EngineRuntime.Run(6f);
+		NonTaskAnimalOriData deer = NonTaskAnimalLoader.GetNonTaskAnimalOriData(0);
+		deer.earliest_time_hour = 0; // the village's deer out at whatever hour the test runs (by day they are, 6 to 20)
+		deer.latest_time_hour = 23;
 		return data;
 	}
 
