@@ -154,6 +154,8 @@ public class MiniGameTests
 		GameDataSave.Gold = 1000;
 		Game.Tap("uiDartEnter/buttonOnePlayer");
 		Assert.Equal(900, GameDataSave.Gold);
+		Assert.Equal("301", Game.Text("uiRedPlayer/lLeftNum")); // the red player's panel alone
+		Assert.False(Has("uiBluePlayer"));
 		for (int i = 0; i < 300 && EngineRuntime.FindByPath("uiDartGameOver") == null; i++)
 			Throw();
 		int win = int.Parse(Game.Text("uiDartGameOver/lWinNum"));
@@ -165,6 +167,7 @@ public class MiniGameTests
 		Game.Tap("uiDartGameOver/buttonRetry");
 		Game.Tap("uiDartEnter/buttonTwoPlayer");
 		Assert.Equal(800 + win, GameDataSave.Gold);
+		Assert.Equal("301", Game.Text("uiBluePlayer/lLeftNum"));
 		for (int i = 0; i < 300 && EngineRuntime.FindByPath("uiDartGameOver") == null; i++)
 			Throw();
 		Assert.Equal(DartCtrl.currentScoreState == DartScoreState.red_Game_Finish ? "玩家1获胜" : "玩家2获胜", Game.Text("uiDartGameOver/lTitle"));

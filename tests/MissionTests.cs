@@ -258,4 +258,30 @@ public class MissionTests : System.IDisposable
 		Assert.True(UI_MissionRelate.instance.uiMSuccess.gameObject.activeInHierarchy);
 		Assert.Equal(7, GameDataSave.MissionMainID);
 	}
+
+	[Fact]
+	public void TheLastMainMissionEndsInTheCreditsThenTheFightGoesOnInTheScene()
+	{
+		Game.Returning(",\"MissionMainID_Name\":11,\"Gold_Name\":0");
+		MissionEntity mission = AcceptAtMainGiver();
+		Arrive(mission);
+		Assert.True(mission.GetFSM().IsInState(MissionStates.KillAllPeopleState.Instance));
+		MissionCtrl missionCtrl = MissionCtrl.GetInstance();
+		Assert.Equal(3, missionCtrl.nonTaskNonPerNpcPlayers.Distinct().Count());
+		foreach (Player npc in missionCtrl.nonTaskNonPerNpcPlayers.ToArray())
+			MessageDispatcher.Instance.DispatchMsg(-1, npc.m_player.ID(), FSMMessageType.BeHurt, 100000f);
+		EngineRuntime.Run(1f);
+		Assert.Equal(2, GameDataSave.MissionTypeCurrentIndex); // the town's people all dead: on to the canyon
+
+		FollowAt(SceneInOutPosCtrl.GetInstance().transform.Find("Canyon").position);
+		Assert.Equal(GameScenes.Canyon.ToString(), Application.loadedLevelName);
+		Assert.True(Game.Shown<UI_Credits>());
+		Assert.Equal(2000, GameDataSave.Gold);
+		Assert.True(MissionMainLoader.GetMissionMainRealData(11).hasFinished);
+		Assert.Equal("新的任务", Game.Text("UI_Credits/buttonBack/Label"));
+		EngineRuntime.Run(10f); // the words scrolled to their end: the canyon loads again for fighting
+		Assert.False(Game.Shown<UI_Credits>());
+		Assert.True(Game.Shown<UI_PlayingUI>());
+		Assert.True(GameCtrl.GetInstance().gameCtrlEntity.GetFSM().IsInState(GameCtrlStates.PlayingState.Instance));
+	}
 }

@@ -179,7 +179,11 @@ namespace UnityEngine
 					f.SetValue(c, Child(hostGo, f.Name, ft, line.Length > 3 ? line.Skip(3).ToArray() : null, path, depth));
 				}
 				else if ((ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft)) && (f.GetValue(c) as Object) == null)
-					f.SetValue(c, Child(go, f.Name, ft, line != null ? line.Skip(1).ToArray() : null, path, depth));
+				{
+					// Two fields of one of the game's types are two objects (the red and the blue player's panels).
+					bool several = ft.Assembly == c.GetType().Assembly && World.Fields(c.GetType()).Count(h => h.FieldType == ft) > 1;
+					f.SetValue(c, Child(go, f.Name, ft, line != null ? line.Skip(1).ToArray() : several ? new[] { ft.Name } : null, path, depth));
+				}
 			}
 		}
 

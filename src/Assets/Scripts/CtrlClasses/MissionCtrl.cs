@@ -704,12 +704,12 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
         if (setMissionTarget)
 		{
 			MissionEntity missionEntity = GameCtrl.GetInstance().m_MissionEntity;
-			missionEntity.SetTargetPlayer(GameCtrl.GetInstance().m_pEnermyGC.m_dEnmeyGameObjec);
+			missionEntity.SetTargetPlayer(playerBase.m_dPlayer); // this one's: others made meanwhile have taken m_dEnmeyGameObjec
 			missionEntity.m_dMissiondata.enemyList.Add(playerBase);
 		}
 		else
 		{
-            MissionCtrl.GetInstance().nonTaskNonPerNpcPlayers.Add(GameCtrl.GetInstance().m_pEnermyGC.m_dEnmeyGameObjec); 
+            MissionCtrl.GetInstance().nonTaskNonPerNpcPlayers.Add(playerBase.m_dPlayer); 
 		}
 	}
 
