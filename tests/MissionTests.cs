@@ -50,9 +50,9 @@ public class MissionTests : System.IDisposable
 		StandAt(mission.m_dMissiondata.m_dTargetPos, 2f);
 	}
 
-	static void KillAll(MissionEntity mission)
+	static void KillAll(System.Collections.Generic.IEnumerable<PlayerBase> enemies)
 	{
-		foreach (PlayerBase e in mission.m_dMissiondata.enemyList.ToArray())
+		foreach (PlayerBase e in enemies.ToArray())
 			MessageDispatcher.Instance.DispatchMsg(-1, e.ID(), FSMMessageType.BeHurt, 1000f);
 		EngineRuntime.Run(3f);
 	}
@@ -84,7 +84,7 @@ public class MissionTests : System.IDisposable
 		Assert.Equal(1, GameDataSave.MissionTypeCurrentIndex);
 		Assert.True(mission.GetFSM().IsInState(MissionStates.KillEnemyState.Instance));
 		Assert.Equal(2, mission.GetEnemyLeft()); // the table's Wolf|Wolf, not the scene's other people
-		KillAll(mission);
+		KillAll(mission.m_dMissiondata.enemyList);
 
 		// 300 gold + 200 for the hit-rate goal, once; OK offers main mission 1 at its giver.
 		Assert.False(GameDataSave.ReceivedCurMissionMain);
@@ -173,7 +173,7 @@ public class MissionTests : System.IDisposable
 		Fight();
 		MissionEntity mission = AcceptAtMainGiver();
 		Arrive(mission);
-		KillAll(mission);
+		KillAll(mission.m_dMissiondata.enemyList);
 		Game.Tap("uiMSuccess/buttonOK");
 
 		Game.Tap("buttonMission");
@@ -187,7 +187,7 @@ public class MissionTests : System.IDisposable
 		Assert.False(GameDataSave.ShouldReplayMission);
 		int gold = GameDataSave.Gold;
 		Arrive(mission);
-		KillAll(mission);
+		KillAll(mission.m_dMissiondata.enemyList);
 		Assert.Equal(gold + 100, GameDataSave.Gold); // bonus goals already won pay nothing again
 		Assert.Equal(1, GameDataSave.MissionMainID);
 	}
@@ -268,9 +268,7 @@ public class MissionTests : System.IDisposable
 		Assert.True(mission.GetFSM().IsInState(MissionStates.KillAllPeopleState.Instance));
 		MissionCtrl missionCtrl = MissionCtrl.GetInstance();
 		Assert.Equal(3, missionCtrl.nonTaskNonPerNpcPlayers.Distinct().Count());
-		foreach (Player npc in missionCtrl.nonTaskNonPerNpcPlayers.ToArray())
-			MessageDispatcher.Instance.DispatchMsg(-1, npc.m_player.ID(), FSMMessageType.BeHurt, 100000f);
-		EngineRuntime.Run(1f);
+		KillAll(missionCtrl.nonTaskNonPerNpcPlayers.Select(npc => npc.m_player));
 		Assert.Equal(2, GameDataSave.MissionTypeCurrentIndex); // the town's people all dead: on to the canyon
 
 		FollowAt(SceneInOutPosCtrl.GetInstance().transform.Find("Canyon").position);
