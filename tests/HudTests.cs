@@ -80,6 +80,7 @@ public class HudTests
 
 		int gold = GameDataSave.Gold;
 		Game.Tap("buttonAniSkin");
+		Assert.Null(EngineRuntime.FindByPath("uiMapList0/buttonExpand")); // a skin has no capacity to expand
 		Game.Tap("uiMapList0/buttonSell");
 		Game.Tap("uiPackSell/buttonAdd");
 		Game.Tap("uiPackSell/buttonSell");

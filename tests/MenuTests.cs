@@ -32,6 +32,14 @@ public class MenuTests
 		Assert.True(GameDataSave.Gold > gold);
 		Assert.Equal(MathfVec.GetServeDayTime(), GameDataSave.DailuBonusRewardDay);
 		Assert.False(MonoInstance<UI_SevenDaily>.instance.buttonGet.gameObject.activeInHierarchy);
+		// A later day's claim, the week's seventh: all seven days show claimed.
+		Game.Tap("UI_SevenDaily/buttonBack");
+		GameDataSave.DailuBonusHasRewardDays = 6;
+		GameDataSave.DailuBonusRewardDay = -1;
+		UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_SevenDaily_Show, UIWindows.MainMenu);
+		EngineRuntime.Run(1f);
+		Game.Tap("UI_SevenDaily/buttonGet");
+		Assert.Equal(7, Game.Text("UI_SevenDaily/labelDays").Split("已领取").Length - 1);
 	}
 
 	[Fact]

@@ -27,6 +27,7 @@ public class UI_Map_BackPackItem : MonoBehaviour {
 		labelName.text = GoodsLoader.GetGoodsOriData(type).name;
 		labelNum.text = "x" + GoodsLoader.GetDropGoodNumber(type);
 		objectButtonUse.SetActiveRecursively(IsBlood());
+		buttonExpand.gameObject.SetActiveRecursively(goodType <= DropGoodsType.RifleAmmo); // 只有血瓶和子弹有容量可扩
 	}
 
 	bool IsBlood()

@@ -74,7 +74,7 @@ public class UI_SevenDaily : MonoInstance<UI_SevenDaily>, UIBase
 		labelToday.text = MyString.GetDailyBounsNum(bonus.dropType, bonus.ID, bonus.num);
 		string days = string.Empty;
 		for (int i = 0; i < bonusDays.Count; i++) {
-			string state = i < NextDay() ? "已领取" : (i == NextDay() && canReward ? "可领取" : "");
+			string state = i < today || (i == today && !canReward) ? "已领取" : (i == today ? "可领取" : "");
 			days += "第" + bonusDays[i].day + "天 " + MyString.GetDailyBounsNum(bonusDays[i].dropType, bonusDays[i].ID, bonusDays[i].num) + " " + state + "\n";
 		}
 		labelDays.text = days;
