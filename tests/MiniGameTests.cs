@@ -103,7 +103,7 @@ public class MiniGameTests
 	}
 
 	[Fact]
-	public void HorseRideToTheFinishWinsAMedalPaidInGold()
+	public void HorseRideToTheFinishWinsAMedalPaidInGoldAndARetryRidesAgainFromTheStart()
 	{
 		StartFight(1000);
 		WalkTo(MiniGameCtrl.GetInstance().horseRide);
@@ -115,7 +115,10 @@ public class MiniGameTests
 		Assert.Equal(1100, GameDataSave.Gold);
 		EngineRuntime.Run(0.1f); // its Start (the buttons' listeners) runs on the next frame
 		Game.Tap("uiHrGameOver/buttonRetry");
-		Assert.NotNull(EngineRuntime.FindByPath("uiHrReady/buttonAccept"));
+		Game.Tap("uiHrReady/buttonAccept");
+		EngineRuntime.Run(2f);
+		Assert.Null(EngineRuntime.FindByPath("uiHrGameOver")); // no medal before the ride is ridden again
+		Assert.Equal(1000, GameDataSave.Gold);
 	}
 
 	// Walks through the scene's door to the next one, as the game's exits travel (there and back, so that the
@@ -199,6 +202,7 @@ public class MiniGameTests
 		WalkTo(MiniGameCtrl.GetInstance().twentyOne);
 		Game.Tap("uiHelp/buttonBack");
 		Game.Tap("uiTwentyOneEnter/buttonPlay");
+		Assert.False(Has("uiTwentyOneEnter")); // its Back/Play/Help are gone while a hand is played
 		Game.Tap("uiBet/buttonBet");
 		Assert.Equal(50, GameDataSave.Gold);
 		Assert.Equal("金币不足!", Game.Text("uiWordHints/labelWords"));

@@ -242,6 +242,7 @@ public class GameCtrlStates
 			owner.m_dGCEdata.m_sCurQdState = QDstates.WaitEnemy;
 			owner.gameCtrl.GenerateDrawEnemy(QuickDrawCtrl.currentRound);
 			UI.uiQuickDrawCreator.ShowShootingRound();
+			UI.uiQuickDrawCreator.UpdateShowingState();
 		}
 
 		void GameOver(GameCtrlEntity owner)
@@ -263,6 +264,11 @@ public class GameCtrlStates
 					data.m_sCurQdState = QDstates.Ready;
 					timer = QuickDrawCtrl.GetWaitingTime();
 					UI.uiQuickDrawCreator.ShowReady();
+					// 可左右移动; 对手头上的标记: 红色还不能开枪, 开火时变绿
+					UI.uiQuickDrawCreator.SetMyJoystickEnable(true);
+					UI.uiQuickDrawCreator.SetCanShootUiTarget(owner.gameCtrl.GetQdEnemyPlayer().Neck, UI.uiCamera, owner.gameCtrl.cameraCtrl.MainCamera);
+					UI.uiQuickDrawCreator.SetCanShootUiCanShoot(false);
+					UI.uiQuickDrawCreator.SetCanShootUiActive(true);
 				}
 				break;
 			case QDstates.Ready:
@@ -272,11 +278,13 @@ public class GameCtrlStates
 					UI.uiQuickDrawCreator.ShowMissShoot();
 					EndRound(owner, false);
 				}
-				else if (timer <= 0)
+				else if (timer <= 0 && QuickDrawCtrl.GetQuickDrawMoveState(owner.gameCtrl.GetQdEnemyPlayer().m_player) == QuickDrawAiMoveState.MoveFinish)
 				{
+					// 对手走完了步子, 拔枪
 					data.m_sCurQdState = QDstates.Fire;
 					timer = QuickDrawCtrl.GetShootWaitingTime();
 					UI.uiQuickDrawCreator.ShowShootingFire();
+					UI.uiQuickDrawCreator.SetCanShootUiCanShoot(true);
 				}
 				break;
 			case QDstates.Fire:
@@ -312,6 +320,8 @@ public class GameCtrlStates
 				QuickDrawCtrl.SetNextRound();
 			owner.m_dGCEdata.m_sCurQdState = QDstates.RoundOver;
 			timer = 2f;
+			UI.uiQuickDrawCreator.SetMyJoystickEnable(false);
+			UI.uiQuickDrawCreator.SetCanShootUiActive(false);
 		}
 
 		public override bool OnMessage(GameCtrlEntity owner, Telegram msg)
@@ -319,7 +329,7 @@ public class GameCtrlStates
 			switch (msg.Msg)
 			{
 			case FSMMessageType.GameQuickDrawGiveUp:
-				QuickDrawCtrl.SetCurRoundMyWin(false);
+				EndRound(owner, false);
 				owner.gameCtrl.DestroyQdEnemyPlayer();
 				GameOver(owner);
 				return true;
@@ -352,6 +362,7 @@ public class GameCtrlStates
 			MyCtrlPlayer ctrl = owner.gameCtrl.m_pCtrlPlayer;
 			if (!ctrl.IsRiding() && ctrl.CanRideHorse())
 				owner.gameCtrl.SetPlayerOnHorse();
+			ctrl.GetMovePlayer().SetPosition(MiniGameCtrl.GetInstance().horseRide.position); // 每次都从起点出发 (重玩时人在终点)
 			ctrl.RecoverHorseSprint();
 			EnterMiniGame(owner, MyCtrlPlayerStates.MiniGameState.Instance);
 			MiniGameCtrl.GetInstance().EnableEffect(Effects.HorseRideEffect);
@@ -434,7 +445,6 @@ public class GameCtrlStates
 				return;
 			InputPool.IsTouchEnd = false;
 			DartScoreState state = DartCtrl.ShootDart(InputPool.TouchScreenPos);
-			UI.uiDartCreator.UpdateShootingScore();
 			UI.uiDartCreator.ShowCurrentScore();
 			if (state == DartScoreState.red_Game_Finish || state == DartScoreState.blue_Game_Finish)
 				GameOver(owner);
@@ -445,6 +455,7 @@ public class GameCtrlStates
 				DartCtrl.NextTurn();
 				UI.uiDartCreator.ShowShootingRound();
 			}
+			UI.uiDartCreator.UpdateShootingScore(); // 换人或下一回合之后, 回合数才对
 		}
 
 		void GameOver(GameCtrlEntity owner)
@@ -481,7 +492,7 @@ public class GameCtrlStates
 			owner.m_dGCEdata.m_sCurToState = TwentyOnestates.Playing;
 			TwentyOneCtrl.WinNumber = 0;
 			EnterMiniGame(owner, MyCtrlPlayerStates.TwentyOneBetState.Instance);
-			UI.uiTwentyOneCreator.SetCurrentWindow(TwentyOneWindows.Playing_Bet, UIWindows.PlayingUI);
+			UI.HandleMessage(UI_Manage_Message.UMM_TwentyOne_Show, new UIToPara(TwentyOneWindows.Playing_Bet, UIWindows.PlayingUI));
 		}
 
 		public override bool OnMessage(GameCtrlEntity owner, Telegram msg)

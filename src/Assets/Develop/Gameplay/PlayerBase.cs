@@ -99,6 +99,16 @@ public class PlayerBase : BaseEntity
 		case AIMode.Attack:
 			UpdateAttack(m_dPlayerBaseData.m_dAIdata.gunID >= 0 ? 15f : 2f); // 有枪的远处开枪, 动物扑上来咬
 			break;
+		case AIMode.QuickDraw:
+			// 拔枪决斗: 向一边走 QdMoveStep 步 (一步半秒) 算一次, 走完 QdMoveNum 次才拔枪 (QuickDrawCtrl)
+			if (QuickDrawCtrl.GetQuickDrawMoveState(this) == QuickDrawAiMoveState.MoveFinish)
+				break;
+			m_dPlayer.transform.position += m_dPlayer.transform.right * (m_dPlayerBaseData.isMoveLeft ? -ParamData.QuickDrawMoveSpeedL : ParamData.QuickDrawMoveSpeedR) * Time.deltaTime;
+			if ((m_fStateTimer += Time.deltaTime) < 0.5f)
+				break;
+			m_fStateTimer = 0;
+			QuickDrawCtrl.AddQuickDrawMoveStep(this);
+			break;
 		}
 	}
 
@@ -183,6 +193,7 @@ public class PlayerBase : BaseEntity
 			return true;
 		case FSMMessageType.GameQuickDrawBegin:
 			aiMode = AIMode.QuickDraw;
+			m_dPlayer.SetPosition(QuickDrawPosCtrl.GetInstance().EnemyStartPos.position); // 每回合从出生点开始走
 			m_dPlayerBaseData.QdCurNum = 0;
 			m_dPlayerBaseData.QdCurStep = 1;
 			m_dPlayerBaseData.QdMoveNum = QuickDrawCtrl.GetMoveNum();
