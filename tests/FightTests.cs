@@ -83,10 +83,11 @@ public class FightTests
 	public void AimedEnemyTakesHeadshotsWhenStillBodyShotsOnTheRunDiesAndDropsGoodsPickedUp()
 	{
 		Start(true);
-		Walk(0, 1f);
-		Walk(180, 0.1f); // back toward the deer at the start
-		Player deer = G.m_pCtrlPlayer.aimedTarget;
-		Assert.Equal(PlayerBaseType.Animal, deer.m_player.m_dPlayerBaseData.m_dProperty.baseType);
+		// Past the last of the village's deer, on the side away from the middle of their spot (where the sheriff stands), then back toward it.
+		Player deer = G.GetEnermyActiveList().Select(p => p.m_dPlayer).Last(p => p.m_player.m_dPlayerBaseData.m_dProperty.baseType == PlayerBaseType.Animal);
+		WalkTo(deer.GetPosition() * 2 - ScenePosCtrl.GetInstance().GetScenePos(ScenePosType.POINT).position, 0.5f);
+		Walk(180, 0.1f);
+		Assert.Equal(deer, G.m_pCtrlPlayer.aimedTarget);
 		Assert.True(MonoInstance<UI_PlayingUI>.instance.uiAimedTarget.gameObject.activeInHierarchy);
 		int atk = (int)GunLoader.GetGunOriData(MyPlayerLoader.GetMyPlayerRealtimeData().gun_kind_ID).gun_atk;
 
@@ -167,6 +168,35 @@ public class FightTests
 		Assert.Equal(0, data.current_blood);
 		Assert.True(G.GetIsPlayerDead());
 		Assert.True(Game.Shown<UI_DiedRecover>());
+	}
+
+	[Fact]
+	public void TheVillagesDeerStandAtTheirTablesSpot()
+	{
+		Start(true);
+		NonTaskAnimalOriData row = NonTaskAnimalLoader.GetNonTaskAnimalOriData(0);
+		Vector3 spot = ScenePosCtrl.GetInstance().GetScenePos(row.appearPosType).position;
+		Player[] deer = G.GetEnermyActiveList().Select(p => p.m_dPlayer).Where(p => p.m_player.m_dPlayerBaseData.m_dProperty.baseType == PlayerBaseType.Animal).ToArray();
+		Assert.InRange(deer.Length, row.min_num, row.max_num);
+		foreach (Player one in deer)
+			Assert.InRange((one.GetPosition() - spot).magnitude, 0f, 4f); // side by side around it
+	}
+
+	[Fact]
+	public void AKilledTownspersonBringsPoliceThatStandNearThePlayerAndShoot()
+	{
+		Start(true);
+		MissionCtrl missions = MissionCtrl.GetInstance();
+		Player walker = missions.nonTaskNonPerNpcPlayers.First(p => p.m_player.aiMode == PlayerBase.AIMode.Wander); // one of the village's walking people
+		MessageDispatcher.Instance.DispatchMsg(-1, walker.m_player.ID(), FSMMessageType.BeHurt, 1000f);
+		EngineRuntime.Run(1f);
+		Assert.NotEmpty(missions.policePlayers);
+		foreach (Player police in missions.policePlayers)
+			Assert.InRange((police.GetPosition() - G.m_pCtrlPlayer.GetPosition()).magnitude, 10f, 30f);
+		MyPlayerRealtimeData data = MyPlayerLoader.GetMyPlayerRealtimeData();
+		int blood = data.current_blood;
+		EngineRuntime.Run(10f);
+		Assert.True(data.current_blood < blood); // they come within range and shoot
 	}
 
 	[Fact]

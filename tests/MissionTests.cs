@@ -84,6 +84,7 @@ public class MissionTests : System.IDisposable
 		Assert.Equal(1, GameDataSave.MissionTypeCurrentIndex);
 		Assert.True(mission.GetFSM().IsInState(MissionStates.KillEnemyState.Instance));
 		Assert.Equal(2, mission.GetEnemyLeft()); // the table's Wolf|Wolf, not the scene's other people
+		Assert.Equal(2, Object.FindObjectsOfType(typeof(UI_MiniMap_Icon)).Cast<UI_MiniMap_Icon>().Count(i => i.gameObject.activeInHierarchy && i.hintsType == MiniMapHintsType.EnemyPos)); // each marked on the mini-map
 		KillAll(mission.m_dMissiondata.enemyList);
 
 		// 300 gold + 200 for the hit-rate goal, once; OK offers main mission 1 at its giver.
@@ -187,6 +188,7 @@ public class MissionTests : System.IDisposable
 		Assert.False(GameDataSave.ShouldReplayMission);
 		int gold = GameDataSave.Gold;
 		Arrive(mission);
+		Assert.Equal(2, mission.GetEnemyLeft()); // the givers shown again after the first time are no enemies
 		KillAll(mission.m_dMissiondata.enemyList);
 		Assert.Equal(gold + 100, GameDataSave.Gold); // bonus goals already won pay nothing again
 		Assert.Equal(1, GameDataSave.MissionMainID);
@@ -267,7 +269,7 @@ public class MissionTests : System.IDisposable
 		Arrive(mission);
 		Assert.True(mission.GetFSM().IsInState(MissionStates.KillAllPeopleState.Instance));
 		MissionCtrl missionCtrl = MissionCtrl.GetInstance();
-		Assert.Equal(3, missionCtrl.nonTaskNonPerNpcPlayers.Distinct().Count());
+		Assert.Equal(3 + 4, missionCtrl.nonTaskNonPerNpcPlayers.Distinct().Count()); // the givers, the sheriff and the village's walking people
 		KillAll(missionCtrl.nonTaskNonPerNpcPlayers.Select(npc => npc.m_player));
 		Assert.Equal(2, GameDataSave.MissionTypeCurrentIndex); // the town's people all dead: on to the canyon
 

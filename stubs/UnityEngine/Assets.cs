@@ -92,6 +92,13 @@ namespace UnityEngine
 			if (cache.TryGetValue(key, out go) && go != null) return go;
 			if (!building.Add(key)) return null;
 			go = Build(name, Resolve(typeNames), null, new List<Type>(), 0);
+			foreach (string[] set in typeNames.Where(n => n.Contains('=')).Select(n => n.Split('.', '=')))
+			{
+				// A value set in the editor: "Type.field=Value".
+				Component c = go.GetComponent(World.FindType(set[0]));
+				FieldInfo f = World.Fields(c.GetType()).First(h => h.Name == set[1]);
+				f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, set[2]) : Convert.ChangeType(set[2], f.FieldType));
+			}
 			building.Remove(key);
 			go.selfActive = true;
 			cache[key] = go;
@@ -107,7 +114,7 @@ namespace UnityEngine
 		}
 		static Type[] Resolve(IEnumerable<string> names)
 		{
-			return names.Select(n => { Type t = World.FindType(n); if (t == null) Debug.LogWarning("PrefabTable: no type " + n); return t; }).Where(t => t != null).ToArray();
+			return names.Where(n => !n.Contains('=')).Select(n => { Type t = World.FindType(n); if (t == null) Debug.LogWarning("PrefabTable: no type " + n); return t; }).Where(t => t != null).ToArray();
 		}
 
 		static int budget = 2000;

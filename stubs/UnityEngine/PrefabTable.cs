@@ -12,7 +12,7 @@ namespace UnityEngine
 		//   { "PATH", "Type", ... }                 prefab Resources/PATH: its root object carries those components
 		//   { "Class.field", "Type", ... }          the child built for that GameObject/Component field carries those components
 		//   { "Class.field", "N", "Type", ... }     that array/List field gets N children (named field0..), each carrying those components
-		//   { "Class.field", "asset"[, "Type", ...] } that field refers to a prefab asset outside the scene (an item template)
+		//   { "Class.field", "asset"[, "Type", ...] } that field refers to a prefab asset outside the scene (an item template); "Type.field=Value" sets a value there
 		//   { "+Type", "CHILD", "Type", ... }        every built object carrying Type gets a child CHILD carrying those components
 		//   { "Class.field", "in", "FIELD"[, "Type", ...] } the child built for that field sits under the object of FIELD
 		//   { "Class.field", "self" }               that field refers to the object itself (or its component of the field's type)
@@ -37,7 +37,7 @@ namespace UnityEngine
 			new[] { "UI_PlayingUI_DropList.DropItemPrefab", "asset" },
 			new[] { "UI_MiniMap_IconCtrl.MissionMainPosHintsPrefab", "asset", "UI_MiniMap_Icon" },
 			new[] { "UI_MiniMap_IconCtrl.MissionBranchPosHintsPrefab", "asset", "UI_MiniMap_Icon" },
-			new[] { "UI_MiniMap_IconCtrl.EnemyPosHintsPrefab", "asset", "UI_MiniMap_Icon" },
+			new[] { "UI_MiniMap_IconCtrl.EnemyPosHintsPrefab", "asset", "UI_MiniMap_Icon", "UI_MiniMap_Icon.hintsType=EnemyPos" },
 			new[] { "UI_MiniMap_IconCtrl.DropItemPosHintsPrefab", "asset", "UI_MiniMap_Icon" },
 			new[] { "UI_MiniMap_IconCtrl.ArrivePosHintsPrefab", "asset", "UI_MiniMap_Icon" },
 			new[] { "UI_MiniMap_IconCtrl.ShootPracticeHintsPrefab", "asset", "UI_MiniMap_Icon" },

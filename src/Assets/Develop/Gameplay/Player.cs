@@ -71,6 +71,8 @@ public class Player : MonoBehaviour
 
 	public void InitPlayer(PlayerBaseType type)
 	{
+		if (m_player != null)
+			m_player.m_dPlayer = null; // 旧的逻辑不再管这个模型 (敌人管理器随后去掉它)
 		switch (type)
 		{
 		case PlayerBaseType.Zombies:
@@ -179,6 +181,7 @@ public class Player : MonoBehaviour
 		GameObject go = new GameObject(name);
 		go.transform.parent = root;
 		go.transform.localPosition = Vector3.zero;
+		go.transform.localRotation = Quaternion.identity;
 		return go.transform;
 	}
 

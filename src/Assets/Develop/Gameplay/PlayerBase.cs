@@ -87,6 +87,16 @@ public class PlayerBase : BaseEntity
 	{
 		if (m_dPlayer == null || !m_dPlayer.IsActive())
 			return;
+		// 警察按追捕规则: 主角跑出放弃距离就不追了, 回到追捕距离内再追
+		Police_ChaseRule rule = m_dPlayerBaseData.m_dAIdata.policeRuleOriData;
+		if (rule != null)
+		{
+			float distance = (GameCtrl.GetInstance().m_pCtrlPlayer.GetPosition() - m_dPlayer.GetPosition()).magnitude;
+			if (aiMode == AIMode.Attack && distance > rule.giveUpDistance)
+				aiMode = AIMode.Idle;
+			else if (aiMode == AIMode.Idle && distance < rule.chaseDistance)
+				aiMode = AIMode.Attack;
+		}
 		switch (aiMode)
 		{
 		case AIMode.Wander:
@@ -179,13 +189,18 @@ public class PlayerBase : BaseEntity
 			aiMode = AIMode.Follow;
 			return true;
 		case FSMMessageType.ModelGenerate:
+			if (MissionCtrl.GetInstance().nonTaskNonPerNpcPlayers.Contains(m_dPlayer))
+				goto case FSMMessageType.WalkRondom; // 镇上的人出来后四处走动
+			if (MissionCtrl.GetInstance().policePlayers.Contains(m_dPlayer))
+				m_dPlayerBaseData.m_dAIdata.policeRuleOriData = PoliceLoader.GetPoliceChaseOriData(PoliceLoader.GetPoliceInfo(m_dPlayerBaseData.m_dAIdata.ID).ChaseRule);
+			goto case FSMMessageType.RideAttack;
 		case FSMMessageType.RideAttack:
 		case FSMMessageType.Npc_Tutorial:
 			aiMode = AIMode.Attack;
 			return true;
 		case FSMMessageType.PlayerAttackNpc:
-			// 平民被惊动后逃离主角
-			if (m_dPlayerBaseData.m_dProperty.baseType == PlayerBaseType.NonPermanentNpc)
+			// 走动的平民被惊动后逃离主角
+			if (aiMode == AIMode.Wander)
 			{
 				m_vWanderDest = m_dPlayer.GetPosition() + (m_dPlayer.GetPosition() - (Vector3)msg.ExtraInfo).normalized * 10f;
 				aiMode = AIMode.Wander;
@@ -227,6 +242,7 @@ public class PlayerBase : BaseEntity
 		aiMode = AIMode.Dead;
 		m_dPlayer.headBoxCollider.enabled = m_dPlayer.bodyBoxCollider.enabled = false;
 		m_dPlayer.animationCtrl.Play("die", 1, 0.2f, false);
+		UI_Manage.GetInstance().uiCommon.uiMiniMapCtrl.uiIconCtrl.DestroyHint(MiniMapHintsType.EnemyPos, m_dPlayer.Root);
 		GameCtrl gameCtrl = GameCtrl.GetInstance();
 		gameCtrl.m_pEnemyFactory.DeletePlayerBase(this);
 		MissionCtrl.GetInstance().KilledAI(m_dPlayer);

@@ -27,9 +27,5 @@ public class ComAICtrl : MonoBehaviour
 			if (required)
 				MessageDispatcher.Instance.DispatchMsg(-1, player.m_player.ID(), FSMMessageType.ModelGenerate);
 		}
-		// 杀敌阶段刷出的任务敌人算进任务
-		MissionEntity mission = GameCtrl.GetInstance().m_MissionEntity;
-		if (required && mission.GetFSM().IsInState(MissionStates.KillEnemyState.Instance) && !mission.ContainEnemy(player.m_player))
-			mission.AddEnemy(player.m_player);
 	}
 }

@@ -805,6 +805,7 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
             PlayerBase playerBase = new PlayerBase();
 
             playerBase.m_dPlayer = GameCtrl.GetInstance().m_pEnermyGC.m_dEnmeyGameObjec;
+            playerBase.m_dPlayer.transform.position = EnemyPosCtrl.GetInstance().GetEnemyBurnPos(modelTypes[i], posType);
 
             StartCoroutine(AddEnemyComponent(GameCtrl.GetInstance().m_pEnermyGC.m_dEnmeyGameObjec.gameObject,
                                              modelTypes[i],
@@ -812,6 +813,7 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
                                              modelIDs[i],
                                              posType,
                                              isMission));
+            if (isMission) GameCtrl.GetInstance().m_MissionEntity.AddEnemy(playerBase.m_dPlayer.m_player);
         }
     }
 
@@ -833,6 +835,7 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
   modelIDs [i],
   ScenePosType.None,
   false));
+  StartCoroutine (GenerateNonTaskPlayer (modelTypes [i], NonTaskNpcLoader.GetNPCenemyOriData (modelIDs [i]).animalType, playerBase.m_dPlayer.gameObject, ScenePosType.None, modelIDs [i]));
   }
   }
     
@@ -857,6 +860,7 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
                 PoliceLoader.GetNPCenemyOriData(modelIDs[i]).animalType,
                 modelIDs[i],
                 ScenePosType.Police, false));
+            StartCoroutine(GenerateEnemy(playerBase.m_dPlayer.gameObject, modelTypes[i], modelIDs[i], PoliceLoader.GetNPCenemyOriData(modelIDs[i]).animalType, ScenePosType.Police));
         }
     }
 

@@ -34,7 +34,9 @@ public class EnemyPosCtrl : MonoBehaviour
         hasEnemy[posType] = num + 1;
         float space = (modelType == ModelBonesType.Horse || modelType == ModelBonesType.Bear || modelType == ModelBonesType.OgreBoss) ? 4f : 2f;
         Vector3 offset = num == 0 ? Vector3.zero : Quaternion.Euler(0, num * 60f, 0) * Vector3.forward * space * (1 + num / 6);
-        return ScenePosCtrl.GetInstance().GetScenePos(posType).position + offset;
+        // 警察出现在主角附近的位置点
+        Vector3 pos = posType == ScenePosType.Police ? GetPoliceBurnPos(GameCtrl.GetInstance().m_pCtrlPlayer.GetPosition(), 100, 900) : ScenePosCtrl.GetInstance().GetScenePos(posType).position;
+        return pos + offset;
     }
 
     // 离玩家距离平方在 [minSqr, maxSqr] 的位置点
