@@ -110,6 +110,7 @@ public class FightTests
 		Assert.Empty(MissionCtrl.GetInstance().dropItems);
 		Assert.True(GameDataSave.AniSkinDeer > skins || GameDataSave.Gold > gold);
 		Assert.Equal("x" + Math.Max(GameDataSave.AniSkinDeer - skins, GameDataSave.Gold - gold), Game.Text("DropItemPrefab(Clone)/labelNum"));
+		Assert.Empty(UI_Manage.GetInstance().uiPlayingUISubBloods.GetComponentsInChildren<UI_PlayingUI_SubBlood>()); // the damage numbers gone
 	}
 
 	[Fact]

@@ -174,10 +174,11 @@ public class HudTests
 	public void MiniMapShowsTheSpotsAndItsPackButtonOpensTheMap()
 	{
 		Game.Returning(",\"FirstInstallGame_Name\":0");
-		Assert.NotEmpty(UI_Manage.GetInstance().uiCommon.uiMiniMapCtrl.uiIconCtrl.GetIconList());
+		EngineRuntime.Run(1f);
+		Assert.Contains(Icons(), i => i.hintsType == MiniMapHintsType.MissionMainPos && i.transform.localPosition != Vector3.zero);
 		Game.Tap("uiMiniMapCtrl/buttonMiniMapPack");
 		Assert.True(Game.Shown<UI_Map>());
-		Assert.NotEmpty(UI_Map.instance.GetComponentsInChildren<UI_Map_Icon>());
+		Assert.Contains(UI_Map.instance.GetComponentsInChildren<UI_Map_Icon>(), i => i.hintsType == MiniMapHintsType.MissionMainPos);
 	}
 
 	[Fact]
@@ -191,6 +192,8 @@ public class HudTests
 		EngineRuntime.Run(1f);
 		Game.Tap("buttonFollow");
 		Game.Tap("uiMAccept/buttonAccept");
+		Assert.DoesNotContain(Icons(), i => i.hintsType == MiniMapHintsType.MissionMainPos); // the giver's icon goes, the destination's comes
+		Assert.Contains(Icons(), i => i.hintsType == MiniMapHintsType.ArrivePos);
 		Assert.Equal("主线任务", Game.Text("uiMissionDescribe/lMissionName"));
 		Assert.Equal("去看看[17B5FF]破房子[-]", Game.Text("uiMissionDescribe/lMissionDescribe"));
 		Assert.Equal("2次爆头", Game.Text("uiMissionDescribe/lMissionSpecial1"));
@@ -199,5 +202,11 @@ public class HudTests
 		me.ctrlPlayer.SetPosition(GameCtrl.GetInstance().m_MissionEntity.m_dMissiondata.m_dTargetPos);
 		EngineRuntime.Run(2f);
 		Assert.Equal("杀死所有[E71E1D]敌人[-]", Game.Text("uiMissionDescribe/lMissionDescribe"));
+		Assert.DoesNotContain(Icons(), i => i.hintsType == MiniMapHintsType.ArrivePos);
+	}
+
+	static System.Collections.Generic.List<UI_MiniMap_Icon> Icons()
+	{
+		return UI_Manage.GetInstance().uiCommon.uiMiniMapCtrl.uiIconCtrl.GetIconList();
 	}
 }

@@ -160,7 +160,7 @@ public class MenuJobTests
 			Game.Tap("ShopItemPrefab(Clone)#" + i + "/buttonEquip");
 		}
 		Assert.Equal("15", Game.Text("uiClothesInfo/lDefence"));
-		Assert.Equal("+30", Game.Text("uiClothesInfo/lProperty"));
+		Assert.Equal("+30", Game.Text("objectProperty/lProperty"));
 		Assert.True(Active("ShopItemPrefab(Clone)/buttonEquip"));
 		int gold = GameDataSave.Gold;
 		Game.Tap("uiBackMoneyBlood/buttonBack");
@@ -208,6 +208,7 @@ public class MenuJobTests
 		Assert.Equal("11级", Game.Text("uiUpgrade/labelCurLevel"));
 		Assert.Equal("最大", Game.Text("uiUpgrade/labelPowerAfter"));
 		Assert.False(Active("uiUpgrade/buttonUpgrade"));
+		Assert.False(MonoInstance<UI_Shop_Upgrade>.instance.labelNeedNum.gameObject.activeInHierarchy); // no part row at the max
 	}
 
 	[Fact]

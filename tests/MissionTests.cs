@@ -93,7 +93,7 @@ public class MissionTests : System.IDisposable
 		Assert.True(MissionBranchLoader.IfMissionUnlock(1));
 		Assert.Equal(gold + 500, GameDataSave.Gold);
 		Assert.True(UI_MissionRelate.instance.uiMSuccess.gameObject.activeInHierarchy);
-		Game.Tap("uiMSuccess/buttonOK");
+		Game.Tap("objectOkReplay/buttonOK");
 		Assert.Equal(gold + 500, GameDataSave.Gold);
 		Assert.Equal(1, MainGiver().missionID);
 	}
@@ -113,7 +113,7 @@ public class MissionTests : System.IDisposable
 		EngineRuntime.Run(2f);
 		Assert.True(UI_MissionRelate.instance.uiMFailed.gameObject.activeInHierarchy);
 		Assert.False(Game.Shown<UI_DiedRecover>());
-		Game.Tap("uiMFailed/buttonRetry2");
+		Game.Tap("objectRetryContinue/buttonRetry2");
 		EngineRuntime.Run(2f);
 		Assert.False(gc.GetIsPlayerDead());
 		Assert.Equal(player.max_blood, player.current_blood); // the state saved at the stage start
@@ -122,7 +122,7 @@ public class MissionTests : System.IDisposable
 
 		gc.m_pCtrlPlayer.BeHurt(100000);
 		EngineRuntime.Run(2f);
-		Game.Tap("uiMFailed/buttonContinue"); // revive after the video: half the health, the fight goes on
+		Game.Tap("objectRetryContinue/buttonContinue"); // revive after the video: half the health, the fight goes on
 		EngineRuntime.Run(2f);
 		Assert.False(gc.GetIsPlayerDead());
 		Assert.Equal(player.max_blood / 2, player.current_blood);
@@ -146,7 +146,7 @@ public class MissionTests : System.IDisposable
 	}
 
 	[Fact]
-	public void QuestLogClaimsAFinishedDailyMissionOnceAndTracksTheMainOne()
+	public void QuestLogClaimsAFinishedDailyMissionOnceAndTracksASideOne()
 	{
 		Fight();
 		DailyMissionRealtimeData daily = DailyMissionLoader.GetDailyMissionRealtimeData();
@@ -160,11 +160,11 @@ public class MissionTests : System.IDisposable
 		Assert.True(daily.hasReward[0]);
 		Assert.Null(EngineRuntime.FindByPath("ItemPrefab(Clone)/buttonClaim"));
 
-		Game.Tap("buttonMainMission");
-		Game.Tap("ItemPrefab(Clone)/objectTrack/buttonTrack");
+		Game.Tap("buttonSideMission"); // side quest 0 needs no main one (the main one's giver stands here: nothing to track)
+		Game.Tap("ItemPrefab(Clone)/objectNew/objectTrack/buttonTrack");
 		Assert.True(MissionCtrl.ShouldNavMission);
 		Assert.Equal(MissionString.MissionAcceptPos, Game.Text("uiWordHints/labelWords"));
-		Game.Tap("ItemPrefab(Clone)/objectTracking/buttonTrackCancel");
+		Game.Tap("ItemPrefab(Clone)/objectNew/objectTracking/buttonTrackCancel");
 		Assert.False(MissionCtrl.ShouldNavMission);
 	}
 
@@ -175,7 +175,7 @@ public class MissionTests : System.IDisposable
 		MissionEntity mission = AcceptAtMainGiver();
 		Arrive(mission);
 		KillAll(mission.m_dMissiondata.enemyList);
-		Game.Tap("uiMSuccess/buttonOK");
+		Game.Tap("objectOkReplay/buttonOK");
 
 		Game.Tap("buttonMission");
 		Game.Tap("buttonMainMission");
@@ -230,7 +230,7 @@ public class MissionTests : System.IDisposable
 		// Two rounds passed: the mission's 400 gold besides the game's own winnings, then main mission 2, with time running again.
 		Assert.True(UI_MissionRelate.instance.uiMSuccess.gameObject.activeInHierarchy);
 		Assert.Equal(1000 - 50 + win + 400, GameDataSave.Gold);
-		Game.Tap("uiMSuccess/buttonOK");
+		Game.Tap("objectOk/buttonOK2");
 		Assert.Equal(2, GameDataSave.MissionMainID);
 		Assert.Equal(1f, Time.timeScale);
 	}

@@ -91,14 +91,7 @@ namespace UnityEngine
 			GameObject go;
 			if (cache.TryGetValue(key, out go) && go != null) return go;
 			if (!building.Add(key)) return null;
-			go = Build(name, Resolve(typeNames), null, new List<Type>(), 0);
-			foreach (string[] set in typeNames.Where(n => n.Contains('=')).Select(n => n.Split('.', '=')))
-			{
-				// A value set in the editor: "Type.field=Value".
-				Component c = go.GetComponent(World.FindType(set[0]));
-				FieldInfo f = World.Fields(c.GetType()).First(h => h.Name == set[1]);
-				f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, set[2]) : Convert.ChangeType(set[2], f.FieldType));
-			}
+			go = Build(name, Resolve(typeNames), null, new List<Type>(), 0, typeNames);
 			building.Remove(key);
 			go.selfActive = true;
 			cache[key] = go;
@@ -118,18 +111,42 @@ namespace UnityEngine
 		}
 
 		static int budget = 2000;
-		static GameObject Build(string name, Type[] types, Transform parent, List<Type> path, int depth)
+		static GameObject Build(string name, Type[] types, Transform parent, List<Type> path, int depth, IEnumerable<string> values = null)
 		{
 			budget = parent == null ? 2000 : budget - 1;
 			var go = new GameObject(name, parent == null);
 			if (parent != null) { go.transform.par = parent; parent.children.Add(go.transform); }
 			foreach (Type t in types) if (go.GetComponent(t) == null || t == typeof(Transform)) go.AddComponent(t);
 			foreach (string[] l in PrefabTable.Lines.Where(l => l[0][0] == '+' && types.Any(t => t.Name == l[0].Substring(1))))
-				Build(l[1], Resolve(l.Skip(2)), go.transform, path, depth + 1);
+				Build(l[1], Resolve(l.Skip(2)), go.transform, path, depth + 1, l.Skip(2));
 			var inner = new List<Type>(path);
 			inner.AddRange(types);
 			if (depth < 8 && budget > 0) foreach (Component c in go.comps.ToArray()) Fill(c, go, inner, depth);
+			if (values != null) Values(go, values);
 			return go;
+		}
+
+		// "member=value" among a line's types: the first component in the object or under it with that member takes the value;
+		// a list member (a tween's onFinished) gets an entry calling that method on the nearest object up the hierarchy that has it.
+		static void Values(GameObject go, IEnumerable<string> values)
+		{
+			foreach (string[] kv in values.Where(n => n.Contains('=')).Select(n => n.Split(new[] { '=' }, 2)))
+			{
+				Component c = go.GetComponentsInChildren(typeof(Component), true).First(x => x.GetType().GetMember(kv[0]).Length > 0);
+				FieldInfo f = c.GetType().GetField(kv[0]);
+				PropertyInfo p = c.GetType().GetProperty(kv[0]);
+				Type t = f != null ? f.FieldType : p.PropertyType;
+				if (typeof(System.Collections.IList).IsAssignableFrom(t))
+				{
+					Component to = null;
+					for (Transform up = go.transform; to == null; up = up.parent) to = up.gameObject.comps.FirstOrDefault(x => x.GetType().GetMethods().Any(m => m.Name == kv[1]));
+					((System.Collections.IList)f.GetValue(c)).Add(Activator.CreateInstance(t.GetGenericArguments()[0], to, kv[1]));
+					continue;
+				}
+				float[] n = t == typeof(Vector3) ? kv[1].Split(',').Select(x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture)).ToArray() : null;
+				object v = t.IsEnum ? Enum.Parse(t, kv[1]) : n != null ? new Vector3(n[0], n[1], n[2]) : Convert.ChangeType(kv[1], t, System.Globalization.CultureInfo.InvariantCulture);
+				if (f != null) f.SetValue(c, v); else p.SetValue(c, v);
+			}
 		}
 
 		static void Fill(Component c, GameObject go, List<Type> path, int depth)
@@ -177,14 +194,7 @@ namespace UnityEngine
 				else if (line != null && line.Length > 1 && line[1] == "self")
 					f.SetValue(c, ft == typeof(GameObject) ? (object)go : go.GetComponent(ft));
 				else if (line != null && line.Length > 2 && line[1] == "in" && (f.GetValue(c) as Object) == null)
-				{
-					// Built under the object of another field (built first if not yet).
-					FieldInfo hf = World.Fields(c.GetType()).First(h => h.Name == line[2]);
-					Object host = hf.GetValue(c) as Object;
-					if (host == null) hf.SetValue(c, host = (Object)Child(go, hf.Name, hf.FieldType, null, path, depth));
-					GameObject hostGo = host is Component ? ((Component)host).gameObject : (GameObject)host;
-					f.SetValue(c, Child(hostGo, f.Name, ft, line.Length > 3 ? line.Skip(3).ToArray() : null, path, depth));
-				}
+					f.SetValue(c, Under(c, go, f, path, depth));
 				else if ((ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft)) && (f.GetValue(c) as Object) == null)
 				{
 					// Two fields of one of the game's types are two objects (the red and the blue player's panels).
@@ -194,10 +204,22 @@ namespace UnityEngine
 			}
 		}
 
+		// The child for a field, under the object of the field its line names after "in" (built first, where its own line says, if not yet).
+		static object Under(Component c, GameObject go, FieldInfo f, List<Type> path, int depth)
+		{
+			string[] line = PrefabTable.Field(c.GetType(), f.Name);
+			if (line == null || line.Length < 3 || line[1] != "in") return Child(go, f.Name, f.FieldType, null, path, depth);
+			FieldInfo hf = World.Fields(c.GetType()).First(h => h.Name == line[2]);
+			Object host = hf.GetValue(c) as Object;
+			if (host == null) hf.SetValue(c, host = (Object)Under(c, go, hf, path, depth));
+			GameObject hostGo = host is Component ? ((Component)host).gameObject : (GameObject)host;
+			return Child(hostGo, f.Name, f.FieldType, line.Length > 3 ? line.Skip(3).ToArray() : null, path, depth);
+		}
+
 		static object Child(GameObject parent, string name, Type ft, string[] typeNames, List<Type> path, int depth)
 		{
-			Type[] types = typeNames != null && typeNames.Length > 0 ? Resolve(typeNames)
-				: ft == typeof(GameObject) || ft == typeof(Transform) ? new Type[0] : new[] { ft };
+			Type[] types = typeNames != null ? Resolve(typeNames) : new Type[0];
+			if (types.Length == 0 && ft != typeof(GameObject) && ft != typeof(Transform)) types = new[] { ft };
 			if (typeNames == null && (ft.IsAbstract || ft.IsInterface)) return null;
 			if (types.Any(t => path.Contains(t) && t.Assembly != typeof(Object).Assembly))
 			{
@@ -209,7 +231,7 @@ namespace UnityEngine
 			if (budget <= 0) return null;
 			// A reference to the one object of the game's type elsewhere in the prefab (set in the editor).
 			if (typeNames == null && typeof(MonoBehaviour).IsAssignableFrom(ft) && ft.Assembly.GetName().Name == "Assembly-CSharp") { Transform top = parent.transform; while (top.parent != null) top = top.parent; Component same = top.GetComponentsInChildren(ft, true).FirstOrDefault(); if (same != null) return same; }
-			GameObject child = Build(name, types, parent.transform, path, depth + 1);
+			GameObject child = Build(name, types, parent.transform, path, depth + 1, typeNames);
 			if (ft == typeof(GameObject)) return child;
 			return child.GetComponent(ft);
 		}
@@ -259,7 +281,7 @@ namespace UnityEngine
 				if (file == null) err = "Could not resolve host: there is no network";
 				else if (!File.Exists(file)) err = "Couldn't open file " + file;
 				else data = File.ReadAllBytes(file);
-				if (data != null && version >= 0) Caching.cached.Add(url + "#" + version);
+				if (data != null && version >= 0) Caching.Add(url + "#" + version);
 				done = true;
 			});
 		}
@@ -301,10 +323,14 @@ namespace UnityEngine
 
 	public static class Caching
 	{
+		// What is cached stays with the data folder, as the app's cache on the device.
 		internal static HashSet<string> cached = new HashSet<string>();
+		static string Index { get { return Path.Combine(Application.temporaryCachePath, "versions.txt"); } }
+		internal static void Load() { cached = new HashSet<string>(File.Exists(Index) ? File.ReadAllLines(Index) : new string[0]); }
+		internal static void Add(string key) { cached.Add(key); Directory.CreateDirectory(Application.temporaryCachePath); File.WriteAllLines(Index, cached); }
 		public static bool ready { get { return true; } }
 		public static bool enabled { get { return true; } set { } }
-		public static bool CleanCache() { cached.Clear(); return true; }
+		public static bool CleanCache() { cached.Clear(); if (File.Exists(Index)) File.Delete(Index); return true; }
 		public static bool IsVersionCached(string url, int version) { return cached.Contains(url + "#" + version); }
 	}
 

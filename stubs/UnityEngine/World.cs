@@ -258,7 +258,15 @@ namespace UnityEngine
 				else if (v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>))
 				{
 					var l = (IList)Activator.CreateInstance(v.GetType(), v);
-					for (int i = 0; i < l.Count; i++) if (l[i] is Object && map.TryGetValue((Object)l[i], out mapped)) l[i] = mapped;
+					for (int i = 0; i < l.Count; i++)
+						if (l[i] is Object && map.TryGetValue((Object)l[i], out mapped)) l[i] = mapped;
+						else if (l[i] != null && !(l[i] is Object) && l[i].GetType().IsClass && l[i].GetType().IsSerializable && !(l[i] is string))
+						{
+							// A serialized class (an NGUI EventDelegate) is copied, its references pointed into the clone too.
+							object copy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(l[i], null);
+							Remap(copy, map);
+							l[i] = copy;
+						}
 					f.SetValue(obj, l);
 				}
 			}
