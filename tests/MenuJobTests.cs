@@ -179,7 +179,12 @@ public class MenuJobTests
 	[Fact]
 	public void AGunIsUpgradedWithGoldAndPartsUntilThePartsRunShort()
 	{
-		OpenShop("buttonGun", 5000);
+		OpenShop(null, 5000);
+		GameDataSave.HasPlayedTutorial = true; // a returning player: the owned gun's upgrade hint, closed by a tap anywhere
+		Game.Tap("buttonGun");
+		Assert.Equal("使用配件可以升级你的武器", Game.Text("uiTutorial/labelWords"));
+		Game.Tap("uiEquipmentList/lTypeName");
+		Assert.Null(EngineRuntime.FindByPath("uiTutorial/labelWords"));
 		int parts = GameDataSave.GunPart1;
 		Game.Tap("uiPentagon/buttonUpgrade");
 		Game.Tap("uiUpgrade/buttonUpgrade");

@@ -166,9 +166,11 @@ namespace UnityEngine
 	public static class Input
 	{
 		static HashSet<KeyCode> pending = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
-		internal static void Reset() { pending.Clear(); down.Clear(); up.Clear(); }
+		static Vector2? landing, touch; // a finger that lands, and the frame it began in
+		internal static void Reset() { pending.Clear(); down.Clear(); up.Clear(); landing = touch = null; }
 		internal static void Press(KeyCode k) { pending.Add(k); }
-		internal static void NextFrame() { up = down; down = pending; pending = new HashSet<KeyCode>(); }
+		internal static void Touched(Vector2 position) { landing = position; }
+		internal static void NextFrame() { up = down; down = pending; pending = new HashSet<KeyCode>(); touch = landing; landing = null; }
 		static KeyCode Parse(string name) { KeyCode k; return Enum.TryParse(name.Replace(" ", ""), true, out k) ? k : KeyCode.None; }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKey(KeyCode key) { return down.Contains(key); }
@@ -179,12 +181,12 @@ namespace UnityEngine
 		public static bool anyKey { get { return down.Count > 0; } }
 		public static bool anyKeyDown { get { return down.Count > 0; } }
 		public static bool GetMouseButton(int button) { return false; }
-		public static bool GetMouseButtonDown(int button) { return false; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && touch.HasValue; }
 		public static bool GetMouseButtonUp(int button) { return false; }
 		public static Vector3 mousePosition { get { return Vector3.zero; } }
-		public static int touchCount { get { return 0; } }
+		public static int touchCount { get { return touch.HasValue ? 1 : 0; } }
 		public static Touch[] touches { get { return new Touch[0]; } }
-		public static Touch GetTouch(int index) { return new Touch(); }
+		public static Touch GetTouch(int index) { return new Touch { position = touch ?? Vector2.zero, phase = TouchPhase.Began, tapCount = 1 }; }
 		public static bool multiTouchEnabled { get; set; } = true;
 		public static Vector3 acceleration { get { return new Vector3(0, 0, -1); } }
 		public static float GetAxis(string axisName) { return 0f; }

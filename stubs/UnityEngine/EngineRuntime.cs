@@ -19,8 +19,8 @@ namespace UnityEngine
 		{
 			World.Reset();
 			Resources.Reset(); Prefabs.Reset(); Physics.Reset(); Time.Reset(); Input.Reset(); Random.Reset();
-			Caching.cached.Clear();
 			Application.persistent = Path.GetFullPath(persistentDataPath);
+			Caching.Load();
 			Application.loaded = "";
 			Directory.CreateDirectory(Application.persistent);
 			PlayerPrefs.Load();
@@ -33,8 +33,11 @@ namespace UnityEngine
 		public static void Run(float seconds) { int n = Mathf.CeilToInt(seconds * FramesPerSecond - 0.001f); for (int i = 0; i < n; i++) World.Frame(); }
 		// The key is down during the next frame.
 		public static void KeyDown(KeyCode key) { Input.Press(key); }
+		// A finger lands at the screen position: a touch that began, and the mouse button down, during the next frame.
+		public static void TouchDown(Vector2 position) { Input.Touched(position); }
 		public static void Pause(bool paused) { World.SendAll("OnApplicationPause", paused, true); }
-		public static void Quit() { World.SendAll("OnApplicationQuit", null, false); PlayerPrefs.Save(); }
+		// The player leaves the app: paused first, then quit, as Android's player does.
+		public static void Quit() { Pause(true); World.SendAll("OnApplicationQuit", null, false); PlayerPrefs.Save(); }
 
 		public static IEnumerable<GameObject> RootObjects { get { return World.SceneObjects().Where(g => g.transform.parent == null && g.activeInHierarchy).ToList(); } }
 		// Names that stand twice among siblings get "#2", "#3"... so that each path is one object's.

@@ -15,6 +15,7 @@ public static class Program
 			else file = args[i];
 
 		EngineRuntime.Start(data);
+		UnityEngine.Random.seed = Environment.TickCount; // each launch draws anew, as Unity's player does
 		bool built = Type.GetType("GameSceneCtrl, Assembly-CSharp") != null;
 		if (!built) Console.WriteLine("The game's boot class GameSceneCtrl is not built yet");
 		EngineRuntime.LoadScene("Empty");
@@ -73,6 +74,7 @@ public static class Program
 		if (message == "OnPress" && (bool)arg) finger = pos; // pressed on the object, moved by drags, lifted there
 		else if (message == "OnDrag") pos = finger += (Vector3)(Vector2)arg;
 		else if (message == "OnPress") pos = finger;
+		if (message == "OnClick") { EngineRuntime.TouchDown(pos); EngineRuntime.Frame(); } // a tap's finger lands a frame before its click
 		UICamera.currentTouch = new UICamera.MouseOrTouch { pos = pos, delta = arg is Vector2 ? (Vector2)arg : Vector2.zero };
 		if (arg == null) go.SendMessage(message, SendMessageOptions.DontRequireReceiver);
 		else go.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
