@@ -165,6 +165,7 @@ namespace UnityEngine
 			new[] { "UI_QuickDraw.uiReady", "text=READY" },
 			new[] { "UI_QuickDraw.uiFire", "text=DRAW" },
 			new[] { "UI_QuickDraw.uiShootMiss", "text=SHOOT MISS" },
+			new[] { "UI_QuickDrawShooting.SpriteCanShoot", "in", "canShootFollow" },
 			new[] { "UI_ShootPractice.uiHeadshot", "text=HEADSHOT" },
 			new[] { "UI_TwentyOne.uiBlackjack", "text=BLACK JACK" },
 			new[] { "UI_TwentyOne.uiBust", "text=BUST" },
