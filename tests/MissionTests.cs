@@ -244,12 +244,19 @@ public class MissionTests : System.IDisposable
 		Travel(GameScenes.Forest); // ArriveScene: the forest
 		Assert.Equal(1, GameDataSave.MissionTypeCurrentIndex);
 
-		// FindGoods: the deer the stage puts there, shot; its skin picked up.
+		// FindGoods, 3 deer skins: the deer the stage puts there shot, its two skins picked up; not enough before a deer of the forest's own gives two more.
 		Player deer = GameCtrl.GetInstance().m_MissionEntity.GetTargetPlayer();
 		Assert.Equal(PlayerBaseType.Animal, deer.m_player.m_dPlayerBaseData.m_dProperty.baseType);
-		Random.seed = 1; // a skin, not gold, of the deer's drops
-		MessageDispatcher.Instance.DispatchMsg(-1, deer.m_player.ID(), FSMMessageType.BeHurt, 1000f);
-		StandAt(MissionCtrl.GetInstance().dropItems.Single().transform.position);
+		int skins = GameDataSave.AniSkinDeer;
+		for (int i = 0; i < 2; i++)
+		{
+			Assert.Equal(1, GameDataSave.MissionTypeCurrentIndex);
+			Random.seed = 3; // two skins, not gold, of the deer's drops
+			MessageDispatcher.Instance.DispatchMsg(-1, deer.m_player.ID(), FSMMessageType.BeHurt, 1000f);
+			StandAt(MissionCtrl.GetInstance().dropItems.Single().transform.position);
+			deer = GameCtrl.GetInstance().GetEnermyActiveList().Select(e => e.m_dPlayer).FirstOrDefault(p => p.m_player.m_dPlayerBaseData.m_dProperty.modelType == ModelBonesType.Deer);
+		}
+		Assert.Equal(skins + 4, GameDataSave.AniSkinDeer);
 		Assert.Equal(2, GameDataSave.MissionTypeCurrentIndex);
 
 		// BringBackArrive: back to the giver in the village.
@@ -262,14 +269,41 @@ public class MissionTests : System.IDisposable
 	}
 
 	[Fact]
+	public void AZombieStageSpawnsZombiesThatComeBiteByTheirTableAndDie()
+	{
+		Game.Returning(",\"MissionMainID_Name\":5");
+		AcceptAtMainGiver();
+		Travel(GameScenes.Canyon);
+		Travel(GameScenes.Cemetery); // 进入墓地
+		MissionEntity mission = GameCtrl.GetInstance().m_MissionEntity;
+		Arrive(mission); // 检查房子: then 杀死所有僵尸
+		Assert.Equal(2, GameDataSave.MissionTypeCurrentIndex);
+		Zombies[] zombies = mission.m_dMissiondata.enemyList.Cast<Zombies>().ToArray();
+		Assert.Equal(2, zombies.Length);
+		Assert.All(zombies, z => Assert.Equal(80, z.m_dPlayerBaseData.m_dProperty.m_dMaxBlood)); // enemy_zombies' Zombies01
+
+		MyPlayerRealtimeData me = MyPlayerLoader.GetMyPlayerRealtimeData();
+		for (int i = 0; i < 60 && me.current_blood == me.max_blood; i++)
+			EngineRuntime.Run(1f);
+		Assert.Contains(zombies, z => z.GetFSM().IsInState(ZombiesStates.AttackState.Instance));
+		Assert.True(me.current_blood < me.max_blood);
+		Assert.Equal(0, (me.max_blood - me.current_blood) % 10); // bites of the row's attack, 10
+
+		KillAll(zombies);
+		Assert.All(zombies, z => Assert.True(z.IsDead() && z.GetFSM().IsInState(ZombiesStates.DieState.Instance)));
+		Assert.Equal(3, GameDataSave.MissionTypeCurrentIndex); // the next wave
+		Assert.Equal(3, mission.m_dMissiondata.enemyList.OfType<Zombies>().Count());
+	}
+
+	[Fact]
 	public void TheLastMainMissionEndsInTheCreditsThenTheFightGoesOnInTheScene()
 	{
-		Game.Returning(",\"MissionMainID_Name\":11,\"Gold_Name\":0");
-		MissionEntity mission = AcceptAtMainGiver();
-		Arrive(mission);
-		Assert.True(mission.GetFSM().IsInState(MissionStates.KillAllPeopleState.Instance));
+		Game.Returning(",\"MissionMainID_Name\":11,\"Gold_Name\":0,\"CurrentSceneID_Name\":1"); // Eve gives it in the bar
+		AcceptAtMainGiver();
+		Travel(GameScenes.NoviceVillage); // leaving the bar
+		Assert.True(GameCtrl.GetInstance().m_MissionEntity.GetFSM().IsInState(MissionStates.KillAllPeopleState.Instance));
 		MissionCtrl missionCtrl = MissionCtrl.GetInstance();
-		Assert.Equal(3 + 4, missionCtrl.nonTaskNonPerNpcPlayers.Distinct().Count()); // the givers, the sheriff and the village's walking people
+		Assert.Equal(2, missionCtrl.nonTaskNonPerNpcPlayers.Distinct().Count()); // the sheriff and the groom
 		KillAll(missionCtrl.nonTaskNonPerNpcPlayers.Select(npc => npc.m_player));
 		Assert.Equal(2, GameDataSave.MissionTypeCurrentIndex); // the town's people all dead: on to the canyon
 
@@ -283,5 +317,6 @@ public class MissionTests : System.IDisposable
 		Assert.False(Game.Shown<UI_Credits>());
 		Assert.True(Game.Shown<UI_PlayingUI>());
 		Assert.True(GameCtrl.GetInstance().gameCtrlEntity.GetFSM().IsInState(GameCtrlStates.PlayingState.Instance));
+		Assert.Equal(12, GameDataSave.MissionMainID); // the story goes on
 	}
 }

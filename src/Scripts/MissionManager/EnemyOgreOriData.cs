@@ -1,13 +1,4 @@
-public class EnemyOgreOriData
+public class EnemyOgreOriData : AnimalOriData
 {
-	public int ID;
-	public AnimalType animalType;
-	public int max_blood;
-	public float attack;
-	public float attack_wait_time;
 	public float attack_range;
-	public float walk_speed;
-	public float run_speed;
-	public int item_drop;
-	public int must_pick;
 }

@@ -165,6 +165,7 @@ public class CharacterGenerate
 			break;
 		}
 		player.SetPlayerBones(parent.transform, type);
+		player.m_player.m_dPlayerBaseData.m_dProperty.modelType = type;
 	}
 
 	// 在 parent 下生成普通人物/动物模型

@@ -19,6 +19,8 @@ public class ComAICtrl : MonoBehaviour
 			data.m_dAIdata.canAttack = animal.canAttack;
 			data.m_dAIdata.attack = animal.attack;
 			data.m_dAIdata.attackWaitTime = animal.attack_wait_time;
+			data.m_dAIdata.ID = animal.ID; // 僵尸/怪物按自己那一行的攻击距离
+			if (animal is EnemyNpcOriData npc) { data.m_dAIdata.gunID = npc.gun_ID; data.m_dAIdata.HitRate = npc.hit_rate; } // 敌人拿枪在远处开枪
 			Player.MaxSpeedData speed = player.m_dPlayerData.m_dMoveParam.m_dMaxSpeed;
 			speed.MaxWalkSpeed = animal.walk_speed;
 			speed.MaxRunSpeed = speed.MaxSprintSpeed = animal.run_speed;

@@ -11,4 +11,8 @@ public enum ScenePosType
     NV_StableGroom,
     NV_StableMission,
     NV_TutorialEnemyBurnPos1,
+    House,      //任务里说到的地方: 房子, 另一边, 深处, 出口
+    OtherSide,
+    Deep,
+    Exit,
 }

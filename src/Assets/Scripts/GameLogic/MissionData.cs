@@ -1,6 +1,7 @@
-//小游戏阶段的成绩
+//小游戏阶段的成绩, 找东西阶段捡到的个数
 public class MissionData
 {
+    public int FoundGoodsNum;
     public int CurWinSmallGameNum;
     public float DartFinishMinRound;
     public int HorseRideWinSilver;

@@ -9,4 +9,5 @@ public class MissionFindGoodsOriData
     public float radius_range;
     public bool hasEnemy;
     public int kill_enemy_id;   //hasEnemy 时的敌人 (mission_kill_enemy)
+    public int goods_num;       //找东西: 要捡够的个数
 }

@@ -104,11 +104,15 @@ public class MissionStates
                     fsm.ChangeState(KillAllPeopleState.Instance);
                     return true;
                 case FSMMessageType.Mission_PickedSkin:
-                    //找东西阶段: 捡到要找的物品就完成
+                    //找东西阶段: 捡够要找的物品就完成
                     MissionBaseOriData missionData = null;
+                    DropItemCtrl drop = (DropItemCtrl)msg.ExtraInfo;
+                    MissionData found = MissionCtrl.GetInstance().m_dMissionData;
                     if (MissionCtrl.GetInstance().GetCurMissionType(ref missionData) == MissionType.FindGoods
-                        && MissionFindGoodsLoader.GetMissionFindGoodsOriData(CurStageID(ref missionData)).goods_ID == ((DropItemCtrl)msg.ExtraInfo).GoodIDs)
+                        && MissionFindGoodsLoader.GetMissionFindGoodsOriData(CurStageID(ref missionData)).goods_ID == drop.GoodIDs
+                        && (found.FoundGoodsNum += drop.GoodNum) >= MissionFindGoodsLoader.GetMissionFindGoodsOriData(CurStageID(ref missionData)).goods_num)
                     {
+                        found.FoundGoodsNum = 0;
                         MissionCtrl.GetInstance().FinishedSmallStage();
                     }
                     return true;
