@@ -194,6 +194,32 @@ public class MissionTests : System.IDisposable
 		Assert.Equal(1, GameDataSave.MissionMainID);
 	}
 
+	[Fact]
+	public void AHitRateGoalIsLostBelowItsRate()
+	{
+		Fight();
+		MissionEntity mission = AcceptAtMainGiver();
+		Arrive(mission); // main mission 0: kill the robbers, more than 50% of the shots hitting
+		int gold = GameDataSave.Gold;
+		Player robber = mission.m_dMissiondata.enemyList[0].m_dPlayer;
+		Vector3 ahead = GameCtrl.GetInstance().m_pCtrlPlayer.ctrlPlayer.Heading();
+		StandAt(robber.GetPosition() - ahead * 5f, 0.2f); // the robbers right ahead
+		MissionSpecialData special = MissionCtrl.GetInstance().m_dMissionSpecialData;
+		Game.Tap("buttonShoot");
+		Assert.Equal(1, special.HitNum);
+		StandAt(robber.GetPosition() + ahead * 20f); // the robbers behind: shots into the air
+		Game.Tap("buttonShoot");
+		Game.Tap("buttonShoot");
+		Assert.Equal(3, special.HitSumNum);
+		Assert.Equal(1, special.HitNum);
+		KillAll(mission.m_dMissiondata.enemyList);
+
+		// one hit in three: the first-clear 300 gold only, the hit-rate goal not ticked
+		Assert.True(UI_MissionRelate.instance.uiMSuccess.gameObject.activeInHierarchy);
+		Assert.Equal(gold + 300, GameDataSave.Gold);
+		Assert.False(MissionMainLoader.GetMissionMainRealData(0).hasFinishedSpecial2);
+	}
+
 	// Through the door to the next scene on the way, as the HUD's Follow button there does (a download first where one is needed).
 	static void Travel(GameScenes next)
 	{

@@ -51,6 +51,7 @@ public class UI_Map_BackPackItem : MonoBehaviour {
 			AudioController.GetInstance().PlaySound(AudioName.ui_use_blood1, 1.0f);
 			GameDataSave.MinBloodCurNum--;
 		}
+		if (MissionCtrl.GetInstance() != null) MissionCtrl.GetInstance().m_dMissionSpecialData.SetUsedBlood(true); // 不使用血瓶的额外目标
 		UI_Manage.GetInstance().uiCommon.uiBackMoneyBlood.UpdateBlood();
 		Show(uiParent, goodType);
 	}

@@ -166,14 +166,16 @@ public class MyCtrlPlayer : BaseEntity
 			return;
 		MyPlayerRealtimeData playerData = MyPlayerLoader.GetMyPlayerRealtimeData();
 		GameCtrl gameCtrl = GameCtrl.GetInstance();
+		MissionSpecialData special = MissionCtrl.GetInstance().m_dMissionSpecialData;
 		if (!playerData.isUsingGun || !ctrlPlayer.HasBulletsGunType())
 		{
 			// 刀: 攻击前方近处的敌人
 			data.shootWaitTime = 0.5f;
+			special.HasUseKinife = true;
 			ctrlPlayer.animationCtrl.PlayLayer1("knifeAttack");
 			Player target = gameCtrl.GetHeadLookTarget(ctrlPlayer);
 			if (target != null && (target.GetPosition() - ctrlPlayer.GetPosition()).magnitude <= ParamData.knifeAttakRange)
-				HitTarget(target, 50f * (1 + data.m_dPropertyAdd.AllDamageUp));
+				HitTarget(target, 50f * (1 + data.m_dPropertyAdd.AllDamageUp), true);
 			return;
 		}
 		GunOriData gunData = GunLoader.GetGunOriData(playerData.gun_kind_ID);
@@ -188,6 +190,11 @@ public class MyCtrlPlayer : BaseEntity
 		data.shootWaitTime = (float)gunData.shoot_time;
 		ctrlPlayer.UpdateBullets();
 		ctrlPlayer.animationCtrl.PlayLayer1("shoot");
+		// 开了一枪, 用的是什么枪 (命中率, 只用手枪/猎枪)
+		special.HitSumNum++;
+		special.HasUsePistolGun |= gunData.gun_type == (int)GunType.RightGun || gunData.gun_type == (int)GunType.DoubleGun;
+		special.HasUseRilfe |= gunData.gun_type == (int)GunType.LongGunRilfe;
+		special.HasUseShotgun |= gunData.gun_type == (int)GunType.LongGunShotgun;
 		gameCtrl.SetIsHoldingGun(true);
 		MissionCtrl.GetInstance().PlayerAttackedNpc(GetPosition());
 
@@ -204,13 +211,14 @@ public class MyCtrlPlayer : BaseEntity
 		if (hitPlayer == null || hitPlayer.m_player == null || hitPlayer == ctrlPlayer || hitPlayer == myHorse)
 			return;
 		float damage = (float)gunData.gun_atk * (1 + data.m_dPropertyAdd.AllDamageUp);
+		special.HitNum++;
 		if (hit.collider == hitPlayer.headBoxCollider)
 		{
 			damage *= ParamData.GunHitHeadHurtRadio;
-			MissionCtrl.GetInstance().m_dMissionSpecialData.HeadShotNum++;
+			special.HeadShotNum++;
 			UI_Manage.GetInstance().uiPlayingUICreator.ShowHeadshoot();
 		}
-		HitTarget(hitPlayer, damage);
+		HitTarget(hitPlayer, damage, false);
 	}
 
 	// 锁定前方最近的敌人, 界面上的瞄准框跟着它
@@ -230,9 +238,17 @@ public class MyCtrlPlayer : BaseEntity
 		}
 	}
 
-	void HitTarget(Player target, float damage)
+	// 打中目标; 任务的额外目标记下: 刀杀的, 没骑马杀的, 一枪没打死的
+	void HitTarget(Player target, float damage, bool byKnife)
 	{
+		MissionSpecialData special = MissionCtrl.GetInstance().m_dMissionSpecialData;
 		MessageDispatcher.Instance.DispatchMsg(-1, target.m_player.ID(), FSMMessageType.BeHurt, damage);
+		if (!target.m_player.IsDead())
+			special.KillEnemyOneShoot &= byKnife;
+		else if (byKnife)
+			special.KnifeKillEnmiesNum++;
+		if (target.m_player.IsDead() && !IsRiding())
+			special.KillEnemyNotOnHorseNum++;
 	}
 
 	// 主角受伤: 防御减免, 扣血, 死亡
@@ -241,6 +257,7 @@ public class MyCtrlPlayer : BaseEntity
 		MyPlayerRealtimeData playerData = MyPlayerLoader.GetMyPlayerRealtimeData();
 		int sub = Mathf.Max(1, (int)(attack * (1 - m_dMyCtrlPlayerData.m_dPropertyAdd.defence)));
 		playerData.current_blood -= sub;
+		MissionCtrl.GetInstance().m_dMissionSpecialData.hasBeHurt = true;
 		if (playerData.current_blood <= 0)
 		{
 			playerData.current_blood = 0;
