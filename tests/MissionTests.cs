@@ -50,8 +50,10 @@ public class MissionTests : System.IDisposable
 		StandAt(mission.m_dMissiondata.m_dTargetPos, 2f);
 	}
 
+	// Killed through the game's damage path, the player away from where they fall (their drops not picked up).
 	static void KillAll(System.Collections.Generic.IEnumerable<PlayerBase> enemies)
 	{
+		GameCtrl.GetInstance().m_pCtrlPlayer.ctrlPlayer.SetPosition(new Vector3(200f, 0, 200f));
 		foreach (PlayerBase e in enemies.ToArray())
 			MessageDispatcher.Instance.DispatchMsg(-1, e.ID(), FSMMessageType.BeHurt, 1000f);
 		EngineRuntime.Run(3f);
@@ -122,8 +124,7 @@ public class MissionTests : System.IDisposable
 
 		gc.m_pCtrlPlayer.BeHurt(100000);
 		EngineRuntime.Run(2f);
-		Game.Tap("objectRetryContinue/buttonContinue"); // revive after the video: half the health, the fight goes on
-		EngineRuntime.Run(2f);
+		Game.Tap("objectRetryContinue/buttonContinue"); // revive after the video: half the health (2 s safe from the robbers' shots), the fight goes on
 		Assert.False(gc.GetIsPlayerDead());
 		Assert.Equal(player.max_blood / 2, player.current_blood);
 		Assert.True(GameDataSave.ReceivedCurMissionMain);
@@ -186,8 +187,8 @@ public class MissionTests : System.IDisposable
 		Assert.Equal("x100", Game.Text("uiMAccept/rewardNormalItem0/labelRewardNum"));
 		Game.Tap("uiMAccept/buttonAccept");
 		Assert.False(GameDataSave.ShouldReplayMission);
+		Arrive(mission); // the first robbers' drops may lie there
 		int gold = GameDataSave.Gold;
-		Arrive(mission);
 		Assert.Equal(2, mission.GetEnemyLeft()); // the givers shown again after the first time are no enemies
 		KillAll(mission.m_dMissiondata.enemyList);
 		Assert.Equal(gold + 100, GameDataSave.Gold); // bonus goals already won pay nothing again
