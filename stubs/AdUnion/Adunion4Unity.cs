@@ -3,13 +3,14 @@ using UnityEngine;
 
 // Stands in for Adunion4Unity, the Unity side of the AdUnion ad and payment SDK. No ad network, store or server is reached:
 // a video ad shows nothing and reports itself watched to the end; banners, video icons, full-screen ads and the reward dialog show nothing;
-// Pay and ShowStoreDialog end unpaid; server time and run time come from this machine's clock.
+// Pay and ShowStoreDialog end unpaid (paid only when a test sets paid); server time and run time come from this machine's clock.
 // Results reach the game as the SDK's Android side sends them: a message to a game object by name (UnitySendMessage), in a later frame.
 public class Adunion4Unity : MonoBehaviour
 {
     public static bool isFullScreen;
     public static bool needVideoIcon;
     public static bool needVideoIcon2;
+    public static bool paid; // a test's own switch, off by default
 
     static Adunion4Unity instance;
     public static Adunion4Unity Instance
@@ -55,14 +56,14 @@ public class Adunion4Unity : MonoBehaviour
 
     public void Pay(int id, string sku)
     {
-        Debug.Log("Adunion4Unity.Pay " + id + " " + sku + ": not paid");
-        UnitySendMessage("AdPayCallback", "OnPayFailed", sku);
+        Debug.Log("Adunion4Unity.Pay " + id + " " + sku + (paid ? ": paid" : ": not paid"));
+        UnitySendMessage("AdPayCallback", paid ? "OnPaySuccess" : "OnPayFailed", sku);
     }
 
     public void ShowStoreDialog(int id)
     {
-        Debug.Log("Adunion4Unity.ShowStoreDialog " + id + ": not paid");
-        UnitySendMessage("AdPayCallback", "OnPayFailed", id.ToString());
+        Debug.Log("Adunion4Unity.ShowStoreDialog " + id + (paid ? ": paid" : ": not paid"));
+        UnitySendMessage("AdPayCallback", paid ? "OnPaySuccess" : "OnPayFailed", id.ToString());
     }
 
     public void ExitGame()

@@ -51,22 +51,20 @@ public class LimitedOfferLoader
         return false;
     }
 
-    // the offer bought (index as the billing ids): gold, gems and the gun; a gun already owned is paid back in its price.
-    // true if something was traded
+    // the offer bought (index as the billing ids): its gun, or, if the gun is owned already, the row's gold and gems instead.
+    // true if the gun was traded
     public static bool BuyedItem(int index)
     {
         LimitedOfferOriData ori = datas[listOfferID[index]];
         realDatas[ori.ID].Buyed = true;
-        GameDataSave.AddGold(ori.gold);
-        GameDataSave.AddGem(ori.gem);
         GunRealtimeData gun = GunLoader.GetGunRealtimeData(ori.gun_ID);
         if (!gun.own)
         {
             gun.own = true;
             return false;
         }
-        GameDataSave.AddGold(GunLoader.GetGunOriData(ori.gun_ID).price_gold);
-        GameDataSave.AddGem(GunLoader.GetGunOriData(ori.gun_ID).price_gem);
+        GameDataSave.AddGold(ori.gold);
+        GameDataSave.AddGem(ori.gem);
         return true;
     }
 

@@ -32,6 +32,19 @@ public class AdPayCallback : MonoBehaviour {
     }
 
     /// <summary>
+    /// 购买成功: the goods paid are handed to the handler
+    /// </summary>
+    public void OnPaySuccess(string sku)
+    {
+        Debug.Log("+++ AdPayCallback.OnPaySuccess: " + sku);
+        if (payCallback != null)
+        {
+            payCallback(sku);
+        }
+        payCallback = null;
+    }
+
+    /// <summary>
     /// 购买失败: the request ends with no goods
     /// </summary>
     public void OnPayFailed(string sku)
