@@ -663,6 +663,7 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
         
 		yield return StartCoroutine(AddEnemyComponent(GameCtrl.GetInstance().m_pEnermyGC.m_dEnmeyGameObjec.gameObject,
                                       modelType, npcAnimalType, npcID, ScenePosType.DA_Street, true));
+		playerBase.m_dPlayer.m_dAIConfigData.dropItemID = NonTaskNpcLoader.GetNonTaskNpcOriData(npcID).item_drop;
 		 
 
         MissionEntity missionEntity = GameCtrl.GetInstance().m_MissionEntity;
