@@ -597,7 +597,7 @@ public class GameCtrlStates
 			case FSMMessageType.ClickedShopBack:
 				UI.uiShopCreator.SetTutorialStep(UIShopTutorialStep.Step_Recover);
 				GameDataSave.TutorialStoreFinshed = true;
-				SetStep(owner, UIPlayingTutorialStep.Setp_ShootEnemy);
+				SetStep(owner, UIPlayingTutorialStep.Step_UseKnifeAttack);
 				return true;
 			case FSMMessageType.ClickedButtonMap:
 				owner.m_dGCEdata.m_sCurTutorialState = TutorialStates.Map;

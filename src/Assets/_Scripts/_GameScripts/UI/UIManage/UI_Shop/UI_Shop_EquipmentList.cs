@@ -1222,6 +1222,7 @@ public class UI_Shop_EquipmentList : MonoBehaviour {
 				equipmentList[i].spriteGold.gameObject.SetActiveRecursively(false);
 				equipmentList[i].labelMoney.gameObject.SetActiveRecursively(false);
 				equipmentList[i].labelFree.gameObject.SetActiveRecursively(true);
+				equipmentList[i].priceCost = 0;
 
 				WeaponItem = equipmentList[i];
 			}
