@@ -69,5 +69,6 @@ public class UI_Common : MonoBehaviour
 	public void EnableButtons()
 	{
 		uiBackMoneyBlood.EnableButtons();
+		uiMiniMapCtrl.EnableButtons();
 	}
 }
