@@ -35,6 +35,28 @@ public class MiniGameTests
 		}
 	}
 
+	// Drags the view (a finger on the screen) to aim at the standing target's part (or above it), lifts it, then taps Shoot.
+	internal static void ShootAt(string part, float above = 0f)
+	{
+		CameraTBOrbit orbit = GameCtrl.GetInstance().cameraCtrl.cameraTBOrbit;
+		GameObject target;
+		do
+		{
+			while ((target = ShootPracticeCtrl.currentShootTarget) == null)
+			{
+				Assert.Null(EngineRuntime.FindByPath("uiSpGameOver")); // the game is not over
+				EngineRuntime.Frame();
+			}
+			Vector3 point = target.transform.Find(part).position + Vector3.up * above;
+			Vector3 aim = Quaternion.LookRotation(point - GameCtrl.GetInstance().m_pCtrlPlayer.GetPosition() - Vector3.up * orbit.height).eulerAngles;
+			Game.Press("fullscreen", true);
+			Game.Drag("fullscreen", Mathf.DeltaAngle(orbit.yaw, aim.y) / orbit.dragSpeed, Mathf.DeltaAngle(aim.x, orbit.pitch) / orbit.dragSpeed);
+			Game.Press("fullscreen", false);
+			EngineRuntime.Run(0.3f); // the finger lifted, then Shoot
+		} while (target != ShootPracticeCtrl.currentShootTarget);
+		Game.Tap("uiSpShooting/buttonShoot");
+	}
+
 	[Fact]
 	public void ShootPracticeRefusesABetAboveGoldLosesUnshotAndPaysForRoundsPassed()
 	{
@@ -54,8 +76,19 @@ public class MiniGameTests
 		Game.Tap("uiSpGameOver/buttonRetry");
 		Game.Tap("uiSpReady/buttonAccept");
 		Assert.Equal(850, GameDataSave.Gold);
+		// at the range's spot facing it; a shot at the sky while a target stands misses, then a body shot and a headshot
+		Transform spot = MiniGameCtrl.GetInstance().shootPractice;
+		Assert.True((GameCtrl.GetInstance().m_pCtrlPlayer.GetPosition() - spot.position).magnitude < 0.1f);
+		Assert.True(Vector3.Angle(GameCtrl.GetInstance().myPlayer.transform.forward, spot.forward) < 20f);
+		ShootAt("Body", 10f);
+		Assert.Equal("0", Game.Text("uiSpShooting/lCurScore"));
+		ShootAt("Body");
+		Assert.Equal("10", Game.Text("uiSpShooting/lCurScore"));
+		ShootAt("Head");
+		Assert.Equal("32", Game.Text("uiSpShooting/lCurScore"));
+		Assert.Equal("HEADSHOT", Game.Text("uiHeadshot/labelWords"));
 		while (ShootPracticeCtrl.currentRound < 3)
-			Game.Tap("uiSpShooting/buttonShoot");
+			ShootAt("Body");
 		while (EngineRuntime.FindByPath("uiSpGameOver") == null)
 			EngineRuntime.Run(1f);
 		int win = int.Parse(Game.Text("uiSpGameOver/lWinNum"));

@@ -247,7 +247,7 @@ public class MissionTests : System.IDisposable
 		FollowAt(MiniGameCtrl.GetInstance().shootPractice.position);
 		Game.Tap("uiSpReady/buttonAccept");
 		while (ShootPracticeCtrl.currentRound < 3)
-			Game.Tap("uiSpShooting/buttonShoot");
+			MiniGameTests.ShootAt("Body");
 		while (EngineRuntime.FindByPath("uiSpGameOver") == null)
 			EngineRuntime.Run(1f);
 		int win = int.Parse(Game.Text("uiSpGameOver/lWinNum"));

@@ -37,6 +37,15 @@ public class GameCtrlStates
 		owner.gameCtrl.m_pCtrlPlayer.GetFSM().ChangeState(playerState);
 	}
 
+	// 小游戏开始: 主角站到小游戏点, 人和视角 (准星) 都对着 aim
+	static void StandAt(GameCtrlEntity owner, Transform spot, Vector3 aim)
+	{
+		Quaternion face = Quaternion.LookRotation(aim - spot.position - Vector3.up * owner.gameCtrl.cameraCtrl.cameraTBOrbit.height);
+		owner.gameCtrl.m_pCtrlPlayer.GetMovePlayer().SetPosition(spot.position);
+		owner.gameCtrl.m_pCtrlPlayer.ctrlPlayer.SetRotation(face.eulerAngles.y);
+		owner.gameCtrl.cameraCtrl.SetRotation(face);
+	}
+
 	public class GlobalPlayerState : State<GameCtrlEntity>
 	{
 		public static readonly GlobalPlayerState Instance = new GlobalPlayerState();
@@ -153,6 +162,8 @@ public class GameCtrlStates
 			ShootPracticeCtrl.InitSP(UI.uiShootPracticeCreator.GetBetNumber());
 			owner.gameCtrl.GenereSpGun();
 			EnterMiniGame(owner, MyCtrlPlayerStates.ShootPracticeState.Instance);
+			StandAt(owner, MiniGameCtrl.GetInstance().shootPractice, ShootPracticeCtrl.shootTargets[ShootPracticeCtrl.shootTargets.Count / 2].transform.Find("Body").position);
+			UI.uiCommon.Show(UICommonType.UICamerRotate, null); // 射击中可拖屏转视角
 			UI.uiShootPracticeCreator.SetCurrentWindow(ShootPracticeWindows.Shooting, UIWindows.PlayingUI);
 		}
 

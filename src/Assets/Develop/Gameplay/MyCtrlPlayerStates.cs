@@ -158,24 +158,23 @@ public static class MyCtrlPlayerStates
 		}
 	}
 
-	// 射击练习: 原地开枪打靶; 准星对着靶子的头/身体, 否则打在当前靶子身上
+	// 射击练习: 原地开枪打靶, 人随拖动的视角转; 准星对着靶子的头/身体才打中, 对着空处不算
 	public class ShootPracticeState : State<MyCtrlPlayer>
 	{
 		public static readonly ShootPracticeState Instance = new ShootPracticeState();
 
 		public override void Execute(MyCtrlPlayer owner)
 		{
+			Transform cam = GameCtrl.GetInstance().cameraCtrl.transform;
+			owner.ctrlPlayer.SetRotation(cam.eulerAngles.y);
 			if (!InputPool.Shoot || owner.m_dMyCtrlPlayerData.shootWaitTime > 0)
 				return;
 			owner.m_dMyCtrlPlayerData.shootWaitTime = 0.3f;
 			owner.ctrlPlayer.animationCtrl.PlayLayer1("shoot");
-			Transform cam = GameCtrl.GetInstance().cameraCtrl.transform;
 			RaycastHit hit;
 			ShootTargetCollider target = null;
 			if (Physics.Raycast(cam.position, cam.forward, out hit, 100f, 1 << GameCtrl.ShootTargetLayer))
 				target = hit.collider.GetComponent<ShootTargetCollider>();
-			if (target == null && ShootPracticeCtrl.currentShootTarget != null)
-				target = ShootPracticeCtrl.currentShootTarget.GetComponentInChildren<ShootTargetCollider>();
 			if (target != null)
 				GameCtrl.GetInstance().ShootPracticeGunHit(target);
 		}
