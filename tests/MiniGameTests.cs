@@ -119,6 +119,13 @@ public class MiniGameTests
 		Game.Tap("uiQdReady/buttonAccept");
 		Assert.Equal(900, GameDataSave.Gold);
 		DrawAt(GameCtrlStates.QDstates.Ready);
+		// the opponent stands a duel's distance in front of the player, facing him, and is on screen
+		Player me = GameCtrl.GetInstance().myPlayer, him = GameCtrl.GetInstance().GetQdEnemyPlayer();
+		Vector3 to = him.GetPosition() - me.GetPosition();
+		Assert.InRange(to.magnitude, 5f, 15f);
+		Assert.True(Vector3.Angle(me.transform.forward, to) < 15f && Vector3.Angle(him.transform.forward, -to) < 15f);
+		Vector3 seen = GameCtrl.GetInstance().cameraCtrl.MainCamera.WorldToViewportPoint(him.Neck.position);
+		Assert.True(seen.z > 0 && seen.x > 0 && seen.x < 1 && seen.y > 0 && seen.y < 1);
 		EngineRuntime.Run(3f);
 		Assert.Equal("0", Game.Text("uiQdGameOver/lWinNum"));
 

@@ -244,6 +244,7 @@ public class GameCtrlStates
 			QuickDrawCtrl.winNumber = 0;
 			owner.gameCtrl.GenereQdGun();
 			EnterMiniGame(owner, MyCtrlPlayerStates.QuickDrawState.Instance);
+			StandAt(owner, MiniGameCtrl.GetInstance().quickDraw, QuickDrawPosCtrl.GetInstance().EnemyStartPos.position + Vector3.up);
 			UI.uiQuickDrawCreator.SetCurrentWindow(QuickDrawWindows.Shooting, UIWindows.PlayingUI);
 			StartRound(owner);
 		}

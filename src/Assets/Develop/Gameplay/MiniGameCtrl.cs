@@ -33,6 +33,12 @@ public class MiniGameCtrl : MonoBehaviour
 		GameScenes scene = GameSceneCtrl.GetCurrentScene();
 		InitSpot(shootPractice, scene == GameScenes.NoviceVillage, ColliderType.ShootingPractice, MiniMapHintsType.ShootPractice);
 		InitSpot(quickDraw, scene == GameScenes.NoviceVillage, ColliderType.QuickDraw, MiniMapHintsType.QuickDraw);
+		QuickDrawPosCtrl qd = QuickDrawPosCtrl.GetInstance();
+		if (qd != null && qd.EnemyStartPos.localPosition == Vector3.zero) // 决斗对手: 场景没摆放时站在决斗点前方 10 米, 面朝决斗点
+		{
+			qd.EnemyStartPos.position = quickDraw.position + quickDraw.forward * 10f;
+			qd.EnemyStartPos.rotation = quickDraw.rotation * Quaternion.Euler(0, 180f, 0);
+		}
 		InitSpot(horseRide, HorseRideCtrl.HasHorseRide(scene), ColliderType.HorseRide, MiniMapHintsType.RideHorse);
 		InitSpot(dart, scene == GameScenes.Bar, ColliderType.Dart, MiniMapHintsType.Dart);
 		InitSpot(twentyOne, scene == GameScenes.Bar, ColliderType.TwentyOne, MiniMapHintsType.TwentyOne);
