@@ -118,16 +118,23 @@ public class FightTests
 	{
 		Start(false);
 		Assert.Equal("Setp_MoveToDest", Step());
+		MissionCtrl missions = MissionCtrl.GetInstance();
 		Player enemy = G.m_MissionEntity.GetTargetPlayer();
 		WalkTo(enemy.GetPosition(), 12f);
 		Assert.Equal("Setp_ShootEnemy", Step());
 		for (int i = 0; i < 20 && !enemy.m_player.IsDead(); i++)
 			Game.Tap("buttonShoot");
 		Assert.Equal("Step_EnemyDied", Step());
+		Assert.Empty(missions.policePlayers); // no mission giver stood where the enemy did, to be shot first
 		EngineRuntime.Run(3f);
-		Assert.Equal("Step_GetBlood", Step()); // nothing dropped to pick
+		Assert.Equal("Step_GoPickDrops", Step()); // what he drops
+		WalkTo(missions.dropItems[0].transform.position, 0.5f);
+		Assert.Equal("Step_GetBlood", Step());
+		Assert.Equal(1, GameDataSave.MinBloodCurNum); // a blood vial
 
 		Game.Tap("buttonMiniMapPack");
+		Game.Tap("uiMapList0/objectButtonUse");
+		Assert.Equal(0, GameDataSave.MinBloodCurNum);
 		Game.Tap("uiBackMoneyBlood/buttonBack");
 		Assert.Equal("Step_CallHorse", Step());
 		Game.Tap("buttonHorse");
@@ -142,6 +149,36 @@ public class FightTests
 		Assert.True(EngineRuntime.FindByPath("buttonPause").activeInHierarchy);
 		Game.Tap("buttonHorse");
 		Assert.False(G.GetIsOnHorse());
+		Game.Tap("buttonMiniMapPack");
+		Assert.True(Game.Shown<UI_Map>());
+	}
+
+	[Fact]
+	public void TutorialOutOfAmmoGetsTheFreeShotgunForNothingAndGoesOnWithIt()
+	{
+		Start(false);
+		WalkTo(new Vector3(5, 0, 5), 0.5f); // away from the enemy, out of range
+		for (int i = 0; i < 60 && Step() != "Step_WaitingClickStore"; i++)
+			Game.Tap(i % 7 == 6 ? "buttonBulletsReload" : "buttonShoot");
+		Assert.Equal("Step_WaitingClickStore", Step());
+
+		Game.Tap("buttonStore");
+		Game.Tap("buttonGun");
+		UI_Shop_EquipmentItem gun = MonoInstance<UI_Shop>.instance.uiEquipmentList.GetComponentsInChildren<UI_Shop_EquipmentItem>().First(item => item.ID == 121);
+		Assert.True(gun.labelFree.gameObject.activeInHierarchy);
+		Game.Tap(EngineRuntime.PathOf(gun.buttonBuy.gameObject));
+		Assert.True(GunLoader.GetGunRealtimeData(121).own);
+		Assert.Equal(0, GameDataSave.Gold);
+		Game.Tap(EngineRuntime.PathOf(gun.buttonEquip.gameObject));
+		Game.Tap("uiBackMoneyBlood/buttonBack");
+		Assert.Equal("Step_UseKnifeAttack", Step());
+		Assert.Equal(121, MyPlayerLoader.GetMyPlayerRealtimeData().gun_kind_ID);
+
+		Player enemy = G.m_MissionEntity.GetTargetPlayer();
+		WalkTo(enemy.GetPosition(), 12f);
+		for (int i = 0; i < 6 && !enemy.m_player.IsDead(); i++)
+			Game.Tap("buttonShoot");
+		Assert.Equal("Step_EnemyDied", Step());
 	}
 
 	[Fact]
