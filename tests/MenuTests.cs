@@ -23,7 +23,7 @@ public class MenuTests
 	[Fact]
 	public void TheDailyBonusIsGrantedOnceAServerDay()
 	{
-		Game.Boot();
+		string data = Game.Boot();
 		GameDataSave.DailuBonusRewardDay = -1;
 		int gold = GameDataSave.Gold;
 		UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_SevenDaily_Show, UIWindows.MainMenu);
@@ -40,6 +40,9 @@ public class MenuTests
 		EngineRuntime.Run(1f);
 		Game.Tap("UI_SevenDaily/buttonGet");
 		Assert.Equal(7, Game.Text("UI_SevenDaily/labelDays").Split("已领取").Length - 1);
+		// Its knife is kept as the day is, with no other save at the menu.
+		Game.Boot(data);
+		Assert.True(KnifeLoader.GetKnifeRealtimeData(1).own);
 	}
 
 	[Fact]

@@ -100,8 +100,7 @@ public class UI_SevenDaily : MonoInstance<UI_SevenDaily>, UIBase
 		}
 		GameDataSave.DailuBonusHasRewardDays++;
 		GameDataSave.DailuBonusRewardDay = MathfVec.GetServeDayTime();
-		GameDataSave.SaveDailuBonusHasRewardDays(GameDataSave.DailuBonusHasRewardDays);
-		GameDataSave.SaveDailuBonusRewardDay(GameDataSave.DailuBonusRewardDay);
+		GameDataSave.SaveDatas();
 		AudioController.GetInstance().PlaySound(AudioName.ui_chestopen);
 		UI_Manage.GetInstance().uiCommon.uiBackMoneyBlood.UpdateMoney();
 		UI_Manage.GetInstance().uiCommon.uiWordHints.PlayDisappearAni("领取成功：" + labelToday.text, 1.5f);
