@@ -355,6 +355,9 @@ public class MenuJobTests
 		Assert.False(Active("UI_Achievement/buttonClaim"));
 		Game.Tap("UI_Achievement/buttonBack");
 		Assert.False(Game.Shown<UI_Achievement>());
+		// A row for each counter the game counts, and none on another.
+		Assert.Equal(typeof(AchievementRealtimeData).GetFields().Select(f => f.Name).Where(n => n != "hasReward").OrderBy(n => n),
+			AchievementLoader.GetAchievementKindIDs().Select(id => AchievementLoader.GetAchievementOriData(id).counter).OrderBy(n => n));
 
 		UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_Character_Show, UIWindows.Pause);
 		EngineRuntime.Run(1f);
