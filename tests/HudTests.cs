@@ -47,6 +47,7 @@ public class HudTests
 
 		Game.Tap("UI_DiedRecover/buttonContinue");
 		Assert.Equal(Me.max_blood / 2, Me.current_blood);
+		Assert.NotNull(EngineRuntime.FindByPath("uiBloodAddCtrl/objectBuyBullets/buttonBuyBlood")); // half health: the HUD offers a vial
 		Assert.False(GameCtrl.GetInstance().GetIsPlayerDead());
 		Assert.False(Game.Shown<UI_DiedRecover>());
 
@@ -68,6 +69,7 @@ public class HudTests
 		Game.Tap("uiMapList0/objectButtonUse");
 		Assert.Equal(1, GameDataSave.MinBloodCurNum);
 		Assert.True(Me.current_blood > 50);
+		Assert.Null(EngineRuntime.FindByPath("uiBloodAddCtrl/buttonMinBlood")); // and the HUD offers it no more
 
 		Game.Tap("uiMapList0/buttonExpand");
 		Game.Tap("uiPackExpand/buttonExpand");

@@ -53,6 +53,7 @@ public class UI_Map_BackPackItem : MonoBehaviour {
 		}
 		if (MissionCtrl.GetInstance() != null) MissionCtrl.GetInstance().m_dMissionSpecialData.SetUsedBlood(true); // 不使用血瓶的额外目标
 		UI_Manage.GetInstance().uiCommon.uiBackMoneyBlood.UpdateBlood();
+		UI_Manage.GetInstance().uiPlayingUICreator.CheckBloodHints();
 		Show(uiParent, goodType);
 	}
 

@@ -142,6 +142,7 @@ public static class MyCtrlPlayerStates
 			GameCtrl.GetInstance().SetIsPlayerDead(false);
 			owner.ctrlPlayer.PlayIdle();
 			UI_Manage.GetInstance().uiCommon.uiBackMoneyBlood.UpdateBlood();
+			UI_Manage.GetInstance().uiPlayingUICreator.CheckBloodHints();
 			owner.GetFSM().ChangeState(NormalState.Instance);
 			return true;
 		}
