@@ -300,14 +300,14 @@ public class MenuJobTests
 		UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_SpecialOffer_Show, UIWindows.MainMenu);
 		AssetsManager.showSpecialOffer = false;
 		EngineRuntime.Run(1f);
-		// Three offers, paged by the arrows, each arrow hidden at its end of the carousel (it opens on the last).
-		Assert.Equal("￥30.00", Game.Text("UI_SpecialOffer/labelCost"));
-		Assert.Null(EngineRuntime.FindByPath("UI_SpecialOffer/buttonRight"));
-		Game.Tap("UI_SpecialOffer/buttonLeft");
-		Game.Tap("UI_SpecialOffer/buttonLeft");
+		// Three offers, paged by the arrows, each arrow hidden at its end of the carousel (it opens on the first).
 		Assert.Equal("￥6.00", Game.Text("UI_SpecialOffer/labelCost"));
 		Assert.Null(EngineRuntime.FindByPath("UI_SpecialOffer/buttonLeft"));
 		Game.Tap("UI_SpecialOffer/buttonRight");
+		Game.Tap("UI_SpecialOffer/buttonRight");
+		Assert.Equal("￥30.00", Game.Text("UI_SpecialOffer/labelCost"));
+		Assert.Null(EngineRuntime.FindByPath("UI_SpecialOffer/buttonRight"));
+		Game.Tap("UI_SpecialOffer/buttonLeft");
 		Assert.Equal("￥12.00", Game.Text("UI_SpecialOffer/labelCost"));
 		Game.Tap("UI_SpecialOffer/buttonBuy");
 		Assert.False(LimitedOfferLoader.GetLimitedOfferRealtimeData(0).Buyed);

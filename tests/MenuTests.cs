@@ -58,7 +58,7 @@ public class MenuTests
 			ui.HandleMessage(UI_Manage_Message.UMM_Credits_Show, UIWindows.UISetting);
 			EngineRuntime.Run(0.5f);
 			Assert.StartsWith("结束了吗？", Game.Text("UI_Credits/L_MissionDescribe"));
-			if (back) Game.Tap("UI_Credits/buttonBack"); else EngineRuntime.Run(1f);
+			if (back) Game.Tap("UI_Credits/buttonBack"); else EngineRuntime.Run(6f); // the words scrolled to their end
 			Assert.False(Game.Shown<UI_Credits>());
 			Assert.True(Game.Shown<UI_MainMenu>());
 		}

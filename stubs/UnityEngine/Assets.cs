@@ -143,8 +143,8 @@ namespace UnityEngine
 					((System.Collections.IList)f.GetValue(c)).Add(Activator.CreateInstance(t.GetGenericArguments()[0], to, kv[1]));
 					continue;
 				}
-				float[] n = t == typeof(Vector3) ? kv[1].Split(',').Select(x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture)).ToArray() : null;
-				object v = t.IsEnum ? Enum.Parse(t, kv[1]) : n != null ? new Vector3(n[0], n[1], n[2]) : Convert.ChangeType(kv[1], t, System.Globalization.CultureInfo.InvariantCulture);
+				float[] n = t == typeof(Vector3) || t == typeof(Vector4) ? kv[1].Split(',').Select(x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture)).ToArray() : null;
+				object v = t.IsEnum ? Enum.Parse(t, kv[1]) : n != null ? (n.Length > 3 ? (object)new Vector4(n[0], n[1], n[2], n[3]) : new Vector3(n[0], n[1], n[2])) : Convert.ChangeType(kv[1], t, System.Globalization.CultureInfo.InvariantCulture);
 				if (f != null) f.SetValue(c, v); else p.SetValue(c, v);
 			}
 		}
@@ -208,7 +208,7 @@ namespace UnityEngine
 		static object Under(Component c, GameObject go, FieldInfo f, List<Type> path, int depth)
 		{
 			string[] line = PrefabTable.Field(c.GetType(), f.Name);
-			if (line == null || line.Length < 3 || line[1] != "in") return Child(go, f.Name, f.FieldType, null, path, depth);
+			if (line == null || line.Length < 3 || line[1] != "in") return Child(go, f.Name, f.FieldType, line != null ? line.Skip(1).ToArray() : null, path, depth);
 			FieldInfo hf = World.Fields(c.GetType()).First(h => h.Name == line[2]);
 			Object host = hf.GetValue(c) as Object;
 			if (host == null) hf.SetValue(c, host = (Object)Under(c, go, hf, path, depth));
