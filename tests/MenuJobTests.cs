@@ -315,7 +315,9 @@ public class MenuJobTests
 		Assert.True(GameDataSave.HasClickedSpecialOffer);
 		Assert.False(Game.Shown<UI_SpecialOffer>());
 
-		BillingManager.instance.onPurcaseSuccess("cowboy_lto_1"); // a bought offer leaves the carousel
+		Adunion4Unity.paid = true;
+		BillingManager.instance.callBilling(12); // a bought offer leaves the carousel
+		EngineRuntime.Run(1f);
 		AssetsManager.showSpecialOffer = true;
 		UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_SpecialOffer_Show, UIWindows.MainMenu);
 		AssetsManager.showSpecialOffer = false;
