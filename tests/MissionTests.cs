@@ -263,6 +263,16 @@ public class MissionTests : System.IDisposable
 	}
 
 	[Fact]
+	public void ATimedKillStageShowsItsCountdownOnArrival()
+	{
+		Game.Returning(",\"MissionMainID_Name\":12");
+		MissionCtrl.GetInstance().AcceptMission(MissionUnlockType.Branch, 11); // side 11: the cemetery's zombies within 3 minutes
+		Travel(GameScenes.Canyon);
+		Travel(GameScenes.Cemetery);
+		Assert.StartsWith("02:5", Game.Text("uiMissionTimeLeft/labelTimeLeft"));
+	}
+
+	[Fact]
 	public void FindAndBringBackStagesRunAcrossScenes()
 	{
 		Game.Returning(",\"MissionMainID_Name\":6");

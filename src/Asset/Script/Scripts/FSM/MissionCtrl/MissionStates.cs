@@ -198,18 +198,22 @@ public class MissionStates
         {
             entity.m_dMissiondata.m_sCurKillEnemyState = KillEnemyStates.WaitingEnemy;
             Hint(MissionString.MissionKillEnemy);
-            MissionBaseOriData missionData = null;
-            float limit = MissionKillEnemyLoader.GetMissionKillEnemyOriData(CurStageID(ref missionData)).limit_time;
-            endTime = limit > 0 ? Time.time + limit : 0;
-            if (limit > 0)
-                UI_Manage.GetInstance().uiPlayingUICreator.SetMissionTimeRegulator(limit);
+            endTime = 0;
         }
 
         public override void Execute(MissionEntity entity)
         {
             MissionEntityData data = entity.m_dMissiondata;
-            if (data.m_sCurKillEnemyState == KillEnemyStates.WaitingEnemy && data.enemyList.Count > 0)
+            if (data.m_sCurKillEnemyState == KillEnemyStates.WaitingEnemy && data.enemyList.Count > 0 && UI_Manage.GetInstance().uiPlayingUICreator.IsShowing())
+            {
+                //敌人到了, 界面也显示了 (场景已载入) 才开始倒计时
                 data.m_sCurKillEnemyState = KillEnemyStates.Killing;
+                MissionBaseOriData missionData = null;
+                float limit = MissionKillEnemyLoader.GetMissionKillEnemyOriData(CurStageID(ref missionData)).limit_time;
+                endTime = limit > 0 ? Time.time + limit : 0;
+                if (limit > 0)
+                    UI_Manage.GetInstance().uiPlayingUICreator.SetMissionTimeRegulator(limit);
+            }
             if (data.m_sCurKillEnemyState != KillEnemyStates.Killing)
                 return;
             if (EnemiesCleared(entity, null))
