@@ -139,6 +139,7 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
                 MiniMapCtrl.Instance.ClearPath();
                 break;
             case MissionType.FindGoods:
+                m_dMissionData.FoundGoodsNum = 0;
                 StopCoroutine("WaitToParseNextMission");
                 UI_Manage.GetInstance().uiPlayingUICreator.DisableMissitonTimeRegulator();
                 List<PlayerBase> playersFindCollectableBase = GameCtrl.GetInstance().m_MissionEntity.m_dMissiondata.enemyList;
