@@ -238,6 +238,20 @@ public class FightTests
 	}
 
 	[Fact]
+	public void AShotPassesThroughACorpseToTheEnemyBehindAndTheKillIsNotCountedAgain()
+	{
+		Start(true);
+		Player[] two = MissionCtrl.GetInstance().nonTaskNonPerNpcPlayers.Take(2).ToArray();
+		Vector3 ahead = G.m_pCtrlPlayer.ctrlPlayer.Heading();
+		two[0].SetPosition(G.m_pCtrlPlayer.GetPosition() + ahead * 3f);
+		two[1].SetPosition(G.m_pCtrlPlayer.GetPosition() + ahead * 5f);
+		MessageDispatcher.Instance.DispatchMsg(-1, two[0].m_player.ID(), FSMMessageType.BeHurt, 1000f);
+		Game.Tap("buttonShoot");
+		Assert.True(Blood(two[1]) < 100);
+		Assert.Equal(0, MissionCtrl.GetInstance().m_dMissionSpecialData.KillEnemyNotOnHorseNum);
+	}
+
+	[Fact]
 	public void WalkingIntoTheBarDoorTravelsThereAndSavesWhereThePlayerLeft()
 	{
 		Start(true);

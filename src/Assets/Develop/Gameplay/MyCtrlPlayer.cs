@@ -203,7 +203,8 @@ public class MyCtrlPlayer : BaseEntity
 		if (aimed == null)
 			return;
 		Vector3 from = ctrlPlayer.Neck.position;
-		Vector3 to = (InputPool.GetRockDirection().sqrMagnitude < 0.0001f ? aimed.headBoxCollider : aimed.bodyBoxCollider).bounds.center;
+		Collider aimedBox = InputPool.GetRockDirection().sqrMagnitude < 0.0001f ? aimed.headBoxCollider : aimed.bodyBoxCollider;
+		Vector3 to = aimedBox.bounds.center;
 		RaycastHit hit;
 		if (!Physics.Raycast(from, to - from, out hit, (float)gunData.gun_range, GameCtrl.GunHitLayer & ~GameCtrl.MyHorseLayerMask))
 			return;
@@ -212,7 +213,7 @@ public class MyCtrlPlayer : BaseEntity
 			return;
 		float damage = (float)gunData.gun_atk * (1 + data.m_dPropertyAdd.AllDamageUp);
 		special.HitNum++;
-		if (hit.collider == hitPlayer.headBoxCollider)
+		if (hitPlayer == aimed && aimedBox == aimed.headBoxCollider) // 打到瞄准的人就是打到瞄准的头 (先碰到的可能是它自己的伤害碰撞体)
 		{
 			damage *= ParamData.GunHitHeadHurtRadio;
 			special.HeadShotNum++;
@@ -242,6 +243,8 @@ public class MyCtrlPlayer : BaseEntity
 	void HitTarget(Player target, float damage, bool byKnife)
 	{
 		MissionSpecialData special = MissionCtrl.GetInstance().m_dMissionSpecialData;
+		if (target.m_player.IsDead())
+			return; // 尸体不再算
 		MessageDispatcher.Instance.DispatchMsg(-1, target.m_player.ID(), FSMMessageType.BeHurt, damage);
 		if (!target.m_player.IsDead())
 			special.KillEnemyOneShoot &= byKnife;

@@ -240,7 +240,8 @@ public class PlayerBase : BaseEntity
 	public virtual void Die()
 	{
 		aiMode = AIMode.Dead;
-		m_dPlayer.headBoxCollider.enabled = m_dPlayer.bodyBoxCollider.enabled = false;
+		foreach (Collider box in m_dPlayer.GetComponentsInChildren<Collider>())
+			box.enabled = false; // 头部/身体碰撞盒和伤害碰撞体都不再挡子弹
 		m_dPlayer.animationCtrl.Play("die", 1, 0.2f, false);
 		UI_Manage.GetInstance().uiCommon.uiMiniMapCtrl.uiIconCtrl.DestroyHint(MiniMapHintsType.EnemyPos, m_dPlayer.Root);
 		GameCtrl gameCtrl = GameCtrl.GetInstance();
