@@ -238,6 +238,18 @@ public class FightTests
 	}
 
 	[Fact]
+	public void AWoundedTownspersonFleesThePlayer()
+	{
+		Start(true);
+		Player walker = MissionCtrl.GetInstance().nonTaskNonPerNpcPlayers.First(p => p.m_player.aiMode == PlayerBase.AIMode.Wander);
+		float away = (walker.GetPosition() - G.m_pCtrlPlayer.GetPosition()).magnitude;
+		MessageDispatcher.Instance.DispatchMsg(-1, walker.m_player.ID(), FSMMessageType.BeHurt, 10f); // no gun, attack 0
+		EngineRuntime.Run(2f);
+		Assert.Equal(PlayerBase.AIMode.Wander, walker.m_player.aiMode);
+		Assert.True((walker.GetPosition() - G.m_pCtrlPlayer.GetPosition()).magnitude > away + 1f);
+	}
+
+	[Fact]
 	public void AShotPassesThroughACorpseToTheEnemyBehindAndTheKillIsNotCountedAgain()
 	{
 		Start(true);

@@ -231,7 +231,11 @@ public class PlayerBase : BaseEntity
 		UI_Manage.GetInstance().uiPlayingUIBloods.SetCurrentBlood(m_dPlayer.Neck, property.m_dCurrentBlood, property.m_dMaxBlood);
 		UI_Manage.GetInstance().uiPlayingUISubBloods.GenerateEnemySubBlood(sub, m_dPlayer.Neck);
 		if (aiMode == AIMode.Idle || aiMode == AIMode.Wander)
-			aiMode = AIMode.Attack;
+		{
+			// 能伤人的扑上来, 不能的 (镇上的平民, 鹿: 攻击力 0) 逃离主角
+			aiMode = m_dPlayerBaseData.m_dAIdata.canAttack && m_dPlayerBaseData.m_dAIdata.attack > 0 ? AIMode.Attack : AIMode.Wander;
+			m_vWanderDest = m_dPlayer.GetPosition() + (m_dPlayer.GetPosition() - GameCtrl.GetInstance().m_pCtrlPlayer.GetPosition()).normalized * 10f;
+		}
 		if (property.m_dCurrentBlood <= 0)
 			Die();
 	}
