@@ -240,6 +240,7 @@ public class MissionTests : System.IDisposable
 	{
 		Game.Returning(",\"MissionMainID_Name\":1,\"Gold_Name\":1000");
 		MissionEntity mission = AcceptAtMainGiver();
+		Assert.InRange((MiniGameCtrl.GetInstance().shootPractice.position - mission.m_dMissiondata.m_dTargetPos).magnitude, 0f, 1f); // "去玩射击游戏": at the shooting range
 		Arrive(mission);
 		Assert.True(mission.GetFSM().IsInState(MissionStates.SmallGameState.Instance));
 		Assert.Equal("射击游戏中至少过[E71E1D]2回合[-]", Game.Text("lMissionDescribe"));

@@ -193,6 +193,7 @@ namespace UnityEngine
 			new[] { "UI_PlayingUI.uiMissionDescribe", "UI_PlayingUI_MissionDescribe", "UI_AnimationCtrl" }, // the panel slides itself
 			new[] { "UI_PlayingUI_MissionDescribe.uiAnimationCtrl", "self" },
 			new[] { "MiniGameCtrl.shootTargets", "5" },
+			new[] { "MiniGameCtrl.shootPractice", "localPosition=17.12,0,5.56" }, // the village's shooting range, at its ScenePos NONE (main mission 1 goes there)
 			new[] { "scene NoviceVillage", "GameSceneCtrl", "ScenePosCtrl", "SceneInOutPosCtrl", "ModelInitPos", "EnemyPosCtrl", "MiniMapPosCtrl", "MiniMapCtrl", "MiniGameCtrl", "QuickDrawPosCtrl" },
 			new[] { "scene Bar", "GameSceneCtrl", "ScenePosCtrl", "SceneInOutPosCtrl", "ModelInitPos", "EnemyPosCtrl", "MiniMapPosCtrl", "MiniMapCtrl", "MiniGameCtrl", "DartPosCtrl" },
 			new[] { "scene Canyon", "GameSceneCtrl", "ScenePosCtrl", "SceneInOutPosCtrl", "ModelInitPos", "EnemyPosCtrl", "MiniMapPosCtrl", "MiniMapCtrl", "MiniGameCtrl" },
