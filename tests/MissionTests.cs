@@ -307,6 +307,24 @@ public class MissionTests : System.IDisposable
 	}
 
 	[Fact]
+	public void AWhiskyBottleReachedIsCollectedForGoodAndEndsMainFoursFindStage()
+	{
+		Game.Returning(",\"MissionMainID_Name\":4");
+		int bottles = GameDataSave.CollectableBottle, whisky = AchievementLoader.GetAchievementRealtimeData().collect_whisky_num;
+		AcceptAtMainGiver();
+		Travel(GameScenes.Canyon); // 找到并射击在沙漠中的威士忌
+		GameObject bottle = GameCtrl.GetInstance().m_MissionEntity.GetTargetGameObject();
+		int id = bottle.GetComponent<ColliderCollectable>().ID;
+		Assert.Equal(0, GameDataSave.MissionTypeCurrentIndex);
+		StandAt(bottle.transform.position);
+		Assert.True(bottle == null);
+		Assert.True(CollectableLoader.GetCollectableRealtimeData(id).destroy);
+		Assert.Equal(bottles + 1, GameDataSave.CollectableBottle);
+		Assert.Equal(whisky + 1, AchievementLoader.GetAchievementRealtimeData().collect_whisky_num);
+		Assert.Equal(1, GameDataSave.MissionTypeCurrentIndex); // on to the forest's bottle
+	}
+
+	[Fact]
 	public void AZombieStageSpawnsZombiesThatComeBiteByTheirTableAndDie()
 	{
 		Game.Returning(",\"MissionMainID_Name\":5");
