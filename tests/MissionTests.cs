@@ -325,6 +325,25 @@ public class MissionTests : System.IDisposable
 	}
 
 	[Fact]
+	public void AFindStageWithEnemiesTargetsThePersonToFindNotTheRobbers()
+	{
+		Game.Returning(",\"MissionMainID_Name\":7");
+		AcceptAtMainGiver();
+		Travel(GameScenes.Canyon);
+		Travel(GameScenes.Cell); // 清除敌人并找到诺里斯: two robbers by him
+		EngineRuntime.Run(2f);
+		MissionEntity mission = GameCtrl.GetInstance().m_MissionEntity;
+		Player brother = mission.GetTargetPlayer();
+		PlayerBase[] robbers = mission.m_dMissiondata.enemyList.Where(e => e.m_dPlayer.m_dAIConfigData.animalOriData != null).ToArray(); // fighting by their enemy_npc rows
+		Assert.Equal(2, robbers.Length);
+		Assert.DoesNotContain(robbers, r => r.m_dPlayer == brother);
+		KillAll(robbers);
+		Assert.Equal(1, GameDataSave.MissionTypeCurrentIndex); // the robbers dead: still to reach him
+		StandAt(brother.GetPosition());
+		Assert.Equal(2, GameDataSave.MissionTypeCurrentIndex);
+	}
+
+	[Fact]
 	public void AZombieStageSpawnsZombiesThatComeBiteByTheirTableAndDie()
 	{
 		Game.Returning(",\"MissionMainID_Name\":5");

@@ -738,15 +738,15 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
                                          modelType, npcAnimalType, animalID, scenePosType, false));
 
 
-        SpawnPoint spawnPoint = GameCtrl.GetInstance().m_pEnermyGC.m_dEnmeyGameObjec.m_player.m_dAIConfigData.spawnPointData;
+        SpawnPoint spawnPoint = playerBase.m_dPlayer.m_player.m_dAIConfigData.spawnPointData;
         if (spawnPoint != null)
         {
             spawnPoint.radiusRange = findAnimalOriData.radius_range;
         }
 
-        GameCtrl.GetInstance().m_MissionEntity.SetTargetPlayer(GameCtrl.GetInstance().m_pEnermyGC.m_dEnmeyGameObjec);
+        GameCtrl.GetInstance().m_MissionEntity.SetTargetPlayer(playerBase.m_dPlayer);
         GameCtrl.GetInstance().m_MissionEntity.m_dMissiondata.enemyList.Add(playerBase);
-        MissionCtrl.GetInstance().noneMissionAnimalPlayers.Add(GameCtrl.GetInstance().m_pEnermyGC.m_dEnmeyGameObjec);
+        MissionCtrl.GetInstance().noneMissionAnimalPlayers.Add(playerBase.m_dPlayer);
     }
 
     IEnumerator GenerateMissionBringBackAnimals(MissionFindGoodsOriData findAnimalOriData, ScenePosType scenePosType)
@@ -771,9 +771,9 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
         yield return StartCoroutine(AddEnemyComponent(GameCtrl.GetInstance().m_pEnermyGC.m_dEnmeyGameObjec.gameObject,
                                          modelType, npcAnimalType, animalID, scenePosType, false));
  
-        GameCtrl.GetInstance().m_MissionEntity.SetTargetPlayer(GameCtrl.GetInstance().m_pEnermyGC.m_dEnmeyGameObjec);
+        GameCtrl.GetInstance().m_MissionEntity.SetTargetPlayer(playerBase.m_dPlayer);
         GameCtrl.GetInstance().m_MissionEntity.m_dMissiondata.enemyList.Add(playerBase);
-        MissionCtrl.GetInstance().noneMissionAnimalPlayers.Add(GameCtrl.GetInstance().m_pEnermyGC.m_dEnmeyGameObjec);
+        MissionCtrl.GetInstance().noneMissionAnimalPlayers.Add(playerBase.m_dPlayer);
     }
 
     private void GenerateCollectableBottle(CollectableOriData boxOriData)
