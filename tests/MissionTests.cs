@@ -183,6 +183,7 @@ public class MissionTests : System.IDisposable
 		Game.Tap("ItemPrefab(Clone)#2/buttonReplay");
 		ColliderParam giver = Object.FindObjectsOfType(typeof(ColliderParam)).Cast<ColliderParam>()
 			.Single(p => p.gameObject.active && p.extraCollider is ColliderMissionParam && ((ColliderMissionParam)p.extraCollider).missionID == 0);
+		Assert.Single(Object.FindObjectsOfType(typeof(Player)).Cast<Player>(), p => p.gameObject.activeInHierarchy && (p.transform.position - giver.transform.position).magnitude < 0.5f); // one giver there, not main 1's and main 0's twice
 		FollowAt(giver.transform.position);
 		Assert.Equal("x100", Game.Text("uiMAccept/rewardNormalItem0/labelRewardNum"));
 		Game.Tap("uiMAccept/buttonAccept");

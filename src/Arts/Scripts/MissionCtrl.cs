@@ -184,6 +184,7 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
                 gameCtrl.m_MissionEntity.SetMissionPlayer(null);
 
 		    gameCtrl.m_pEnemyFactory.DeletePlayerBase(listDestroyedPlayer[i].m_player);
+            nonTaskNonPerNpcPlayers.Remove(listDestroyedPlayer[i]);
 			Destroy(listDestroyedPlayer[i].gameObject);
 		}
 	}
