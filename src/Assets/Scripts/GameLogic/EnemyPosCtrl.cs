@@ -33,7 +33,7 @@ public class EnemyPosCtrl : MonoBehaviour
         hasEnemy.TryGetValue(posType, out num);
         hasEnemy[posType] = num + 1;
         float space = (modelType == ModelBonesType.Horse || modelType == ModelBonesType.Bear || modelType == ModelBonesType.OgreBoss) ? 4f : 2f;
-        Vector3 offset = num == 0 ? Vector3.zero : Quaternion.Euler(0, num * 60f, 0) * Vector3.forward * space * (1 + num / 6);
+        Vector3 offset = Quaternion.Euler(0, num * 60f, 0) * Vector3.forward * space * (1 + num / 6); // round the spot, where the one to find or the giver stands
         // 警察出现在主角附近的位置点
         Vector3 pos = posType == ScenePosType.Police ? GetPoliceBurnPos(GameCtrl.GetInstance().m_pCtrlPlayer.GetPosition(), 100, 900) : ScenePosCtrl.GetInstance().GetScenePos(posType).position;
         return pos + offset;
