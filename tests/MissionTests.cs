@@ -326,7 +326,7 @@ public class MissionTests : System.IDisposable
 	}
 
 	[Fact]
-	public void AFindStageWithEnemiesTargetsThePersonToFindNotTheRobbers()
+	public void AFindStageWithEnemiesTargetsThePersonToFindNotTheRobbersAndHeIsBroughtBack()
 	{
 		Game.Returning(",\"MissionMainID_Name\":7");
 		AcceptAtMainGiver();
@@ -341,7 +341,18 @@ public class MissionTests : System.IDisposable
 		KillAll(robbers);
 		Assert.Equal(1, GameDataSave.MissionTypeCurrentIndex); // the robbers dead: still to reach him
 		StandAt(brother.GetPosition());
-		Assert.Equal(2, GameDataSave.MissionTypeCurrentIndex);
+		Assert.Equal(2, GameDataSave.MissionTypeCurrentIndex); // 摆脱敌人并回到查克: Norris comes along, no second Norris made
+		Assert.Equal(brother, mission.GetTargetPlayer());
+
+		Travel(GameScenes.Canyon);
+		Travel(GameScenes.NoviceVillage); // robbers wait at the village's POINT
+		mission = GameCtrl.GetInstance().m_MissionEntity;
+		if (UI_MissionRelate.instance.uiMFailed.gameObject.activeInHierarchy)
+			Game.Tap("objectRetryContinue/buttonContinue"); // shot down on the way in: revived
+		KillAll(mission.m_dMissiondata.enemyList.Where(e => e.m_dPlayer.m_dAIConfigData.animalOriData != null));
+		StandAt(MainGiverRegion().transform.position, 2f); // the people there (Chuck, Norris) are no enemies to clear
+		Assert.True(UI_MissionRelate.instance.uiMSuccess.gameObject.activeInHierarchy);
+		Assert.Equal(8, GameDataSave.MissionMainID);
 	}
 
 	[Fact]

@@ -741,6 +741,7 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
                                          modelType, npcAnimalType, animalID, scenePosType, false));
 
 
+        playerBase.m_dPlayer.m_player.m_dPlayerBaseData.m_dAIdata.animalType = npcAnimalType; // the bring-back stage knows him by it
         SpawnPoint spawnPoint = playerBase.m_dPlayer.m_player.m_dAIConfigData.spawnPointData;
         if (spawnPoint != null)
         {

@@ -43,12 +43,12 @@ public class MissionStates
         return missionData.mission_IDs[GameDataSave.MissionTypeCurrentIndex];
     }
 
-    //任务的敌人都死了 (except: 不算这个人)
+    //任务的敌人都死了 (except: 不算这个人; 任务里的人 (要找的, 发任务的) 没有敌人表的行, 也不算)
     static bool EnemiesCleared(MissionEntity entity, Player except)
     {
         List<PlayerBase> enemies = entity.m_dMissiondata.enemyList;
         enemies.RemoveAll(e => e.m_dPlayer == null || (e.m_dPlayer != except && e.m_dPlayer.m_player.m_dPlayerBaseData.m_dProperty.m_dCurrentBlood <= 0));
-        return enemies.TrueForAll(e => e.m_dPlayer == except);
+        return enemies.TrueForAll(e => e.m_dPlayer == except || e.m_dPlayer.m_dAIConfigData.animalOriData == null);
     }
 
     static void MissionFailed()
