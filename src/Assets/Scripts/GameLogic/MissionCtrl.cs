@@ -455,6 +455,8 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
                     {
                         Transform pos = ScenePosCtrl.GetInstance().GetScenePos(missionData.missionRecPosType);
                         if (pos == null) break;
+                        DestroyNPCPlayer(missionData.missionRecPosType);
+                        DestroyNpcEffct(missionData.missionRecPosType);
                         AllMissionPoss.Add(missionData.missionRecPosType);
                         StartCoroutine(GenerateMissionPerson(missionData.mission_animal_ID, missionData.missionRecPosType, true, missionData.ID, missionData.isMissionMain ? MissionNpcType.MainMissionNPC : MissionNpcType.BranchMissionNPC, NonTaskNpcLoader.GetNPCenemyOriData(missionData.mission_animal_ID).animalType));
 
