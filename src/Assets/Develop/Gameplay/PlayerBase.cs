@@ -266,7 +266,14 @@ public class PlayerBase : BaseEntity
 		int goodsID = -1, goodsNum = 0;
 		// 任务敌人用自己的掉落, 野生动物用表里的
 		int dropID = ai.hasDropItem ? ai.dropItemID : m_dPlayer.m_dAIConfigData != null ? m_dPlayer.m_dAIConfigData.dropItemID : -1;
-		if (!MissionCtrl.GetInstance().GetDropGoods(dropID, ref goodsID, ref goodsNum))
+		MissionBaseOriData missionData = null;
+		// 找东西阶段生成的那只 (任务目标) 身上带着要找的东西
+		if (GameCtrl.GetInstance().m_MissionEntity.GetTargetPlayer() == m_dPlayer && MissionCtrl.GetInstance().GetCurMissionType(ref missionData) == MissionType.FindGoods)
+		{
+			goodsID = MissionFindGoodsLoader.GetMissionFindGoodsOriData(missionData.mission_IDs[GameDataSave.MissionTypeCurrentIndex]).goods_ID;
+			goodsNum = 1;
+		}
+		else if (!MissionCtrl.GetInstance().GetDropGoods(dropID, ref goodsID, ref goodsNum))
 			return;
 		GameObject drop = new GameObject("DropItem");
 		drop.transform.position = m_dPlayer.GetPosition();
