@@ -52,6 +52,8 @@ public class EnermyGC : MonoBehaviour
 		GameObject go = list[list.Count - 1];
 		list.RemoveAt(list.Count - 1);
 		go.SetActiveRecursively(true);
+		foreach (Collider box in go.GetComponentsInChildren<Collider>())
+			box.enabled = true; // 死时关掉的碰撞盒
 		Player player = go.GetComponent<Player>();
 		if (player != null && player.m_player != null)
 			player.InitPlayer(player.m_player.m_dPlayerBaseData.m_dProperty.baseType);
