@@ -283,7 +283,7 @@ public class MissionTests : System.IDisposable
 		Travel(GameScenes.Forest); // ArriveScene: the forest
 		Assert.Equal(1, GameDataSave.MissionTypeCurrentIndex);
 
-		// FindGoods, 3 deer skins: the deer the stage puts there shot, its two skins picked up; not enough before a deer of the forest's own gives two more.
+		// FindGoods, 3 deer skins: the deer the stage puts there shot, the skin it carries picked up; not enough before a deer of the forest's own gives two more.
 		Player deer = GameCtrl.GetInstance().m_MissionEntity.GetTargetPlayer();
 		Assert.Equal(PlayerBaseType.Animal, deer.m_player.m_dPlayerBaseData.m_dProperty.baseType);
 		int skins = GameDataSave.AniSkinDeer;
@@ -295,7 +295,7 @@ public class MissionTests : System.IDisposable
 			StandAt(MissionCtrl.GetInstance().dropItems.Single().transform.position);
 			deer = GameCtrl.GetInstance().GetEnermyActiveList().Select(e => e.m_dPlayer).FirstOrDefault(p => p.m_player.m_dPlayerBaseData.m_dProperty.modelType == ModelBonesType.Deer);
 		}
-		Assert.Equal(skins + 4, GameDataSave.AniSkinDeer);
+		Assert.Equal(skins + 3, GameDataSave.AniSkinDeer);
 		Assert.Equal(2, GameDataSave.MissionTypeCurrentIndex);
 
 		// BringBackArrive: back to the giver in the village.
