@@ -122,6 +122,9 @@ public class FightTests
 		Player enemy = G.m_MissionEntity.GetTargetPlayer();
 		WalkTo(enemy.GetPosition(), 12f);
 		Assert.Equal("Setp_ShootEnemy", Step());
+		Game.Tap("buttonMiniMapPack"); // the map waits for its own step
+		Game.Tap("uiBackMoneyBlood/buttonBack");
+		Assert.Equal("Setp_ShootEnemy", Step());
 		for (int i = 0; i < 20 && !enemy.m_player.IsDead(); i++)
 			Game.Tap("buttonShoot");
 		Assert.Equal("Step_EnemyDied", Step());

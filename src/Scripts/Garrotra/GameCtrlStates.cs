@@ -612,10 +612,14 @@ public class GameCtrlStates
 				SetStep(owner, UIPlayingTutorialStep.Step_UseKnifeAttack);
 				return true;
 			case FSMMessageType.ClickedButtonMap:
+				if (step != UIPlayingTutorialStep.Step_GetBlood)
+					return true; // 地图只在用血瓶这一步教
 				owner.m_dGCEdata.m_sCurTutorialState = TutorialStates.Map;
 				MonoInstance<UI_Map>.instance.SetTutorialStep(UIMapTutorialStep.Step_ClickUseBlood);
 				return true;
 			case FSMMessageType.ClickedMapBack:
+				if (owner.m_dGCEdata.m_sCurTutorialState != TutorialStates.Map)
+					return true;
 				MonoInstance<UI_Map>.instance.SetTutorialStep(UIMapTutorialStep.Step_Recoiver);
 				GameDataSave.TutorialMapFinshed = true;
 				SetStep(owner, UIPlayingTutorialStep.Step_CallHorse);
