@@ -308,6 +308,21 @@ public class MissionTests : System.IDisposable
 	}
 
 	[Fact]
+	public void AKillStageAfterTheBringBackToTheGiverWaitsForItsOwnEnemies()
+	{
+		Game.Returning(",\"MissionMainID_Name\":15");
+		MissionEntity mission = AcceptAtMainGiver();
+		Arrive(mission);
+		KillAll(mission.m_dMissiondata.enemyList); // the house's two waves
+		KillAll(mission.m_dMissiondata.enemyList);
+		Assert.Equal(3, GameDataSave.MissionTypeCurrentIndex); // BringBackArrive: back to Frank, who stands in the stage's list
+
+		StandAt(ScenePosCtrl.GetInstance().GetScenePos(ScenePosType.NV_StableMission).position, 2f);
+		Assert.Equal(4, GameDataSave.MissionTypeCurrentIndex); // the first of the three waves at his spot, not all three at once
+		Assert.Equal(3, mission.m_dMissiondata.enemyList.Count(e => e.m_dPlayer != mission.GetTargetPlayer()));
+	}
+
+	[Fact]
 	public void AWhiskyBottleReachedIsCollectedForGoodAndEndsMainFoursFindStage()
 	{
 		Game.Returning(",\"MissionMainID_Name\":4");

@@ -204,7 +204,7 @@ public class MissionStates
         public override void Execute(MissionEntity entity)
         {
             MissionEntityData data = entity.m_dMissiondata;
-            if (data.m_sCurKillEnemyState == KillEnemyStates.WaitingEnemy && data.enemyList.Count > 0 && UI_Manage.GetInstance().uiPlayingUICreator.IsShowing())
+            if (data.m_sCurKillEnemyState == KillEnemyStates.WaitingEnemy && !EnemiesCleared(entity, null) && UI_Manage.GetInstance().uiPlayingUICreator.IsShowing())
             {
                 //敌人到了, 界面也显示了 (场景已载入) 才开始倒计时
                 data.m_sCurKillEnemyState = KillEnemyStates.Killing;
