@@ -305,6 +305,9 @@ public class MissionTests : System.IDisposable
 		StandAt(MainGiverRegion().transform.position, 2f);
 		Assert.True(UI_MissionRelate.instance.uiMSuccess.gameObject.activeInHierarchy);
 		Assert.Equal(7, GameDataSave.MissionMainID);
+		Game.Tap("objectOkReplay/buttonOK");
+		Vector3 spot = MainGiverRegion().transform.position;
+		Assert.Single(Object.FindObjectsOfType(typeof(Player)).Cast<Player>(), p => p.gameObject.activeInHierarchy && p != GameCtrl.GetInstance().myPlayer && (p.transform.position - spot).magnitude < 0.5f); // main 7's giver, not the one the stage brought the player back to as well
 	}
 
 	[Fact]

@@ -710,12 +710,10 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
 			missionEntity.m_dMissiondata.enemyList.Add(playerBase);
 		}
 		else
-		{
             MissionCtrl.GetInstance().nonTaskNonPerNpcPlayers.Add(playerBase.m_dPlayer); 
-            playerBase.m_dPlayer.m_player.m_dPlayerBaseData.m_dAIdata.scenePosType = scenePosType; // the giver: DestroyNPCPlayer takes it from its spot
-            if (missionNpcType == MissionNpcType.MainMissionNPC) missionMainPlayer[missionID] = playerBase.m_dPlayer;
-            if (missionNpcType == MissionNpcType.BranchMissionNPC) missionBranchPlayers[missionID] = playerBase.m_dPlayer;
-		}
+        playerBase.m_dPlayer.m_player.m_dPlayerBaseData.m_dAIdata.scenePosType = scenePosType; // the giver (also the one a stage brings the player back to): DestroyNPCPlayer takes it from its spot
+        if (missionNpcType == MissionNpcType.MainMissionNPC) missionMainPlayer[missionID] = playerBase.m_dPlayer;
+        if (missionNpcType == MissionNpcType.BranchMissionNPC) missionBranchPlayers[missionID] = playerBase.m_dPlayer;
 	}
 
     IEnumerator GenerateMissionFindAnimals(MissionFindGoodsOriData findAnimalOriData, ScenePosType scenePosType)
