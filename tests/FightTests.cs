@@ -148,6 +148,9 @@ public class FightTests
 		Assert.Equal("Step_WalkingToTown", Step());
 		EngineRuntime.Run(3f);
 		Assert.True(GameDataSave.HasPlayedTutorial);
+		Vector3 at = G.m_pCtrlPlayer.GetPosition(); // the sprint still held when the HUD went, let go: he stands
+		EngineRuntime.Run(2f);
+		Assert.Equal(at, G.m_pCtrlPlayer.GetPosition());
 		Assert.IsType<GameCtrlStates.PlayingState>(G.gameCtrlEntity.GetFSM().GetCurrentState());
 		Assert.True(EngineRuntime.FindByPath("buttonPause").activeInHierarchy);
 		Game.Tap("buttonHorse");

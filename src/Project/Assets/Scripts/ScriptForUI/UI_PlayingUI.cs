@@ -1033,6 +1033,7 @@ public class UI_PlayingUI : MonoInstance<UI_PlayingUI>, UIBase
                     uiWeaponCtrl.Show(this);
                     //shootButton
                     buttonShoot.gameObject.SetActiveRecursively(false);
+                    InputPool.buttonShootPressing = false;
                     buttonBulletsReload.gameObject.SetActiveRecursively(false);
                     ScaleObjectForTutorial.active = true;
                     objectButtonsForTutorial.active = true;
@@ -1154,6 +1155,9 @@ public class UI_PlayingUI : MonoInstance<UI_PlayingUI>, UIBase
                 {
                     Hide(null);
                     gameObject.SetActiveRecursively(false);
+                    InputPool.ClearHorseButtons();
+                    InputPool.ClearRockButton();
+                    InputPool.buttonShootPressing = false;
                     break;
                 }
         }
