@@ -106,6 +106,8 @@ public class UILabel : UIWidget
 	public Font trueTypeFont { get { return (defultFont != null && !useOrigFont) ? defultFont : mTrueTypeFont; } set { mTrueTypeFont = value; } }
 	public bool shrinkToFit { get { return overflowMethod == Overflow.ShrinkContent; } set { if (value) overflowMethod = Overflow.ShrinkContent; } }
 	public int lineWidth { get { return width; } set { width = value; } }
+	// The game's own: the text as shown, through the game's translation table (AssetsManager.transLang, in the game's assembly), unless the label keeps its original font.
+	public string processedText { get { return useOrigFont ? text : (string)System.Type.GetType("AssetsManager, Assembly-CSharp").GetMethod("transLang").Invoke(null, new object[] { text }); } }
 }
 
 public class UIPanel : UIRect

@@ -84,6 +84,8 @@ public static class Program
 	// The active UI: each root, its windows (panels), and the labels, sprites and buttons a player sees.
 	static void PrintScreen()
 	{
+		Action<string> log = EngineRuntime.LogSink;
+		EngineRuntime.LogSink = null; // the shown texts' lookups in the translation table log their debug lines: left out of the print
 		foreach (GameObject root in EngineRuntime.RootObjects)
 		{
 			Console.WriteLine("[" + root.name + "]");
@@ -92,12 +94,13 @@ public static class Program
 				string path = EngineRuntime.PathOf(t.gameObject);
 				if (t.GetComponent<UIPanel>() != null || t.GetComponents<MonoBehaviour>().Any(c => c is UIBase && !c.GetType().Name.EndsWith("_Creator"))) Console.WriteLine("  window " + path);
 				UILabel l = t.GetComponent<UILabel>();
-				if (l != null && l.enabled && !string.IsNullOrEmpty(l.text)) Console.WriteLine("    label  " + path + " \"" + l.text + "\"");
+				if (l != null && l.enabled && !string.IsNullOrEmpty(l.text)) Console.WriteLine("    label  " + path + " \"" + l.processedText + "\"");
 				UISprite s = t.GetComponent<UISprite>();
 				if (s != null && s.enabled && !string.IsNullOrEmpty(s.spriteName)) Console.WriteLine("    sprite " + path + " " + s.spriteName);
 				UIButton b = t.GetComponent<UIButton>();
 				if (b != null) Console.WriteLine("    button " + path + (b.isEnabled ? "" : " (disabled)"));
 			}
 		}
+		EngineRuntime.LogSink = log;
 	}
 }
