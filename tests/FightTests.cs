@@ -199,6 +199,15 @@ public class FightTests
 	}
 
 	[Fact]
+	public void TheDefaultOutfitIsAHeadABodyAndPants()
+	{
+		Start(true);
+		CharacterModel model = G.myPlayer.Root.GetComponentInChildren<CharacterModel>();
+		Assert.Equal(new[] { "cowboy_head_01", "cowboy_body_01", "cowboy_pants_01" },
+			new[] { model.Head, model.Body, model.Pants }.Select(r => r.sharedMaterial.name));
+	}
+
+	[Fact]
 	public void EnemyShotsTakeThePlayersBloodAndKillHim()
 	{
 		Start(true);

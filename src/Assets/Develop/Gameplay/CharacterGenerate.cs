@@ -118,7 +118,7 @@ public class CharacterGenerate
 	{
 		Transform part = ModelTypeConvert.GetChildTransform(character, type.ToString());
 		if (part != null)
-			part.GetComponent<SkinnedMeshRenderer>().sharedMaterial.name = clothes;
+			part.GetComponent<SkinnedMeshRenderer>().material.name = clothes;
 	}
 
 	// 换衣服
