@@ -311,6 +311,24 @@ public class MissionTests : System.IDisposable
 	}
 
 	[Fact]
+	public void OneGiverStandsOnTheSideSpotAfterALoad()
+	{
+		Game.Boot();
+		GameCtrl.FinishedTutorial();
+		for (int i = 0; i < 7; i++)
+			MissionMainLoader.GetMissionMainRealData(i).hasFinished = true; // main 7: seven side missions offered at the None spot
+		GameDataSave.MissionMainID = 7;
+		Game.Tap("buttonStart");
+		EngineRuntime.Run(10f);
+		Game.CloseDailyWindows();
+		Vector3 spot = ScenePosCtrl.GetInstance().GetScenePos(ScenePosType.None).position;
+		Player giver = Object.FindObjectsOfType(typeof(Player)).Cast<Player>().Single(p => p.gameObject.activeInHierarchy && (p.transform.position - spot).magnitude < 0.1f);
+		Assert.Equal(giver, MissionCtrl.GetInstance().missionBranchPlayers[7]); // side 7's Quentin, the last made
+		FollowAt(spot);
+		Assert.Equal("裸熊", Game.Text("uiMAccept/lMissionName")); // side 7's offer
+	}
+
+	[Fact]
 	public void AKillStageAfterTheBringBackToTheGiverWaitsForItsOwnEnemies()
 	{
 		Game.Returning(",\"MissionMainID_Name\":15");

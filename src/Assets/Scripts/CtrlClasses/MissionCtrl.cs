@@ -712,6 +712,7 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
 		else
             MissionCtrl.GetInstance().nonTaskNonPerNpcPlayers.Add(playerBase.m_dPlayer); 
         playerBase.m_dPlayer.m_player.m_dPlayerBaseData.m_dAIdata.scenePosType = scenePosType; // the giver (also the one a stage brings the player back to): DestroyNPCPlayer takes it from its spot
+        if (missionNpcType != MissionNpcType.PermanentNPC) DestroyNPCPlayer(scenePosType); // one giver to a spot: the one made last, whose offer it shows (those made before him in the same pass were not kept yet when his maker cleared the spot)
         if (missionNpcType == MissionNpcType.MainMissionNPC) missionMainPlayer[missionID] = playerBase.m_dPlayer;
         if (missionNpcType == MissionNpcType.BranchMissionNPC) missionBranchPlayers[missionID] = playerBase.m_dPlayer;
 	}
