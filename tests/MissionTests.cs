@@ -329,6 +329,21 @@ public class MissionTests : System.IDisposable
 	}
 
 	[Fact]
+	public void GivingUpWorksAfterARetryOnlyFirstFailedWindow()
+	{
+		Game.Returning(",\"MissionMainID_Name\":13,\"MissionBranchID_Name\":14,\"ReceiveCurMissionBranch_Name\":1,\"MissionTypeCurrentIndex_Name\":4"); // side 14: 回到陌生人
+		Player npc = GameCtrl.GetInstance().m_MissionEntity.GetTargetPlayer();
+		MessageDispatcher.Instance.DispatchMsg(-1, npc.m_player.ID(), FSMMessageType.BeHurt, 1000f);
+		EngineRuntime.Run(2f);
+		Assert.NotNull(EngineRuntime.FindByPath("uiMFailed/objectRetry/buttonRetry")); // the one the stage brings back to dead: the Retry-only layout, this session's first failed window
+		Assert.Null(EngineRuntime.FindByPath("uiMFailed/objectRetryContinue"));
+		Game.Tap("uiMFailed/buttonGiveUp");
+		Game.Tap("uiMGiveUp/buttonGiveUp");
+		Assert.False(GameDataSave.ReceivedCurMissionBranch);
+		Assert.False(UI_MissionRelate.instance.uiMFailed.gameObject.activeInHierarchy);
+	}
+
+	[Fact]
 	public void AKillStageAfterTheBringBackToTheGiverWaitsForItsOwnEnemies()
 	{
 		Game.Returning(",\"MissionMainID_Name\":15");

@@ -58,7 +58,7 @@ public class UI_MissionFailed : MonoInstance<UI_MissionFailed>,UIBase
 		UIEventListener.Get(buttonStore.gameObject).onClick = ButtonOnClicked;	
 		UIEventListener.Get(btUnityAds.gameObject).onClick = ButtonOnClicked;
 		
-		buttonContinue.GetComponentInChildren<UILabel>().gameObject.transform.localScale = new Vector3(1.2f,1.2f);
+		buttonContinue.GetComponentsInChildren<UILabel>(true)[0].gameObject.transform.localScale = new Vector3(1.2f,1.2f);
 		UITool.setText(buttonContinue,"复活");
 		fuhuo=buttonContinue;
 	}
