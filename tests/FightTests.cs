@@ -268,7 +268,7 @@ public class FightTests
 	public void AShotPassesThroughACorpseToTheEnemyBehindAndTheKillIsNotCountedAgain()
 	{
 		Start(true);
-		Player[] two = MissionCtrl.GetInstance().nonTaskNonPerNpcPlayers.Take(2).ToArray();
+		Player[] two = MissionCtrl.GetInstance().nonTaskNonPerNpcPlayers.Where(p => p.m_player.aiMode == PlayerBase.AIMode.Wander).Take(2).ToArray(); // two walkers, not the givers in the list
 		Vector3 ahead = G.m_pCtrlPlayer.ctrlPlayer.Heading();
 		two[0].SetPosition(G.m_pCtrlPlayer.GetPosition() + ahead * 3f);
 		two[1].SetPosition(G.m_pCtrlPlayer.GetPosition() + ahead * 5f);

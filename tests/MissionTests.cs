@@ -406,6 +406,47 @@ public class MissionTests : System.IDisposable
 		Assert.Equal(8, GameDataSave.MissionMainID);
 	}
 
+	// Main 7 in the Cell: Norris, the person to find, with the robbers by him.
+	static Player Norris()
+	{
+		Game.Returning(",\"MissionMainID_Name\":7");
+		AcceptAtMainGiver();
+		Travel(GameScenes.Canyon);
+		Travel(GameScenes.Cell);
+		EngineRuntime.Run(2f);
+		return GameCtrl.GetInstance().m_MissionEntity.GetTargetPlayer();
+	}
+
+	[Fact]
+	public void TheLockPassesByThePersonToFindAndTakesTheRobberBesideHim()
+	{
+		Player brother = Norris();
+		MyCtrlPlayer me = GameCtrl.GetInstance().m_pCtrlPlayer;
+		me.ctrlPlayer.SetRotation(90f); // facing the robbers past him: he is the nearest ahead
+		StandAt(brother.GetPosition() - me.ctrlPlayer.Heading() * 3f, 0.2f);
+		Assert.Equal(MissionType.FindNpc, MissionCtrl.GetInstance().GetCurMissionType());
+		Assert.NotNull(me.aimedTarget.m_dAIConfigData.animalOriData); // a robber
+		Game.Tap("buttonShoot");
+		Assert.Equal(100, brother.m_player.m_dPlayerBaseData.m_dProperty.m_dCurrentBlood);
+		Assert.True(me.aimedTarget.m_player.m_dPlayerBaseData.m_dProperty.m_dCurrentBlood < me.aimedTarget.m_player.m_dPlayerBaseData.m_dProperty.m_dMaxBlood);
+	}
+
+	[Fact]
+	public void TheOneBroughtBackFollowsThePlayerInEachScene()
+	{
+		Player brother = Norris();
+		KillAll(GameCtrl.GetInstance().m_MissionEntity.m_dMissiondata.enemyList.Where(e => e.m_dPlayer != brother));
+		StandAt(brother.GetPosition()); // found: 摆脱敌人并回到查克
+		Assert.Equal(2, GameDataSave.MissionTypeCurrentIndex);
+		StandAt(brother.GetPosition() + new Vector3(9f, 0, 0), 3f);
+		Assert.InRange((brother.GetPosition() - GameCtrl.GetInstance().m_pCtrlPlayer.GetPosition()).magnitude, 0f, 3f);
+
+		Travel(GameScenes.Canyon);
+		brother = GameCtrl.GetInstance().m_MissionEntity.GetTargetPlayer(); // the one made on arrival, beside the player
+		StandAt(brother.GetPosition() + new Vector3(9f, 0, 0), 3f);
+		Assert.InRange((brother.GetPosition() - GameCtrl.GetInstance().m_pCtrlPlayer.GetPosition()).magnitude, 0f, 3f);
+	}
+
 	[Fact]
 	public void AZombieStageSpawnsZombiesThatComeBiteByTheirTableAndDie()
 	{

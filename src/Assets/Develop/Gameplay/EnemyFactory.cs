@@ -40,13 +40,16 @@ public class EnemyFactory : MonoBehaviour
 		return players.Contains(player);
 	}
 
-	// 活着且显示着的人物
+	// 活着且显示着的人物; 发任务的人和要找/带回的人 (任务生成的人, 没有动物表的行) 不是敌人
 	public List<PlayerBase> GetActivePlayer()
 	{
 		List<PlayerBase> list = new List<PlayerBase>();
+		MissionCtrl mission = MissionCtrl.GetInstance();
 		foreach (PlayerBase player in players)
 		{
-			if (player.m_dPlayer != null && player.m_dPlayer.IsActive() && !player.IsDead())
+			Player p = player.m_dPlayer;
+			if (p != null && p.IsActive() && !player.IsDead() && !mission.missionMainPlayer.ContainsValue(p) && !mission.missionBranchPlayers.ContainsValue(p)
+				&& !(mission.noneMissionAnimalPlayers.Contains(p) && p.m_dAIConfigData.animalOriData == null))
 				list.Add(player);
 		}
 		return list;

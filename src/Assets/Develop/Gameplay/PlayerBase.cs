@@ -187,6 +187,7 @@ public class PlayerBase : BaseEntity
 			return true;
 		case FSMMessageType.FollowPlayerToDest:
 			aiMode = AIMode.Follow;
+			m_dPlayer.m_dPlayerData.steering.m_dSteerData.SetMaxSpeed(m_dPlayer.m_dPlayerData.m_dMoveParam.m_dMaxSpeed); // 表里没有速度的 (要带回的人) 按默认速度跟上
 			return true;
 		case FSMMessageType.ModelGenerate:
 			if (MissionCtrl.GetInstance().nonTaskNonPerNpcPlayers.Contains(m_dPlayer))

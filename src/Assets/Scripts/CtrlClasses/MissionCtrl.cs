@@ -777,6 +777,8 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
         GameCtrl.GetInstance().m_MissionEntity.SetTargetPlayer(playerBase.m_dPlayer);
         GameCtrl.GetInstance().m_MissionEntity.m_dMissiondata.enemyList.Add(playerBase);
         MissionCtrl.GetInstance().noneMissionAnimalPlayers.Add(playerBase.m_dPlayer);
+        playerBase.m_dPlayer.SetPosition(GameCtrl.GetInstance().m_pCtrlPlayer.GetPosition() - GameCtrl.GetInstance().myPlayer.Heading() * 2f); // 带回的人跟着主角进了这个场景
+        MessageDispatcher.Instance.DispatchMsg(-1, playerBase.m_dPlayer.m_player.ID(), FSMMessageType.FollowPlayerToDest);
     }
 
     private void GenerateCollectableBottle(CollectableOriData boxOriData)

@@ -391,6 +391,12 @@ public class MissionStates
         public override void Enter(MissionEntity entity)
         {
             entity.m_dMissiondata.m_sCurBringNpcBack = BringNpcBackStates.Escorting;
+            Player npc = entity.GetTargetPlayer();
+            if (npc != null && npc.m_player.aiMode == PlayerBase.AIMode.Follow) //找到的人跟着主角, 有敌人时不和场景里的人一起藏起来
+            {
+                npc.SetActive(true);
+                GameCtrl.GetInstance().m_pEnemyFactory.RegisterPlayerBase(npc.m_player);
+            }
         }
 
         public override void Execute(MissionEntity entity)
@@ -410,6 +416,7 @@ public class MissionStates
             if (pos != null && IsNear(pos.position))
             {
                 entity.m_dMissiondata.m_sCurBringNpcBack = BringNpcBackStates.Arrived;
+                entity.m_dMissiondata.enemyList.ForEach(e => { if (e.m_dPlayer.IsActive() && e.m_dPlayer.m_player.aiMode == PlayerBase.AIMode.Follow) MissionCtrl.GetInstance().ClearEnemy(e.m_dPlayer); }); //带回的人交给了发任务的人
                 MissionCtrl.GetInstance().FinishedSmallStage();
             }
         }
