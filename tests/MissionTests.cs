@@ -356,6 +356,16 @@ public class MissionTests : System.IDisposable
 		StandAt(ScenePosCtrl.GetInstance().GetScenePos(ScenePosType.NV_StableMission).position, 2f);
 		Assert.Equal(4, GameDataSave.MissionTypeCurrentIndex); // the first of the three waves at his spot, not all three at once
 		Assert.Equal(3, mission.m_dMissiondata.enemyList.Count(e => e.m_dPlayer != mission.GetTargetPlayer()));
+
+		Player frank = mission.GetTargetPlayer();
+		MyCtrlPlayer me = GameCtrl.GetInstance().m_pCtrlPlayer;
+		StandAt(frank.GetPosition() - me.ctrlPlayer.Heading() * 3f, 0.2f);
+		var wave = mission.m_dMissiondata.enemyList.Select(e => e.m_dPlayer).Where(p => p != frank).ToList();
+		for (int i = 0; i < wave.Count; i++)
+			wave[i].SetPosition(frank.GetPosition() + me.ctrlPlayer.Heading() * (3f + i)); // the wave behind Frank, in the line of fire
+		Game.Tap("buttonShoot");
+		Assert.Equal(100, frank.m_player.m_dPlayerBaseData.m_dProperty.m_dCurrentBlood); // a giver is no target
+		Assert.True(wave[0].m_player.m_dPlayerBaseData.m_dProperty.m_dCurrentBlood < wave[0].m_player.m_dPlayerBaseData.m_dProperty.m_dMaxBlood);
 	}
 
 	[Fact]

@@ -53,7 +53,10 @@ public class EnermyGC : MonoBehaviour
 		list.RemoveAt(list.Count - 1);
 		go.SetActiveRecursively(true);
 		foreach (Collider box in go.GetComponentsInChildren<Collider>())
+		{
 			box.enabled = true; // 死时关掉的碰撞盒
+			if (box.gameObject.layer == GameCtrl.missionPlayerLayer) box.gameObject.layer = GameCtrl.DefaultLayer; // 当过发任务的人的身体
+		}
 		Player player = go.GetComponent<Player>();
 		if (player != null && player.m_player != null)
 			player.InitPlayer(player.m_player.m_dPlayerBaseData.m_dProperty.baseType);

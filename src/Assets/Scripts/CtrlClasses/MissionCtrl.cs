@@ -715,6 +715,9 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
         if (missionNpcType != MissionNpcType.PermanentNPC) DestroyNPCPlayer(scenePosType); // one giver to a spot: the one made last, whose offer it shows (those made before him in the same pass were not kept yet when his maker cleared the spot)
         if (missionNpcType == MissionNpcType.MainMissionNPC) missionMainPlayer[missionID] = playerBase.m_dPlayer;
         if (missionNpcType == MissionNpcType.BranchMissionNPC) missionBranchPlayers[missionID] = playerBase.m_dPlayer;
+        if (missionNpcType == MissionNpcType.MainMissionNPC || missionNpcType == MissionNpcType.BranchMissionNPC)
+            foreach (Transform tr in playerBase.m_dPlayer.transform.GetComponentsInChildren<Transform>())
+                tr.gameObject.layer = GameCtrl.missionPlayerLayer; // 发任务的人: 枪打不到 (GunHitLayer, EnemyGunMask 不含此层)
 	}
 
     IEnumerator GenerateMissionFindAnimals(MissionFindGoodsOriData findAnimalOriData, ScenePosType scenePosType)
