@@ -118,6 +118,7 @@ public class FightTests
 	{
 		Start(false);
 		Assert.Equal("Setp_MoveToDest", Step());
+		Assert.Equal("欢迎来到西部世界。\r\n在这里生存你有一些东西需要知道。\r\n达到目标位置。", EngineRuntime.FindByPath("uiTutorial/labelWords").GetComponent<UILabel>().processedText);
 		MissionCtrl missions = MissionCtrl.GetInstance();
 		Player enemy = G.m_MissionEntity.GetTargetPlayer();
 		WalkTo(enemy.GetPosition(), 12f);
@@ -148,6 +149,7 @@ public class FightTests
 		Assert.Equal("Step_WalkingToTown", Step());
 		EngineRuntime.Run(3f);
 		Assert.True(GameDataSave.HasPlayedTutorial);
+		Assert.Null(EngineRuntime.FindByPath("uiTutorial/labelWords")); // the words gone with the tutorial
 		Vector3 at = G.m_pCtrlPlayer.GetPosition(); // the sprint still held when the HUD went, let go: he stands
 		EngineRuntime.Run(2f);
 		Assert.Equal(at, G.m_pCtrlPlayer.GetPosition());

@@ -539,6 +539,12 @@ public class GameCtrlStates
 			owner.m_dGCEdata.m_sCurTutorialState = TutorialStates.HUD;
 			timer = 2f;
 			UI.uiPlayingUICreator.SetTutorialStep(newStep);
+			UI.uiCommon.uiTutorial.SetTutorialShow(newStep);
+		}
+
+		public override void Exit(GameCtrlEntity owner)
+		{
+			UI.uiCommon.uiTutorial.Hide();
 		}
 
 		public override void Enter(GameCtrlEntity owner)

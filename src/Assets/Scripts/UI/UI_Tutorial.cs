@@ -23,6 +23,26 @@ public class UI_Tutorial : MonoBehaviour
 		labelWords.text = GetWords(step);
 	}
 
+	// 战斗教程（UIPlayingTutorialStep）每一步的提示，由翻译表显示
+	static readonly string[] playingWords = {
+		"Welcome to the west world.\r\nThere's something you need to know to survive in here.\r\nGet to the target location.\r\n",
+		"Shoot the enemy",
+		"You're out of ammo.\r\nGo and buy a shotgun!",
+		"Kill the enemy",
+		"Go check what he drops.",
+		"Luckily, it's a blood vial.",
+		"Use the blood vial to recover.",
+		"Of course, you need a ride in the west\r.",
+		"Follow the map and get to the town\r.",
+		"This is the west\r."
+	};
+
+	public void SetTutorialShow(UIPlayingTutorialStep step)
+	{
+		SetTutorialShow(TutorialStep.Null);
+		labelWords.text = playingWords[(int)step];
+	}
+
 	public void Hide()
 	{
 		gameObject.SetActiveRecursively(false);

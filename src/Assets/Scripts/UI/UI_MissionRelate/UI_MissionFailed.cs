@@ -59,7 +59,7 @@ public class UI_MissionFailed : MonoInstance<UI_MissionFailed>,UIBase
 		UIEventListener.Get(btUnityAds.gameObject).onClick = ButtonOnClicked;
 		
 		buttonContinue.GetComponentsInChildren<UILabel>(true)[0].gameObject.transform.localScale = new Vector3(1.2f,1.2f);
-		UITool.setText(buttonContinue,"复活");
+		UITool.setText(buttonContinue.GetComponentsInChildren<UILabel>(true)[0],"复活");
 		fuhuo=buttonContinue;
 	}
 	void Update()
