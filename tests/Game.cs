@@ -11,8 +11,8 @@ using Xunit;
 // Starts the game as the start does: a fresh world on a data folder, scene Empty, the loading's frames.
 static class Game
 {
-	// The saved data's statics, the HUD's held input (a button or the stick still down) and the SDK stand-in's switches, as a new process has them.
-	static readonly Dictionary<FieldInfo, object> fresh = new[] { typeof(GameDataSave), typeof(InputPool), typeof(Adunion4Unity) }
+	// The saved data's statics, the HUD's held input (a button or the stick still down), the find stage's count and the SDK stand-in's switches, as a new process has them.
+	static readonly Dictionary<FieldInfo, object> fresh = new[] { typeof(GameDataSave), typeof(InputPool), typeof(MissionData), typeof(Adunion4Unity) }
 		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 		.Where(f => !f.IsLiteral).ToDictionary(f => f, f => f.GetValue(null));
 

@@ -311,6 +311,26 @@ public class MissionTests : System.IDisposable
 	}
 
 	[Fact]
+	public void AFindStagesCountSurvivesASceneLoad()
+	{
+		Game.Returning(",\"MissionMainID_Name\":6");
+		AcceptAtMainGiver();
+		Travel(GameScenes.Canyon);
+		Travel(GameScenes.Forest);
+
+		// FindGoods, 3 deer skins: the skin of the deer the stage puts there picked on each of three visits, the third ends it.
+		for (int visit = 0; visit < 3; visit++)
+		{
+			if (visit > 0) { Travel(GameScenes.Canyon); Travel(GameScenes.Forest); }
+			Assert.Equal(1, GameDataSave.MissionTypeCurrentIndex);
+			Random.seed = 3; // a skin, not gold, of the deer's drops
+			MessageDispatcher.Instance.DispatchMsg(-1, GameCtrl.GetInstance().m_MissionEntity.GetTargetPlayer().m_player.ID(), FSMMessageType.BeHurt, 1000f);
+			StandAt(MissionCtrl.GetInstance().dropItems.Single().transform.position);
+		}
+		Assert.Equal(2, GameDataSave.MissionTypeCurrentIndex);
+	}
+
+	[Fact]
 	public void OneGiverStandsOnTheSideSpotAfterALoad()
 	{
 		Game.Boot();
