@@ -147,7 +147,9 @@ public class FightTests
 		Game.Press("buttonHorseSprint", true);
 		EngineRuntime.Run(2f);
 		Assert.Equal("Step_WalkingToTown", Step());
-		EngineRuntime.Run(3f);
+		EngineRuntime.Run(7f);
+		Assert.Equal("你在寻找什么?\r", EngineRuntime.FindByPath("uiTutorial/labelWords").GetComponent<UILabel>().processedText); // the lines after "This is the west", in turn
+		EngineRuntime.Run(2f);
 		Assert.True(GameDataSave.HasPlayedTutorial);
 		Assert.Null(EngineRuntime.FindByPath("uiTutorial/labelWords")); // the words gone with the tutorial
 		Vector3 at = G.m_pCtrlPlayer.GetPosition(); // the sprint still held when the HUD went, let go: he stands

@@ -531,11 +531,13 @@ public class GameCtrlStates
 		public static readonly TutorialState Instance = new TutorialState();
 		private UIPlayingTutorialStep step;
 		private float timer;
+		private int line;
 		private Vector3 startPos;
 
 		void SetStep(GameCtrlEntity owner, UIPlayingTutorialStep newStep)
 		{
 			step = newStep;
+			line = 0;
 			owner.m_dGCEdata.m_sCurTutorialState = TutorialStates.HUD;
 			timer = 2f;
 			UI.uiPlayingUICreator.SetTutorialStep(newStep);
@@ -585,8 +587,13 @@ public class GameCtrlStates
 					SetStep(owner, UIPlayingTutorialStep.Step_WalkingToTown);
 				break;
 			case UIPlayingTutorialStep.Step_WalkingToTown:
-				// 走进城镇: 教程结束, 回到正常游戏
-				if (timer <= 0)
+				// 走进城镇: 说完几句后教程结束, 回到正常游戏
+				if (timer <= 0 && ++line < 4)
+				{
+					timer = 2f;
+					UI.uiCommon.uiTutorial.SetTutorialShow(step, line);
+				}
+				else if (timer <= 0)
 				{
 					GameCtrl.FinishedTutorial();
 					owner.m_dGCEdata.m_sCurTutorialState = TutorialStates.Finished;

@@ -34,13 +34,16 @@ public class UI_Tutorial : MonoBehaviour
 		"Use the blood vial to recover.",
 		"Of course, you need a ride in the west\r.",
 		"Follow the map and get to the town\r.",
-		"This is the west\r."
+		"This is the west\r.",
+		"You're not new here I believe.", // 走向城镇时接着的几句
+		"But do you remember how you got here?\r",
+		"And what are you looking for?\r"
 	};
 
-	public void SetTutorialShow(UIPlayingTutorialStep step)
+	public void SetTutorialShow(UIPlayingTutorialStep step, int line = 0)
 	{
 		SetTutorialShow(TutorialStep.Null);
-		labelWords.text = playingWords[(int)step];
+		labelWords.text = playingWords[(int)step + line];
 	}
 
 	public void Hide()
