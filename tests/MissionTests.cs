@@ -505,6 +505,31 @@ public class MissionTests : System.IDisposable
 	}
 
 	[Fact]
+	public void ZombiesClearedByGivingUpNoLongerHurtThePlayer()
+	{
+		Game.Returning(",\"MissionMainID_Name\":5");
+		AcceptAtMainGiver();
+		Travel(GameScenes.Canyon);
+		Travel(GameScenes.Cemetery);
+		MissionEntity mission = GameCtrl.GetInstance().m_MissionEntity;
+		Arrive(mission); // 杀死所有僵尸
+		Zombies[] zombies = mission.m_dMissiondata.enemyList.Cast<Zombies>().ToArray();
+		GameCtrl gc = GameCtrl.GetInstance();
+		for (int i = 0; i < 60 && !gc.GetIsPlayerDead(); i++)
+			EngineRuntime.Run(1f);
+		EngineRuntime.Run(2f);
+		Game.Tap("uiMFailed/buttonGiveUp");
+		Game.Tap("uiMGiveUp/buttonGiveUp");
+
+		// The wave hidden and cached beside the player, who stands there 10 s unhurt.
+		Assert.All(zombies, z => Assert.False(z.m_dPlayer.IsActive()));
+		MyPlayerRealtimeData me = MyPlayerLoader.GetMyPlayerRealtimeData();
+		int blood = me.current_blood;
+		EngineRuntime.Run(10f);
+		Assert.Equal(blood, me.current_blood);
+	}
+
+	[Fact]
 	public void TheLastMainMissionEndsInTheCreditsThenTheFightGoesOnInTheScene()
 	{
 		Game.Returning(",\"MissionMainID_Name\":11,\"Gold_Name\":0,\"CurrentSceneID_Name\":1"); // Eve gives it in the bar

@@ -29,9 +29,10 @@ public class EnermyGC : MonoBehaviour
 		CharacterGenerate.GetInstance().LoadCommonCharacter(config);
 	}
 
-	// 回收: 隐藏并按名字缓存
+	// 回收: 隐藏并按名字缓存, 敌人管理器不再更新它 (取回时重新注册)
 	public void EnemyGC(Player player)
 	{
+		GameCtrl.GetInstance().m_pEnemyFactory.DeletePlayerBase(player.m_player);
 		GameObject go = player.gameObject;
 		go.SetActiveRecursively(false);
 		go.transform.parent = transform;
