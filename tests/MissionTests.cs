@@ -352,10 +352,10 @@ public class MissionTests : System.IDisposable
 	public void GivingUpWorksAfterARetryOnlyFirstFailedWindow()
 	{
 		Game.Returning(",\"MissionMainID_Name\":13,\"MissionBranchID_Name\":14,\"ReceiveCurMissionBranch_Name\":1,\"MissionTypeCurrentIndex_Name\":4"); // side 14: 回到陌生人
-		Player npc = GameCtrl.GetInstance().m_MissionEntity.GetTargetPlayer();
+		Player npc = GameCtrl.GetInstance().m_MissionEntity.m_dMissiondata.enemyList.Single(e => e.m_dPlayer.m_player.aiMode == PlayerBase.AIMode.Follow).m_dPlayer;
 		MessageDispatcher.Instance.DispatchMsg(-1, npc.m_player.ID(), FSMMessageType.BeHurt, 1000f);
 		EngineRuntime.Run(2f);
-		Assert.NotNull(EngineRuntime.FindByPath("uiMFailed/objectRetry/buttonRetry")); // the one the stage brings back to dead: the Retry-only layout, this session's first failed window
+		Assert.NotNull(EngineRuntime.FindByPath("uiMFailed/objectRetry/buttonRetry")); // the one brought back dead: the Retry-only layout, this session's first failed window
 		Assert.Null(EngineRuntime.FindByPath("uiMFailed/objectRetryContinue"));
 		Game.Tap("uiMFailed/buttonGiveUp");
 		Game.Tap("uiMGiveUp/buttonGiveUp");
@@ -475,6 +475,41 @@ public class MissionTests : System.IDisposable
 		brother = GameCtrl.GetInstance().m_MissionEntity.GetTargetPlayer(); // the one made on arrival, beside the player
 		StandAt(brother.GetPosition() + new Vector3(9f, 0, 0), 3f);
 		Assert.InRange((brother.GetPosition() - GameCtrl.GetInstance().m_pCtrlPlayer.GetPosition()).magnitude, 0f, 3f);
+	}
+
+	[Fact]
+	public void TheOneBroughtBackKilledInTheVillageFailsTheMission()
+	{
+		Player brother = Norris();
+		KillAll(GameCtrl.GetInstance().m_MissionEntity.m_dMissiondata.enemyList.Where(e => e.m_dPlayer != brother));
+		StandAt(brother.GetPosition());
+		Travel(GameScenes.Canyon);
+		Travel(GameScenes.NoviceVillage);
+		if (UI_MissionRelate.instance.uiMFailed.gameObject.activeInHierarchy)
+			Game.Tap("objectRetryContinue/buttonContinue"); // shot down on the way in: revived
+		MissionEntity mission = GameCtrl.GetInstance().m_MissionEntity;
+		brother = mission.m_dMissiondata.enemyList.Single(e => e.m_dPlayer.m_player.aiMode == PlayerBase.AIMode.Follow).m_dPlayer;
+		Assert.NotEqual(brother, mission.GetTargetPlayer()); // Chuck, made there, is the stage's target
+		Assert.False(UI_MissionRelate.instance.uiMFailed.gameObject.activeInHierarchy);
+		KillAll(new[] { brother.m_player });
+		Assert.True(UI_MissionRelate.instance.uiMFailed.gameObject.activeInHierarchy);
+	}
+
+	[Fact]
+	public void SideNineLeavesTheMineWithChuckTheOgresDead()
+	{
+		Game.Returning(",\"MissionMainID_Name\":8,\"MissionBranchID_Name\":9,\"ReceiveCurMissionBranch_Name\":1,\"MissionTypeCurrentIndex_Name\":6"); // side 9: find Chuck in the Mine
+		Travel(GameScenes.Canyon);
+		Travel(GameScenes.Forest);
+		Travel(GameScenes.Mine);
+		EngineRuntime.Run(2f);
+		MissionEntity mission = GameCtrl.GetInstance().m_MissionEntity;
+		Player chuck = mission.GetTargetPlayer();
+		KillAll(mission.m_dMissiondata.enemyList.Where(e => e.m_dPlayer != chuck)); // the ogres by him
+		StandAt(chuck.GetPosition());
+		Assert.Equal(7, GameDataSave.MissionTypeCurrentIndex); // bring him back
+		KillAll(mission.m_dMissiondata.enemyList.Where(e => e.m_dPlayer != chuck)); // any enemies the bring-back put here
+		Travel(GameScenes.Forest); // the door takes him out with Chuck, no give-up dialog
 	}
 
 	[Fact]

@@ -387,10 +387,12 @@ public class MissionStates
     public class BringNpcBackState : State<MissionEntity>
     {
         public static readonly BringNpcBackState Instance = new BringNpcBackState();
+        Player follower; //跟着主角的人: 村里发任务的人成了目标后也看着他
 
         public override void Enter(MissionEntity entity)
         {
             entity.m_dMissiondata.m_sCurBringNpcBack = BringNpcBackStates.Escorting;
+            follower = null;
             Player npc = entity.GetTargetPlayer();
             if (npc != null && npc.m_player.aiMode == PlayerBase.AIMode.Follow) //找到的人跟着主角, 有敌人时不和场景里的人一起藏起来
             {
@@ -402,7 +404,9 @@ public class MissionStates
         public override void Execute(MissionEntity entity)
         {
             Player npc = entity.GetTargetPlayer();
-            if (npc != null && npc.m_player.m_dPlayerBaseData.m_dProperty.m_dCurrentBlood <= 0)
+            PlayerBase following = entity.m_dMissiondata.enemyList.Find(e => e.m_dPlayer.m_player.aiMode == PlayerBase.AIMode.Follow);
+            if (following != null) follower = following.m_dPlayer;
+            if (follower != null && follower.m_player.m_dPlayerBaseData.m_dProperty.m_dCurrentBlood <= 0)
             {
                 entity.GetFSM().ChangeState(InitialState.Instance);
                 MissionFailed();
