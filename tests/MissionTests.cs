@@ -496,6 +496,17 @@ public class MissionTests : System.IDisposable
 	}
 
 	[Fact]
+	public void TheOneBroughtBackStaysWithTheGiverAfterTheHandOver()
+	{
+		Game.Returning(",\"MissionMainID_Name\":13,\"ReceiveCurrentMissionMain_Name\":1,\"MissionTypeCurrentIndex_Name\":4"); // main 13: bring the lost cowboy back to Smith
+		Player cowboy = GameCtrl.GetInstance().m_MissionEntity.m_dMissiondata.enemyList.Single(e => e.m_dPlayer.m_player.aiMode == PlayerBase.AIMode.Follow).m_dPlayer;
+		StandAt(MainGiverRegion().transform.position, 3f);
+		Assert.Equal(5, GameDataSave.MissionTypeCurrentIndex); // handed over: the next stage has started
+		Assert.False(cowboy.gameObject.activeInHierarchy);
+		Assert.False(GameCtrl.GetInstance().m_pEnemyFactory.ContainPlayerBase(cowboy.m_player));
+	}
+
+	[Fact]
 	public void SideNineLeavesTheMineWithChuckTheOgresDead()
 	{
 		Game.Returning(",\"MissionMainID_Name\":8,\"MissionBranchID_Name\":9,\"ReceiveCurMissionBranch_Name\":1,\"MissionTypeCurrentIndex_Name\":6"); // side 9: find Chuck in the Mine

@@ -33,6 +33,7 @@ public class EnermyGC : MonoBehaviour
 	public void EnemyGC(Player player)
 	{
 		GameCtrl.GetInstance().m_pEnemyFactory.DeletePlayerBase(player.m_player);
+		MissionCtrl.GetInstance().noneMissionAnimalPlayers.Remove(player); // 不再被 RecoverNonNpcAndPolice 重新显示
 		GameObject go = player.gameObject;
 		go.SetActiveRecursively(false);
 		go.transform.parent = transform;
