@@ -588,12 +588,14 @@ public class GameCtrlStates
 				break;
 			case UIPlayingTutorialStep.Step_WalkingToTown:
 				// 走进城镇: 说完几句后教程结束, 回到正常游戏
-				if (timer <= 0 && ++line < 4)
+				if (timer > 0)
+					break;
+				if (++line < 4)
 				{
 					timer = 2f;
 					UI.uiCommon.uiTutorial.SetTutorialShow(step, line);
 				}
-				else if (timer <= 0)
+				else
 				{
 					GameCtrl.FinishedTutorial();
 					owner.m_dGCEdata.m_sCurTutorialState = TutorialStates.Finished;
