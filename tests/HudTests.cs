@@ -59,6 +59,23 @@ public class HudTests
 	}
 
 	[Fact]
+	public void DiedWindowCountsTheDaysFreeRevivesAndHidesTheCountOnceTheyAreUsed()
+	{
+		Game.Returning(",\"FirstInstallGame_Name\":0");
+		AchievementLoader.GetAchievementRealtimeData().spend_gem = 250; // VIP 1, as the fight's start reads it
+		PropertyAdd add = GameCtrl.GetInstance().m_pCtrlPlayer.m_dMyCtrlPlayerData.m_dPropertyAdd;
+		VipDailyBonusLoader.SetVipPropertyAdd(VipDailyBonusLoader.GetVipLevel(), add);
+		Hurt(1000);
+		Assert.Equal("x" + add.FreeContinueTimes, Game.Text("lFreeTime"));
+		Game.Tap("UI_DiedRecover/buttonContinue");
+		GameDataSave.FreeRevivalTimesToday = add.FreeContinueTimes; // the day's free revives, taken in the mission's failed window
+		Hurt(1000);
+		Assert.True(Game.Shown<UI_DiedRecover>());
+		Assert.Null(EngineRuntime.FindByPath("lFreeTime"));
+		Assert.NotNull(EngineRuntime.FindByPath("UI_DiedRecover/objectMoneyCost"));
+	}
+
+	[Fact]
 	public void BackpackUsesAVialSellsSkinsAndExpandsWithMaterial()
 	{
 		Game.Returning(",\"FirstInstallGame_Name\":0,\"MinBloodCurNum_Name\":2,\"AniSkinFox_Name\":3,\"AniSkinBeer_Name\":4");

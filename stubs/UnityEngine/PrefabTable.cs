@@ -166,6 +166,7 @@ namespace UnityEngine
 			new[] { "UI_MissionFailed.objectCost", "in", "objectRetryContinue" },
 			new[] { "UI_MissionFailed.objectFreeContinue", "in", "objectRetryContinue" },
 			new[] { "UI_MissionFailed.lFreeTimes", "in", "objectFreeContinue" },
+			new[] { "UI_DiedRecover.lFreeTime", "in", "objectFree" },
 			new[] { "UI_MissionAccept.lMissionAccepted", "text=ACCEPTED" },
 			new[] { "UI_MissionAccept.labelExtra1", "in", "ExtraDescibe1" },
 			new[] { "UI_MissionAccept.labelExtra2", "in", "ExtraDescibe2" },
