@@ -66,6 +66,12 @@ public class MissionTests : System.IDisposable
 			.Single(p => p.gameObject.active && p.collideType == ColliderType.MissionMainSender);
 	}
 
+	// The one in the bring-back stage's list who follows the player.
+	static Player Follower()
+	{
+		return GameCtrl.GetInstance().m_MissionEntity.m_dMissiondata.enemyList.Single(e => e.m_dPlayer.m_player.aiMode == PlayerBase.AIMode.Follow).m_dPlayer;
+	}
+
 	static ColliderMissionParam MainGiver()
 	{
 		return (ColliderMissionParam)MainGiverRegion().extraCollider;
@@ -352,7 +358,7 @@ public class MissionTests : System.IDisposable
 	public void GivingUpWorksAfterARetryOnlyFirstFailedWindow()
 	{
 		Game.Returning(",\"MissionMainID_Name\":13,\"MissionBranchID_Name\":14,\"ReceiveCurMissionBranch_Name\":1,\"MissionTypeCurrentIndex_Name\":4"); // side 14: 回到陌生人
-		Player npc = GameCtrl.GetInstance().m_MissionEntity.m_dMissiondata.enemyList.Single(e => e.m_dPlayer.m_player.aiMode == PlayerBase.AIMode.Follow).m_dPlayer;
+		Player npc = Follower();
 		MessageDispatcher.Instance.DispatchMsg(-1, npc.m_player.ID(), FSMMessageType.BeHurt, 1000f);
 		EngineRuntime.Run(2f);
 		Assert.NotNull(EngineRuntime.FindByPath("uiMFailed/objectRetry/buttonRetry")); // the one brought back dead: the Retry-only layout, this session's first failed window
@@ -488,7 +494,7 @@ public class MissionTests : System.IDisposable
 		if (UI_MissionRelate.instance.uiMFailed.gameObject.activeInHierarchy)
 			Game.Tap("objectRetryContinue/buttonContinue"); // shot down on the way in: revived
 		MissionEntity mission = GameCtrl.GetInstance().m_MissionEntity;
-		brother = mission.m_dMissiondata.enemyList.Single(e => e.m_dPlayer.m_player.aiMode == PlayerBase.AIMode.Follow).m_dPlayer;
+		brother = Follower();
 		Assert.NotEqual(brother, mission.GetTargetPlayer()); // Chuck, made there, is the stage's target
 		Assert.False(UI_MissionRelate.instance.uiMFailed.gameObject.activeInHierarchy);
 		KillAll(new[] { brother.m_player });
@@ -499,7 +505,7 @@ public class MissionTests : System.IDisposable
 	public void TheOneBroughtBackStaysWithTheGiverAfterTheHandOver()
 	{
 		Game.Returning(",\"MissionMainID_Name\":13,\"ReceiveCurrentMissionMain_Name\":1,\"MissionTypeCurrentIndex_Name\":4"); // main 13: bring the lost cowboy back to Smith
-		Player cowboy = GameCtrl.GetInstance().m_MissionEntity.m_dMissiondata.enemyList.Single(e => e.m_dPlayer.m_player.aiMode == PlayerBase.AIMode.Follow).m_dPlayer;
+		Player cowboy = Follower();
 		StandAt(MainGiverRegion().transform.position, 3f);
 		Assert.Equal(5, GameDataSave.MissionTypeCurrentIndex); // handed over: the next stage has started
 		Assert.False(cowboy.gameObject.activeInHierarchy);
