@@ -39,6 +39,12 @@ public class AnimationCtrl : MonoBehaviour
 		Animation anim = (model != null ? model : gameObject).animation;
 		if (anim == null)
 			return;
+		AnimationState state = anim[name];
+		if (state != null)
+		{
+			state.speed = speed;
+			state.wrapMode = loop ? WrapMode.Loop : WrapMode.Once;
+		}
 		if (fadeTime > 0)
 			anim.CrossFade(name, fadeTime);
 		else
