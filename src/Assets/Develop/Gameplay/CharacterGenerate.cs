@@ -110,7 +110,7 @@ public class CharacterGenerate
 	{
 		string skin = config.Substring(config.IndexOf('#') + 1);
 		foreach (SkinnedMeshRenderer render in horse.GetComponentsInChildren<SkinnedMeshRenderer>())
-			render.sharedMaterial.name = skin;
+			render.material.name = skin;
 		horse.name = config;
 	}
 
