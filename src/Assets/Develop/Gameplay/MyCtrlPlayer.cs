@@ -307,7 +307,7 @@ public class MyCtrlPlayer : BaseEntity
 			ExitCollider(near);
 		foreach (ColliderParam param in Object.FindObjectsOfType(typeof(ColliderParam)))
 		{
-			if (param != m_dMyCtrlPlayerData.nearCollider && param.gameObject.active && (param.transform.position - pos).magnitude <= param.radius)
+			if ((param.collideType == ColliderType.DropItem || m_dMyCtrlPlayerData.nearCollider == null) && param.gameObject.active && (param.transform.position - pos).magnitude <= param.radius)
 				EnterCollider(param);
 		}
 	}
