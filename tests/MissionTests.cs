@@ -589,8 +589,8 @@ public class MissionTests : System.IDisposable
 		Travel(GameScenes.NoviceVillage); // leaving the bar
 		Assert.True(GameCtrl.GetInstance().m_MissionEntity.GetFSM().IsInState(MissionStates.KillAllPeopleState.Instance));
 		MissionCtrl missionCtrl = MissionCtrl.GetInstance();
-		Assert.Equal(2, missionCtrl.nonTaskNonPerNpcPlayers.Distinct().Count()); // the sheriff and the groom
-		KillAll(missionCtrl.nonTaskNonPerNpcPlayers.Select(npc => npc.m_player));
+		Assert.Equal(2, missionCtrl.nonTaskPerNpcPlayers.Distinct().Count()); // the sheriff and the groom
+		KillAll(missionCtrl.nonTaskPerNpcPlayers.Select(npc => npc.m_player));
 		Assert.Equal(2, GameDataSave.MissionTypeCurrentIndex); // the town's people all dead: on to the canyon
 
 		FollowAt(SceneInOutPosCtrl.GetInstance().transform.Find("Canyon").position);

@@ -668,7 +668,7 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
 		 
 
         MissionEntity missionEntity = GameCtrl.GetInstance().m_MissionEntity;
-		missionEntity.SetTargetPlayer(GameCtrl.GetInstance().m_pEnermyGC.m_dEnmeyGameObjec);  
+		missionEntity.SetTargetPlayer(playerBase.m_dPlayer);  
 		missionEntity.m_dMissiondata.enemyList.Add(playerBase); 
 	}
 	  
@@ -709,6 +709,8 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
 			missionEntity.SetTargetPlayer(playerBase.m_dPlayer); // this one's: others made meanwhile have taken m_dEnmeyGameObjec
 			missionEntity.m_dMissiondata.enemyList.Add(playerBase);
 		}
+		else if (missionNpcType == MissionNpcType.PermanentNPC)
+            MissionCtrl.GetInstance().nonTaskPerNpcPlayers.Add(playerBase.m_dPlayer);
 		else
             MissionCtrl.GetInstance().nonTaskNonPerNpcPlayers.Add(playerBase.m_dPlayer); 
         playerBase.m_dPlayer.m_player.m_dPlayerBaseData.m_dAIdata.scenePosType = scenePosType; // the giver (also the one a stage brings the player back to): DestroyNPCPlayer takes it from its spot
