@@ -101,7 +101,6 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
 		
 			// AI entity 
 			TutorialEnemyPlayer.m_player.m_dPlayerBaseData.m_dAIdata.ID = missionNpcOriDataID;
-			TutorialEnemyPlayer.m_player.m_dPlayerBaseData.m_dAIdata.ID = originalCharacter.gun_ID;
 			TutorialEnemyPlayer.m_player.m_dPlayerBaseData.m_dAIdata.scenePosType = scenePosType;
 			if(originalCharacter.item_drop >=0)
 			{
