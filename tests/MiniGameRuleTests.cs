@@ -50,8 +50,8 @@ public class MiniGameRuleTests
 	public void TwentyOneHandsArePaidByTheirResult()
 	{
 		Game.Boot();
-		int insured = 0;
-		for (int round = 0; round < 600; round++)
+		int insured = 0, insuredPushes = 0;
+		for (int round = 0; round < 600 || insuredPushes == 0 && round < 20000; round++) // till both blackjacks have met an insured hand
 		{
 			// every other hand doubled (the bet doubled by the screen); insurance bought whenever the dealer shows an ace
 			int bet = TwentyOneCtrl.BetNumber = round % 2 == 0 ? 100 : 200;
@@ -67,13 +67,17 @@ public class MiniGameRuleTests
 			TwentyOneCtrl.GetPlayerPokerPoints(ref p1, ref p2);
 			if (p1 > 21) Assert.Equal(0, TwentyOneCtrl.WinNumber);
 			if (result == TwentyOneVSresult.DealerBlackJack_BuyedIns) insured++;
+			bool insuredPush = result == TwentyOneVSresult.NoBodyWin && TwentyOneCtrl.buyInsurance && TwentyOneCtrl.DealerHasBlackJack();
+			if (insuredPush) insuredPushes++;
 			float rate = result == TwentyOneVSresult.PlayerBlackJack ? 2.5f
 				: result == TwentyOneVSresult.PlayerWin || result == TwentyOneVSresult.DealerBust ? 2
 				: result == TwentyOneVSresult.DealerBlackJack_BuyedIns ? 1.5f // the half-bet insurance paid 2 to 1: nothing lost
+				: insuredPush ? 2.5f // both blackjacks: the bet back and the insurance paid
 				: result == TwentyOneVSresult.NoBodyWin ? 1 : 0;
 			Assert.Equal((int)(bet * rate), TwentyOneCtrl.WinNumber);
 		}
 		Assert.True(insured > 0);
+		Assert.True(insuredPushes > 0);
 	}
 
 	// NoviceVillage's limits (Configs/game_ride): gold under 60 s, silver under 75, bronze under 90.

@@ -153,6 +153,8 @@ public class TwentyOneCtrl
                 break;
             case TwentyOneVSresult.NoBodyWin:
                 WinNumber = BetNumber;
+                if (buyInsurance && IsBlackJack(dealerCards))
+                    WinNumber += BetNumber / 2 * 3;
                 break;
             case TwentyOneVSresult.DealerBlackJack_BuyedIns:
                 WinNumber = BetNumber / 2 * 3;
