@@ -162,7 +162,7 @@ public class UI_ShootPracticeGameOver : MonoBehaviour
 			MissionCtrl.GetInstance().m_dMissionSpecialData.SetMaxComboNum(ShootPracticeCtrl.maxComboNum);
 		}
 		
-		if(GameCtrl.GetInstance() == null)
+		if(GameCtrl.GetInstance() == null || MissionCtrl.GetInstance() == null)
 		{
 			return;
 		}
@@ -176,7 +176,7 @@ public class UI_ShootPracticeGameOver : MonoBehaviour
 	/////
 	private void UpdateState()
 	{
-		PriceType comboType = UI_Manage.GetInstance().uiHorseRideCreator.GetBetType();
+		PriceType comboType = uiShootPractice.GetBetType();
 		
 		switch(comboType)
 		{
