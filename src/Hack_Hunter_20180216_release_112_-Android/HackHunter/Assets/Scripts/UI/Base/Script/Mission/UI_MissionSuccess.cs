@@ -233,7 +233,7 @@ public class UI_MissionSuccess : MonoInstance<UI_MissionSuccess>, UIBase
         AudioController.GetInstance().PlaySound(AudioName.win, 1);
         int win_star_num = 1; //完成任务赢了，至少有一颗星
 
-        if (GameDataSave.ReceivedCurMissionMain)
+        if (missionType == MissionUnlockType.Main)
         {
             lMissionName.text = MissionString.MissionMainTitle[missionID];
             //Flurry log
