@@ -54,6 +54,7 @@ public class GameSceneDownload : MonoBehaviour
 				Debug.LogWarning(wwwCEs[scenesName].error);
 				wwwCEs[scenesName].Dispose();
 				wwwCEs.Remove(scenesName);
+				yield break;
 			}
 			else
 			{
