@@ -57,7 +57,7 @@ public class UI_DartGameOver : MonoBehaviour
             MissionCtrl.GetInstance().m_dMissionSpecialData.AddWinGoldNumber(DartCtrl.winNumber);
             MissionCtrl.GetInstance().m_dMissionSpecialData.AddFinishRound(DartCtrl.currentRound, true);
         }
-        if (!DartCtrl.GiveUp && (null != GameCtrl.GetInstance()))
+        if (!DartCtrl.GiveUp && (null != GameCtrl.GetInstance()) && (null != MissionCtrl.GetInstance()))
         {
             MissionCtrl.GetInstance().m_dMissionData.DartFinishMinRound = DartCtrl.currentRound;
             MessageDispatcher.Instance.DispatchMsg(-1, GameCtrl.GetInstance().m_MissionEntity.ID(), FSMMessageType.Mission_SmallGameWin, MiniGameType.Dart);
