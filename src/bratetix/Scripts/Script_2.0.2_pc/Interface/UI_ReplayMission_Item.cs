@@ -368,8 +368,14 @@ public class UI_ReplayMission_Item : MonoBehaviour {
 			buttonGiveUp.gameObject.SetActiveRecursively(false);
 			objectNew.gameObject.SetActiveRecursively(false);
 			
-			IDs.Add(oriData.replay_ID1);
-			nums.Add(oriData.replay_num1);
+			if (oriData.replay_ID1 >= 0) {
+				IDs.Add(oriData.replay_ID1);
+				nums.Add(oriData.replay_num1);
+			}
+			if (oriData.replay_ID2 >= 0) {
+				IDs.Add(oriData.replay_ID2);
+				nums.Add(oriData.replay_num2);
+			}
 			SetReward(IDs, nums);
 			
 			if (realData.hasFinishedSpecial1 && realData.hasFinishedSpecial2) {
