@@ -132,7 +132,7 @@ public class UI_HorseRideGameOver : MonoBehaviour
 			AchievementLoader.GetAchievementRealtimeData().play_ride_num++;
 		}
 		
-		if (!HorseRideCtrl.GiveUp && GameCtrl.GetInstance() != null)
+		if (!HorseRideCtrl.GiveUp && GameCtrl.GetInstance() != null && MissionCtrl.GetInstance() != null)
 		{
 			RideGameOriData rideGameOriData = HorseRideCtrl.GetHorseGameOriData();
 			float costTime = uiHorseRide.GetCostTime();

@@ -150,7 +150,7 @@ public class UI_QuickDrawGameOver : MonoBehaviour
                 QuickDrawCtrl.winNumber);
             MissionCtrl.GetInstance().m_dMissionSpecialData.AddFinishRound(1,false);
         }
-        if (GameCtrl.GetInstance() == null)
+        if (GameCtrl.GetInstance() == null || MissionCtrl.GetInstance() == null)
         {
             return;
         }
