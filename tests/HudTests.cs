@@ -6,7 +6,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The fighting HUD and the windows it opens (J21–J30), for a returning player (tutorial done).
+// The fighting HUD and the windows it opens, for a returning player (tutorial done).
 public class HudTests
 {
 	static MyPlayerRealtimeData Me { get { return MyPlayerLoader.GetMyPlayerRealtimeData(); } }
