@@ -153,15 +153,12 @@ public class TwentyOneCtrl
                 break;
             case TwentyOneVSresult.NoBodyWin:
                 WinNumber = BetNumber;
-                if (buyInsurance && IsBlackJack(dealerCards))
-                    WinNumber += BetNumber / 2 * 3;
-                break;
-            case TwentyOneVSresult.DealerBlackJack_BuyedIns:
-                WinNumber = BetNumber / 2 * 3;
                 break;
             default:
                 WinNumber = 0;
                 break;
         }
+        if (buyInsurance && IsBlackJack(dealerCards))
+            WinNumber += BetNumber / 2 * 3;
     }
 }
