@@ -121,6 +121,7 @@ public class FightTests
 		Assert.Equal("欢迎来到西部世界。\r\n在这里生存你有一些东西需要知道。\r\n达到目标位置。", EngineRuntime.FindByPath("uiTutorial/labelWords").GetComponent<UILabel>().processedText);
 		MissionCtrl missions = MissionCtrl.GetInstance();
 		Player enemy = G.m_MissionEntity.GetTargetPlayer();
+		Assert.IsType<TutorialEnemyAIConfigData>(enemy.m_dAIConfigData); // its own config kept through the enemy's setup
 		WalkTo(enemy.GetPosition(), 12f);
 		Assert.Equal("Setp_ShootEnemy", Step());
 		Game.Tap("buttonMiniMapPack"); // the map waits for its own step

@@ -939,7 +939,7 @@ public partial class MissionCtrl : MonoInstance<MissionCtrl>
         damageCollider.m_charactor = sCCharactor;
         damageCollider.m_ctManager = colliderObj.GetComponent<CTManager>();
 
-        MonsterAIConfigData enemyAIConfigData = new MonsterAIConfigData();
+        MonsterAIConfigData enemyAIConfigData = enermy.GetComponent<Player>().m_dAIConfigData ?? new MonsterAIConfigData();
         HorseOriData horseOriData = UtilConfig.GetWildHorse(GameDataSave.NowPlatForm);
         HorseRealTimeData horseRealTimeData = new HorseRealTimeData(horseOriData.ID);
         enemyAIConfigData.spawnPointData = new SpawnPoint(posType);
