@@ -85,6 +85,11 @@ public class MenuTests
 		Game.CloseDailyWindows();
 		Game.Tap("buttonStart");
 		Assert.Equal("0MB", Game.Text("UI_Downloading/lCurSize"));
+		UI_Downloading dialog = MonoInstance<UI_Downloading>.instance; // Download, then Cancel before the download's next frame: it stops
+		UIEventListener.Get(dialog.buttonDownload.gameObject).onClick(dialog.buttonDownload.gameObject);
+		UIEventListener.Get(dialog.buttonCancel.gameObject).onClick(dialog.buttonCancel.gameObject);
+		EngineRuntime.Run(1f);
+		Assert.False(GameSceneDownload.GetDownloadingFinished());
 		Game.Tap("UI_Downloading/buttonDownload");
 		Assert.Equal("2.3MB", Game.Text("UI_Downloading/lCurSize"));
 		Game.Tap("UI_Downloading/buttonEnter");

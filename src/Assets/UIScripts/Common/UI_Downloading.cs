@@ -179,6 +179,10 @@ public class UI_Downloading : MonoInstance<UI_Downloading>, UIBase
         else if (button == buttonCancel.gameObject)
         {
             AudioController.GetInstance().PlaySound(AudioName.ui_button_normal, 1.0f);
+            if (GameSceneDownload.GetInstance() != null)
+            {
+                GameSceneDownload.GetInstance().CancelDownloading();
+            }
             SetCurState(DownloadingState.ReadyToDown);
         }
         else if (button == buttonEnter.gameObject)
