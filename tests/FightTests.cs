@@ -201,6 +201,15 @@ public class FightTests
 		EngineRuntime.Run(1f);
 		MyPlayerRealtimeData data = MyPlayerLoader.GetMyPlayerRealtimeData();
 		Assert.True(data.gun_kind_ID != before || !data.isUsingGun);
+
+		data.long_gun_ID = 121; // a shotgun beside the pistol: to it and back, the other gun goes to the feet or the back
+		G.ChangedWeapon(121, true);
+		EngineRuntime.Run(1f);
+		Assert.Same(G.myPlayer.Root, G.myPlayer.gunR.transform.parent);
+		G.ChangedWeapon(data.pistol_ID, true);
+		EngineRuntime.Run(1f);
+		Assert.Same(G.myPlayer.RightObject, G.myPlayer.gunR.transform.parent);
+		Assert.Same(G.myPlayer.UpperArm, G.myPlayer.gunM.transform.parent);
 	}
 
 	[Fact]

@@ -279,7 +279,6 @@ public class Player : MonoBehaviour
 	{
 		SetGunMount(GunMountPos.DoubleFoots);
 		SetGunMount(GunMountPos.MiddleBack);
-		SetGunMount(GunMountPos.RightHand);
 	}
 
 	public void MountKnifeToRightHand()
